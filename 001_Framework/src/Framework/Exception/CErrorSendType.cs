@@ -1,0 +1,9 @@
+namespace Framework.Exception
+{
+  public enum CErrorSendType
+  {
+    Automatic,
+    Ask,
+    None
+  }
+}

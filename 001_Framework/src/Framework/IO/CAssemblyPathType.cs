@@ -1,0 +1,8 @@
+namespace Framework.IO
+{
+  public enum CAssemblyPathType
+  {
+    Library,
+    SourceCode
+  }
+}

@@ -1,0 +1,11 @@
+namespace Framework.Utils
+{
+  public enum CFileStoreType
+  {
+    None,
+    ApplicationFolder,
+    ApplicationData,
+    LocalApplicationData,
+    CommonApplicationData
+  }
+}

@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+
+using Framework.Utils;
+using Framework.IO;
+
+namespace Framework.Exception
+{
+   public static class CExceptionHelper
+   {
+      public static bool OnSendToProducerAssigned
+      {
+         get { return OnSendToProducer != null; }
+      }
+
+      public static event EventHandler<CExceptionEventArgs> OnSendToProducer = null;
+
+      public static List<Type> SendExcludedExceptions { get; private set; } = new List<Type>();
+
+      public static CErrorSendType ErrorSendType { get; set; }
+
+      public static bool SendScreenshotWithError { get; set; }
+
+      public static string ProducerEMail { get; set; } = "exception@vendor.example";
+
+      public static Func<string> GetProcessStatus { get; set; }
+
+      public static string ApplicationInfo { get; set; }
+
+      public static string GetExceptionMessage(System.Exception Exc, string CallStack = null, string Message = null)
+      {
+         string lExceptionNfo = "";
+
+         if(string.IsNullOrEmpty(CallStack))
+         {
+            CallStack = CUtils.GetInnerCallStack(2);
+         }
+
+         if(!string.IsNullOrEmpty(ApplicationInfo))
+         {
+            lExceptionNfo += ApplicationInfo + Environment.NewLine + Environment.NewLine;
+         }
+
+         if(!string.IsNullOrEmpty(Message))
+         {
+            lExceptionNfo += Message + Environment.NewLine + Environment.NewLine;
+         }
+
+         if(Exc != null)
+         {
+            lExceptionNfo += 
+               "Source = " + Exc.Source + Environment.NewLine + 
+               "HResult = " + Exc.HResult + Environment.NewLine + 
+               (!string.IsNullOrEmpty(Exc.HelpLink) ? "Help Link = " + Exc.HelpLink + Environment.NewLine : null) + 
+               Exc + Environment.NewLine + Environment.NewLine;
+         }
+
+         lExceptionNfo = CUtils.GetMessageWithCallStack(lExceptionNfo, CallStack, false) + Environment.NewLine + Environment.NewLine;
+
+         if(GetProcessStatus != null)
+         {
+            lExceptionNfo += GetProcessStatus();
+         }
+         else
+         {
+            foreach(string lText in CIOHelper.GetProcessStatusTexts())
+            {
+               lExceptionNfo += lText + Environment.NewLine;
+            }
+         }
+         return lExceptionNfo;
+      }
+
+      public static bool SendToProducer(System.Exception Exception, string CallStack, bool SendScreenShot = true, byte[] ScreenShot = null)
+      {
+         if(string.IsNullOrEmpty(CallStack))
+         {
+            CallStack = CUtils.GetInnerCallStack(2);
+         }
+
+         CExceptionEventArgs lArgs = new CExceptionEventArgs(Exception, CallStack);
+
+         lArgs.Handled = SendScreenShot;
+
+         OnSendToProducer?.Invoke(ScreenShot, lArgs);
+         return lArgs.Handled;
+      }
+   }
+}

@@ -1,0 +1,10 @@
+using Framework.Utils;
+
+namespace HVACCalculator.Common.Library
+{
+   public enum CComefriDatabase
+   {
+      Europe,
+      America,
+   }
+}

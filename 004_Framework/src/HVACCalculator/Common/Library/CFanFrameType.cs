@@ -1,0 +1,9 @@
+namespace HVACCalculator.Common.Library
+{
+   public enum CFanFrameType
+   {
+      SingleFrame,
+      TwinFrame,
+      TriFrame
+   }
+}
