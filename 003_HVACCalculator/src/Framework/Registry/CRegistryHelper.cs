@@ -5,8 +5,6 @@ using Framework.IO;
 using Framework.Logging;
 using Framework.Serialization;
 using Framework.Utils;
-using Framework.XML;
-using Framework.Math;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using System.Security.AccessControl;

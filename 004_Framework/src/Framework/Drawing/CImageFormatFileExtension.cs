@@ -2,7 +2,6 @@ using System;
 using System.Drawing.Imaging;
 using System.IO;
 using Framework.Utils;
-using Framework;
 
 namespace Framework.Drawing
 {

@@ -3,6 +3,7 @@ namespace Framework.IO
    public enum CAssemblyPathType
    {
       Library,
-      SourceCode
+      SourceCode,
+      File
    }
 }

@@ -12,6 +12,7 @@ using Framework.Utils;
 
 namespace Framework.IO
 {
+    using Exception = System.Exception;
     public static class CIOHelper
     {
         public const string ResourcePrefix = "Framework.IO.Resources.";

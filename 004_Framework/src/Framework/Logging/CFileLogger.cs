@@ -11,6 +11,7 @@ using System.Xml.Serialization;
 
 namespace Framework.Logging
 {
+    using Exception = System.Exception;
     public class CFileLogger : IDisposable
     {
         #region Constructors

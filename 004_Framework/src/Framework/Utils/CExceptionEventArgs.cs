@@ -6,6 +6,7 @@ using System;
 
 namespace Framework.Utils
 {
+    using Exception = System.Exception;
     #region CExceptionEventArgs
     /// <summary>
     /// Erweiterung von System.EventArgs um Events zur Fehlerbehandlung um eine Zusatzmeldung anzuzeigen

@@ -13,6 +13,7 @@ using System.Xml;
 
 namespace Framework.Utils
 {
+    using Exception = System.Exception;
     /// <summary>Collection of utility methods.</summary>
     public static class CUtils
     {
@@ -104,7 +105,7 @@ namespace Framework.Utils
         }
 
         /// <summary>Converts value to hex.</summary>
-        public static string ToHex(object Value)
+        public static string ToHex(this object Value)
         {
             return ToHex(Value, 0);
         }
@@ -276,7 +277,7 @@ namespace Framework.Utils
         #region Compare and Index of Strings
         
         /// <summary>Returns true, if two strings are equal with invariant culture.</summary>
-        public static bool InvariantCompare(string Value1, string Value2)
+        public static bool InvariantCompare(this string Value1, string Value2)
         {
             return string.Equals(Value1, Value2, StringComparison.InvariantCultureIgnoreCase);
         }
@@ -345,7 +346,7 @@ namespace Framework.Utils
         }
 
         /// <summary>Determines with invariant culture wheter the end of a String object matches the specified string.</summary>
-        public static bool InvariantEndsWith(string Value, string SearchValue)
+        public static bool InvariantEndsWith(this string Value, string SearchValue)
         {
             if (Value == null)
                 return false;
@@ -500,7 +501,7 @@ namespace Framework.Utils
         /// <summary>
         /// Checks whether the string is included into the data list.
         /// </summary>
-        public static bool Contains(IList List, string Value, bool CaseSensitive) //for string only!
+        public static bool Contains(this IList List, string Value, bool CaseSensitive) //for string only!
         {
             return IndexOf(List, Value, CaseSensitive) != -1;
         }
@@ -508,7 +509,7 @@ namespace Framework.Utils
         #region IsNullOrEmpty-
 
         /// <summary>Returns true if the enumerable is null, empty.</summary>
-        public static bool IsNullOrEmpty(IEnumerable List)
+        public static bool IsNullOrEmpty(this IEnumerable List)
         {
             if (List == null)
                 return true;
@@ -656,7 +657,7 @@ namespace Framework.Utils
         #region CorrectName
 
         /// <summary>Remove all the invalid chars or replace the invalid chars by underscore</summary>
-        public static string CorrectName(string Name, char[] Chars, bool InvalidChars = true, bool RemoveInvalidChars = false)
+        public static string CorrectName(this string Name, char[] Chars, bool InvalidChars = true, bool RemoveInvalidChars = false)
         {
             #region Variables
 

@@ -7,6 +7,7 @@ using System.Runtime.Serialization;
 
 namespace Framework.Project.Info
 {
+    using Exception = System.Exception;
     #region CProjectException
 
     [Serializable]

@@ -1,6 +1,6 @@
 using System.Drawing;
 using Framework.Drawing;
-using HVACCalculator.DeviceSelector.Wcf.Server.Properties;
+using HVACCalculator.Common.Library.Properties;
 
 namespace HVAC.Common.Library
 {

@@ -1,5 +1,5 @@
 using System;
-using Framework.Misc;
+using UnitConverter = Framework.Misc.UnitConverter;
 namespace HVAC.Common.Library
 {
     /// <summary>

@@ -4,11 +4,7 @@ using System.Drawing.Imaging;
 using Framework.IO;
 using Framework.Utils;
 using Framework.Serialization;
-using HVAC.Nicotra.Library;
 using System.Drawing;
-using HVAC.ComeFri.Library;
-using HVAC.SolerPalau.Library;
-using HVAC.Sanmu.Library;
 
 namespace HVACCalculator.Common.Library
 {

@@ -45,7 +45,7 @@ namespace HVACCalculator.Common.Library
 
         public static Image DrawSoftwareSignature(Image Image, Single Size, ContentAlignment Alignment = ContentAlignment.BottomRight)
         {
-            return DrawDemoVersion(CDrawingHelper.DrawString(Image, "software-vendor.example", Size, Alignment, X: -3F, Y: -3F));
+            return DrawDemoVersion(CDrawingHelper.DrawString(Image, "software-vendor.example", Size, Alignment: Alignment, XOffset: -3F, YOffset: -3F));
         }
 
         public static Image DrawSoftwareSignature(Image Image, Boolean Small, ContentAlignment TextAlign = ContentAlignment.BottomRight)

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices;
 using System.Text;
-using Framework.Device;
 using Framework.Serialization;
 using Framework.Utils;
 using HVAC.Common.Library;

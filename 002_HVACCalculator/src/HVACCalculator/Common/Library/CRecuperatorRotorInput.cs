@@ -1,7 +1,6 @@
 namespace HVACCalculator.Common.Library { 
    using System;
    using System.Windows.Forms;
-   using ERI.Counterflow.Core;
    using System.Diagnostics;
 
    public class CRecuperatorRotorInput

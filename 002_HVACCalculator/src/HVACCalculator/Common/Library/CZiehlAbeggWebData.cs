@@ -1,4 +1,3 @@
-using Framework.Interfaces;
 using System;
 
 namespace HVACCalculator.Common.Library

@@ -4,7 +4,6 @@ namespace HVACCalculator.Common.Library {
     using System.Collections.Generic;
     using System.IO;
     using System.Text;
-    using ERI.Counterflow.Core;
     using System.Runtime.InteropServices;
 
     /// <summary>

@@ -2,7 +2,6 @@ namespace HVACCalculator.Common.Library {
     using System;
     using System.Windows.Forms;
     using System.Collections.Generic;
-    using ERI.Counterflow.Core;
 
     public class CRecuperatorPlateInput {
         public Boolean OldLibrary { get; set; }

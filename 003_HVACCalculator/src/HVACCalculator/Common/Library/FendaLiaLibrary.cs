@@ -370,7 +370,7 @@ namespace HVACCalculator.Common.Library
                     {
                         foreach (CFendaLiaOutput cFanOutput in CFendaLiaLibrary.Fans)
                         {
-                            if (CFanCommon.NotDefinedFans[User ? CFanTrademark.FendaLiaUser : CFanTrademark.FendaLia, cFanOutput.FanName, false, false] != null)
+                            if (CFanCommon.NotDefinedFans[User ? CFanTrademark.FendaLia_User : CFanTrademark.FendaLia, cFanOutput.FanName, false, false] != null)
                                 continue;
                             Int32 Index = CUtils.IndexOf(CFendaLiaLibrary.FanTypes, cFanOutput.FanName);
                             if (Index == -1)
@@ -383,7 +383,7 @@ namespace HVACCalculator.Common.Library
                             Double NominalRPM = FanType != CFanType.Plenum ? CConversion.ToDoubleIC(OutputValues[5]) : 0;
                             if (NominalRPM != 0)
                                 NominalRPM = Math.Round(Math.Sqrt(NominalRPM) * 1000, 1) + 30;
-                            CFanCommon.NotDefinedFans.Add(new CFanInfo(User ? CFanTrademark.FendaLiaUser : CFanTrademark.FendaLia,
+                            CFanCommon.NotDefinedFans.Add(new CFanInfo(User ? CFanTrademark.FendaLia_User : CFanTrademark.FendaLia,
                                 FanType, cFanOutput.FanName, CMotorStatus.Combined, CMotorType.EC, false, false, CFanFrameType.SingleFrame,
                                 Math.Max(CConversion.ToDoubleIC(OutputValues[27]), 0), Math.Max(CConversion.ToDoubleIC(OutputValues[28]), 0), Math.Max(CConversion.ToDoubleIC(OutputValues[29]), 0),
                                 Math.Max(CConversion.ToDoubleIC(OutputValues[23]), 0), 0, NominalRPM, NominalRPM, Math.Max(cFanOutput.StandardsData[15], 0), 0, 0));

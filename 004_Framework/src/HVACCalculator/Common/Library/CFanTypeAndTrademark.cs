@@ -2,16 +2,6 @@ using System.Runtime.InteropServices;
 
 namespace HVACCalculator.Common.Library
 {
-    public enum CMotorStatus
-    {
-        Separate = 0,
-        Combined = 1
-    }
-    public enum CMotorType
-    {
-        AC = 0,
-        EC = 1
-    }
     public enum CFanTrademark
     {
         Nicotra = 0,

@@ -6,16 +6,10 @@ using System.IO;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using Framework.Data;
 using Framework.Utils;
-using HKLibrary.AdvTreeView;
-using Drabetec.Cheetah2.DataModule;
-using Drabetec.Cheetah2.Manager;
 using Drabetec.Cheetah2.SolerPalauOEM;
 using Drabetec.Cheetah2.Tools;
-using Drabetec.Cheetah2.DataModule.Specification;
 using System.Reflection;
-using HVACCalculator.Common;
 using MZFanSelector;
 
 namespace HVACCalculator.Common.Library

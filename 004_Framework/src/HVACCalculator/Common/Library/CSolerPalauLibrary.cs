@@ -1,6 +1,5 @@
 using Framework.Drawing;
 using Framework.Logging;
-using Framework.Settings.Library;
 using Framework.Utils;
 using System;
 using System.Collections.Generic;

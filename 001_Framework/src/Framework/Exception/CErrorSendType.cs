@@ -1,9 +1,0 @@
-namespace Framework.Exception
-{
-  public enum CErrorSendType
-  {
-    Automatic,
-    Ask,
-    None
-  }
-}

@@ -1,8 +1,0 @@
-namespace Framework.IO
-{
-  public enum CAssemblyPathType
-  {
-    Library,
-    SourceCode
-  }
-}
