@@ -757,7 +757,8 @@ namespace Framework.Utils
             if (Process.StartInfo.RedirectStandardError)
                 Process.BeginErrorReadLine();
 
-            if (StartInfo.WindowStyle == ProcessWindowStyle.Hidden)
+            // CloseMainWindow does nothing to a process with no window on Windows, but Mono sends it SIGTERM.
+            if (StartInfo.WindowStyle == ProcessWindowStyle.Hidden && Process.MainWindowHandle != IntPtr.Zero)
                 Process.CloseMainWindow();
 
             if (Wait)
