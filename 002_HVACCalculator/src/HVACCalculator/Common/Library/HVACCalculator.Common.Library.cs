@@ -70,6 +70,20 @@ namespace HVACCalculator.Common.Library
         public double Value60;
     };
 
+    public struct CHeatexRotorInput
+    {
+        public double WarmAirMassFlowIn;                         //!< (I) in kg/s
+        public double WarmAirTemperatureIn;                      //!< (I) in deg C
+        public double WarmAirMoistureIn;                         //!< (I) in kg/kg
+        public double ColdAirMassFlowIn;                         //!< (I) in kg/s
+        public double ColdAirTemperatureIn;                      //!< (I) in deg C
+        public double ColdAirMoistureIn;                         //!< (I) in kg/kg
+        public double OuterDiameter;                             //!< (I) in mm
+        public double RotorDepth;                                //!< (I) in mm
+        public double InletAirPressure;                          //!< (I) in Pa
+        public double WheelType;                                 //!< (I) CHeatexRotorWheelType
+    };
+
     public struct CHeatexRotorPriceInput
     {
         public double Unknown;                                   //!< (I) ???
@@ -160,6 +174,51 @@ namespace HVACCalculator.Common.Library
         public double Value50;
     };
 
+    #endregion
+
+    #region Heatex Plate
+
+    public struct CHeatexPlateInput
+    {
+        public double WarmAirMassFlowIn;                         //!< (I) in kg/s
+        public double WarmAirTemperatureIn;                      //!< (I) in deg C
+        public double WarmAirMoistureIn;                         //!< (I) in kg/kg
+        public double ColdAirMassFlowIn;                         //!< (I) in kg/s
+        public double ColdAirTemperatureIn;                      //!< (I) in deg C
+        public double ColdAirMoistureIn;                         //!< (I) in kg/kg
+        public double InletAirPressure;                          //!< (I) in Pa
+        public double ExchangerSize;                             //!< (I) side of the plate pack in mm
+    };
+
+    public struct CHeatexPlateOutput
+    {
+        public double ErrorCode;                                 //!< (O) 0 when calculated
+        public double WarmAirTemperatureOut;                     //!< (O) in deg C
+        public double WarmAirMoistureOut;                        //!< (O) in kg/kg
+        public double ColdAirTemperatureOut;                     //!< (O) in deg C
+        public double ColdAirMoistureOut;                        //!< (O) in kg/kg
+        public double TemperatureEfficiency;                     //!< (O) in %
+        public double WarmAirPressureDrop;                       //!< (O) in Pa
+        public double ColdAirPressureDrop;                       //!< (O) in Pa
+    };
+
+    public struct CHeatexPlatePriceInput
+    {
+        public double ExchangerSize;                             //!< (I) side of the plate pack in mm
+        public double Discount;                                  //!< (I) in %
+    };
+
+    public struct CHeatexPlatePriceOutput
+    {
+        public double ErrorCode;                                 //!< (O) 0 when priced
+        public double GrossExchangerPrice;                       //!< (O)
+        public double NetExchangerPrice;                         //!< (O)
+        public double ExchangerWeight;                           //!< (O) in kg
+    };
+    #endregion
+
+    #region Heatex Rotor Enums
+
     public enum CHeatexRotorWellHeight
     {
         All = 0,
@@ -179,6 +238,7 @@ namespace HVACCalculator.Common.Library
         V = 1,
         N = 2,
         O = 3,
+        H = 4,
         EN = 5,
         EV = 6,
     }
