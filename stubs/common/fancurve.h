@@ -30,7 +30,7 @@ typedef struct
 } fan_duty;
 
 /* The first number of three or more digits in a fan name is its size in mm. */
-static double fan_size_from_name(const char *name)
+static inline double fan_size_from_name(const char *name)
 {
     for (const char *p = name; p && *p; p++)
         if (*p >= '0' && *p <= '9')
@@ -43,20 +43,20 @@ static double fan_size_from_name(const char *name)
     return 0;
 }
 
-static double fan_max_speed(double size) { return FAN_N0 * 1.8 * FAN_D0 / size; }
+static inline double fan_max_speed(double size) { return FAN_N0 * 1.8 * FAN_D0 / size; }
 
 /* Pressure of the fan of this size at this speed and flow. */
-static double fan_curve_pressure(double size, double speed, double density, double flow)
+static inline double fan_curve_pressure(double size, double speed, double density, double flow)
 {
     double s = size / FAN_D0, k = speed / FAN_N0, qmax = FAN_Q0 * k * s * s * s;
     double p = FAN_P0 * (density / 1.2) * k * k * s * s * (1 - (flow / qmax) * (flow / qmax));
     return p > 0 ? p : 0;
 }
 
-static double fan_free_flow(double size, double speed) { double s = size / FAN_D0; return FAN_Q0 * speed / FAN_N0 * s * s * s; }
+static inline double fan_free_flow(double size, double speed) { double s = size / FAN_D0; return FAN_Q0 * speed / FAN_N0 * s * s * s; }
 
 /* Rates the fan of this size at the duty: the speed whose curve passes through it, and the rest from there. */
-static int fan_rate(double size, double flow, double pressure, double density, fan_duty *d)
+static inline int fan_rate(double size, double flow, double pressure, double density, fan_duty *d)
 {
     memset(d, 0, sizeof(*d));
     d->size = size; d->flow = flow; d->pressure = pressure; d->density = density > 0 ? density : 1.2;
@@ -79,14 +79,14 @@ static int fan_rate(double size, double flow, double pressure, double density, f
     return d->ok;
 }
 
-static unsigned int png_crc(const unsigned char *p, size_t n, unsigned int c)
+static inline unsigned int png_crc(const unsigned char *p, size_t n, unsigned int c)
 {
     c = ~c;
     while (n--) { c ^= *p++; for (int k = 0; k < 8; k++) c = c & 1 ? 0xEDB88320u ^ (c >> 1) : c >> 1; }
     return ~c;
 }
 
-static void png_chunk(FILE *f, const char *type, const unsigned char *data, unsigned int n)
+static inline void png_chunk(FILE *f, const char *type, const unsigned char *data, unsigned int n)
 {
     unsigned char b[4] = { n >> 24, n >> 16, n >> 8, n };
     fwrite(b, 1, 4, f); fwrite(type, 1, 4, f); if (n) fwrite(data, 1, n, f);
@@ -96,7 +96,7 @@ static void png_chunk(FILE *f, const char *type, const unsigned char *data, unsi
 }
 
 /* Writes a PNG at 96 dpi (stored, uncompressed deflate blocks): the fan curve at the duty's speed (blue) and the duty point (red). */
-static int fan_write_chart(const char *file, int w, int h, const fan_duty *d)
+static inline int fan_write_chart(const char *file, int w, int h, const fan_duty *d)
 {
     if (w <= 0 || h <= 0 || !file) return 0;
     size_t row = (size_t)w * 3 + 1, raw_size = row * h;
