@@ -67,7 +67,7 @@ namespace HVACCalculator.Tests
             {
                 Assert.Equal(new Size(400, 300), Image.Size);
                 Assert.True(DrawingTests.Changed(Image, new Rectangle(250, 280, 150, 20)));
-                Assert.True(Enumerable.Range(40, 340).Any(X => Enumerable.Range(10, 260).Any(Y => Image.GetPixel(X, Y).ToArgb() == Color.Red.ToArgb())));
+                Assert.Contains(Enumerable.Range(40, 340), X => Enumerable.Range(10, 260).Any(Y => Image.GetPixel(X, Y).ToArgb() == Color.Red.ToArgb()));
             }
         }
     }

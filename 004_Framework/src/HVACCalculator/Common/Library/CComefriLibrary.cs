@@ -528,6 +528,32 @@ namespace HVACCalculator.Common.Library
 		}
 
 		/// <summary>
+		/// Draws the fan's chart at the duty point, at Rpm when it is given, through Chart, and saves
+		/// it as a PNG in FileName with the software signature. The database is set as in
+		/// CalculateFan.
+		/// </summary>
+		public static void DrawChart(CComefriDatabase Database, string FanName, double AirFlow, double Rpm, double PressureDrop, double Temperature, double AirDensity, double Altitude, string FileName, int Width, int Height)
+		{
+			CComefriLibrary.Database = Database;
+
+			if (Chart == null)
+			{
+				Chart = new CComefriChartControl();
+			}
+
+			Chart.Width = Width;
+			Chart.Height = Height;
+
+			ComefriFanGraph._clsFanGraph Graph = (ComefriFanGraph._clsFanGraph)Chart.Chart.FanGraphObject;
+
+			if (Graph.Draw(FanName, AirFlow, Rpm, PressureDrop, Temperature, AirDensity, Altitude))
+			{
+				Graph.SavePicture(FileName);
+				CHVACCalculatorCommon.DrawSoftwareSignature(FileName);
+			}
+		}
+
+		/// <summary>
 		/// Exercises the library by hand. It rates a fixed request on NPL1400CL1, writes each
 		/// returned model code to the console, and then runs the full GetFanInfos sweep and
 		/// discards the result. The first part uses whichever database is current, and the sweep
