@@ -639,7 +639,7 @@ namespace Framework.Utils
         /// </summary>
         /// <param name="Value">Der zu konvertierende string.</param>
         /// <returns>Das konvertierte Ergebnis oder 0 falls die konvertierung nicht möglich ist.</returns>
-        public static double ToDoubleIC(string Value)
+        public static double ToDoubleIC(this string Value)
         {
             return ToDouble(Value, CultureInfo.InvariantCulture);
         }
