@@ -7,8 +7,8 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using Framework.Utils;
-using Drabetec.Cheetah2.SolerPalauOEM;
-using Drabetec.Cheetah2.Tools;
+using Paramet.Cheetah2.SolerPalauOEM;
+using Paramet.Cheetah2.Tools;
 using System.Reflection;
 using MZFanSelector;
 
