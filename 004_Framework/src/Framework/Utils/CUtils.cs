@@ -359,6 +359,17 @@ namespace Framework.Utils
         {
             return InvariantIndexOf(Value, SearchValue) != -1;
         }
+
+        /// <summary>Returns the text before the first Separator (all of Value when there is none); with Remove, that token
+        /// and its separator are cut from the front of Value.</summary>
+        public static string GetToken(ref string Value, string Separator, bool Remove)
+        {
+            int Index = Value.IndexOf(Separator, StringComparison.Ordinal);
+            string Token = Index == -1 ? Value : Value.Substring(0, Index);
+            if (Remove)
+                Value = Index == -1 ? "" : Value.Substring(Index + Separator.Length);
+            return Token;
+        }
         #endregion
         #region Invariant/ Empty Types
 
