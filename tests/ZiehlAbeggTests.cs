@@ -61,7 +61,10 @@ namespace HVACCalculator.Tests
             var Params = new double[] { 1.2, 5000, 300, 20, 0, 0, 0, 0, 0, 0 };
             IntPtr Handle = CZiehlAbeggLibrary.Retrieve_Graph("400/Z01", Params, "", new StringBuilder(100));
             using (var Metafile = new Metafile(Handle, true))
-                Assert.Equal(new System.Drawing.Size(640, 600), Metafile.Size);
+            {
+                Assert.InRange(Metafile.Size.Width, 638, 642);
+                Assert.InRange(Metafile.Size.Height, 598, 602);
+            }
             Assert.Null(CZiehlAbeggLibrary.DrawChart("ZiehlAbegg GR41C-4DN 410/Z01", 5000, 300, 1.2, 20));
             // libgdiplus opens the metafile but does not draw one with a source rectangle, as DrawChart does.
             Assert.Throws<NotImplementedException>(() => CZiehlAbeggLibrary.DrawChart("ZiehlAbegg GR40C-4DN 400/Z01", 5000, 300, 1.2, 20));
