@@ -57,7 +57,7 @@ namespace HVACCalculator.Common.Library
         /// </summary>
         public static CFanInfo CreateFanInfo(CZiehlAbeggWebOutput Item, string Info = null)
         {
-            CMotorType MotorType = Item.IS_EC == "1" ? CMotorType.EC : CMotorType.Conventional;
+            CMotorType MotorType = Item.IS_EC == "1" ? CMotorType.EC : CMotorType.AC;
             return new CFanInfo(CFanTrademark.ZiehlAbeggWeb, CFanType.Plenum,
                 Item.FanName, MotorType == CMotorType.EC ? CMotorStatus.Combined : CMotorStatus.Separate, MotorType, false, false, CFanFrameType.SingleFrame,
                 CConversion.ToDoubleIC(Item.INSTALLATION_WIDTH_MM), CConversion.ToDoubleIC(Item.INSTALLATION_HEIGHT_MM),

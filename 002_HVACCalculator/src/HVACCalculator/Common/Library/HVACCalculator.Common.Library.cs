@@ -706,6 +706,16 @@ namespace HVACCalculator.Common.Library
         Chart = 1
     }
 
+    /// <summary>
+    /// Electric supplies: a name other than NotSpecified splits on '_' into phase, voltage (V) and frequency (Hz).
+    /// </summary>
+    public enum CElectricSupply
+    {
+        NotSpecified = 0,
+        Mains_1_230_50 = 1,
+        Mains_3_400_50 = 2,
+    }
+
     public enum CZiehlAbeggWebProductType
     {
         PF_00 = 0,
