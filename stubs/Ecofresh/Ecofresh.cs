@@ -185,6 +185,25 @@ namespace Ecofresh
             Efficiency = Math.Abs(Span) < 1e-9 ? 0 : (Enthalpy(SaT, SaX) - Enthalpy(OaT, OaX)) / Span * 100;
         }
     }
+
+    /// <summary>The model choice both series share, over the series' own model enum.</summary>
+    public abstract class CRotorModel<TModel> : CRotorModel where TModel : struct, Enum
+    {
+        public TModel DRIinputModel { get; set; }
+        public TModel DRIOutECOFRESHModel { get; private set; }
+
+        public override void CalculateOutput()
+        {
+            DRIOutECOFRESHModel = (TModel)Enum.ToObject(typeof(TModel), ChooseModel(Enum.GetValues(typeof(TModel)).Length - 1));
+            Calculate(Convert.ToInt32(DRIOutECOFRESHModel));
+        }
+
+        public override void CalculateOutputModel()
+        {
+            DRIOutECOFRESHModel = DRIinputModel;
+            Calculate(Convert.ToInt32(DRIinputModel));
+        }
+    }
 }
 
 namespace Ecofresh_F2_200Sorption_2_6_17
@@ -199,15 +218,11 @@ namespace Ecofresh_F2_200Sorption_2_6_17
         double DRIoutEnergyRecoverSummerCondensation_KW { get; }
     }
 
-    public class DRIClassClass : Ecofresh.CRotorModel, DRIClass
+    public class DRIClassClass : Ecofresh.CRotorModel<Modelall>, DRIClass
     {
         protected override double MoistureShare { get { return 0.9; } }
-        public Modelall DRIinputModel { get; set; }
-        public Modelall DRIOutECOFRESHModel { get; private set; }
         public double DRIoutEnergyRecoverWinterCondensation_KW { get { return WinterCondensation_KW; } }
         public double DRIoutEnergyRecoverSummerCondensation_KW { get { return SummerCondensation_KW; } }
-        public override void CalculateOutput() { DRIOutECOFRESHModel = (Modelall)ChooseModel((int)Modelall.F2_2500); Calculate((int)DRIOutECOFRESHModel); }
-        public override void CalculateOutputModel() { DRIOutECOFRESHModel = DRIinputModel; Calculate((int)DRIinputModel); }
     }
 }
 
@@ -223,14 +238,10 @@ namespace Ecofresh_S_200_Conden_3_5_17
         double DRIoutERWoutWheelSummerCondensation_KW { get; }
     }
 
-    public class DRIClassClass : Ecofresh.CRotorModel, DRIClass
+    public class DRIClassClass : Ecofresh.CRotorModel<Modelall>, DRIClass
     {
         protected override double MoistureShare { get { return 0.15; } }
-        public Modelall DRIinputModel { get; set; }
-        public Modelall DRIOutECOFRESHModel { get; private set; }
         public double DRIoutERWoutWheelWinterCondensation_KW { get { return WinterCondensation_KW; } }
         public double DRIoutERWoutWheelSummerCondensation_KW { get { return SummerCondensation_KW; } }
-        public override void CalculateOutput() { DRIOutECOFRESHModel = (Modelall)ChooseModel((int)Modelall.S_2500); Calculate((int)DRIOutECOFRESHModel); }
-        public override void CalculateOutputModel() { DRIOutECOFRESHModel = DRIinputModel; Calculate((int)DRIinputModel); }
     }
 }
