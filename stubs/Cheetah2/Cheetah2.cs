@@ -153,6 +153,8 @@ namespace Paramet.Cheetah2.SolerPalauOEM
 
     public class SimpleSelection
     {
+        /// <summary>Each data file is read once; a selection sweep asks for the same one thousands of times.</summary>
+        private static readonly Dictionary<string, string[]> Catalogues = new Dictionary<string, string[]>();
         private static readonly double[] MotorRatings = { 0.12, 0.18, 0.25, 0.37, 0.55, 0.75, 1.1, 1.5, 2.2, 3, 4, 5.5, 7.5, 11, 15, 18.5, 22, 30, 37, 45, 55, 75, 90 };
 
         public List<Fan> Selection(List<string> FanTypes, SPOEMSelectionInformation Information, string DataFile)
@@ -160,7 +162,9 @@ namespace Paramet.Cheetah2.SolerPalauOEM
             var Result = new List<Fan>();
             double Flow = Information.Volume * (Information.VolumeUnit == Constants.VolumeUnit.m3_s ? 3600 : 1);
             double Density = Information.Conditions != null && Information.Conditions.StandardDensity > 0 ? Information.Conditions.StandardDensity : 1.2;
-            foreach (string Line in File.ReadAllLines(DataFile))
+            string[] Lines;
+            if (!Catalogues.TryGetValue(DataFile, out Lines)) Catalogues[DataFile] = Lines = File.ReadAllLines(DataFile);
+            foreach (string Line in Lines)
             {
                 string[] Item = Line.Split(';');
                 if (Line.StartsWith("#") || Item.Length < 7 || !FanTypes.Contains(Item[0])) continue;

@@ -102,8 +102,8 @@ static void *metafile(const int16_t *points, int count, char *error)
     int (*startup)(uintptr_t *, const void *, void *) = gdiplus ? (int (*)(uintptr_t *, const void *, void *))dlsym(gdiplus, "GdiplusStartup") : NULL;
     int (*create)(const uint16_t *, void **) = gdiplus ? (int (*)(const uint16_t *, void **))dlsym(gdiplus, "GdipCreateMetafileFromFile") : NULL;
     struct { uint32_t version; void *debug; int no_thread, no_codecs; } input = { 1, NULL, 0, 0 };
-    uintptr_t token;
-    if (startup) startup(&token, &input, NULL); /* before the caller's first use of System.Drawing */
+    static uintptr_t token;
+    if (startup && !token) startup(&token, &input, NULL); /* once, before the caller's first use of System.Drawing */
     uint16_t wide[sizeof(file)];
     for (size_t i = 0; i < sizeof(file); i++) wide[i] = (unsigned char)file[i];
     void *result = NULL;
