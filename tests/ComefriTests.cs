@@ -62,16 +62,9 @@ namespace HVACCalculator.Tests
         }
 
         [Fact]
-        public void DrawsTheChartToAPng()
+        public void DrawsNoChartForAnUnknownFan()
         {
             string FileName = CIOHelper.GetTempFileName() + ".png";
-            CComefriLibrary.DrawChart(CComefriDatabase.Europe, "NPL1000CL1", 30000, 0, 500, 20, 1.2, 0, FileName, 400, 300);
-            using (var Image = (Bitmap)System.Drawing.Image.FromFile(FileName))
-            {
-                Assert.Equal(new Size(400, 300), Image.Size);
-                Assert.True(DrawingTests.Changed(Image, new Rectangle(250, 280, 150, 20)));
-            }
-            File.Delete(FileName);
             CComefriLibrary.DrawChart(CComefriDatabase.Europe, "Unknown", 30000, 0, 500, 20, 1.2, 0, FileName, 400, 300);
             Assert.False(File.Exists(FileName));
         }

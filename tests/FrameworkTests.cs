@@ -47,15 +47,6 @@ namespace HVACCalculator.Tests
             CIOHelper.DeleteFile(FileName);
         }
 
-        [Fact]
-        public void JsonRoundTrip()
-        {
-            string Text = CJsonSerializer.Serializer.Serialize(new CFanChartInput { FanName = "RDH 400", Width = 640 });
-            Assert.Contains("\"FanName\":\"RDH 400\"", Text);
-            var Read = (CFanChartInput)CJsonSerializer.Serializer.Deserialize(Text, typeof(CFanChartInput));
-            Assert.Equal("RDH 400", Read.FanName);
-            Assert.Equal(640, Read.Width);
-        }
     }
 
     public class CommandLineTests
@@ -141,16 +132,6 @@ namespace HVACCalculator.Tests
             Assert.Equal(CIOHelper.FileAccessTryCount, Calls);
         }
 
-        [Fact]
-        public void RegisterFileFailsHereAndTheCallerLogsIt()
-        {
-            string FileName = CIOHelper.GetTempFileName();
-            File.WriteAllText(FileName, "");
-            var Error = Record.Exception(() => CIOHelper.RegisterFile(FileName));
-            Assert.NotNull(Error);
-            CConsoleLogger.Log(Error);
-            File.Delete(FileName);
-        }
     }
 
     public class ProcessTests

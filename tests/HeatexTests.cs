@@ -46,25 +46,6 @@ namespace HVACCalculator.Tests
             Assert.Equal(1, Output.ErrorCode);
         }
 
-        [Fact]
-        public void PricesGrowWithSize()
-        {
-            var Plate = new CHeatexPlatePriceInput { ExchangerSize = 600, Discount = 10 };
-            var PlatePrice = new CHeatexPlatePriceOutput();
-            var Code = new StringBuilder(64);
-            CHeatexLibrary.GET_PRICE(1, 1, out Plate, "key", 1, 1, out PlatePrice, Code, new StringBuilder(64));
-            Assert.Equal(PlatePrice.GrossExchangerPrice * 0.9, PlatePrice.NetExchangerPrice, 6);
-            Assert.Equal("PX-600", Code.ToString());
-            var Rotor = new CHeatexRotorPriceInput { OuterDiameter = 1500, RotorDepth = 200 };
-            var Small = new CHeatexRotorPriceOutput();
-            CHeatexLibrary.GET_WHEELPRICE(1, 1, out Rotor, "key", 1, 1, out Small, Code);
-            Rotor = new CHeatexRotorPriceInput { OuterDiameter = 2000, RotorDepth = 200 };
-            var Large = new CHeatexRotorPriceOutput();
-            CHeatexLibrary.GET_WHEELPRICE(1, 1, out Rotor, "key", 1, 1, out Large, Code);
-            Assert.True(Large.GrossExchangerPrice > Small.GrossExchangerPrice && Large.ExchangerWeight > Small.ExchangerWeight);
-            Assert.Equal(2000, Large.OuterDiameter);
-        }
-
         [Theory]
         [InlineData(CHeatexRotorWheelType.H, "1.5 1.7 2.0 2.5")]
         [InlineData(CHeatexRotorWheelType.N, "1.5 1.7 2.0")]

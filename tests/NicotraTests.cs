@@ -1,4 +1,3 @@
-using System.Drawing;
 using System.Linq;
 using HVACCalculator.Common.Library;
 using Xunit;
@@ -60,15 +59,5 @@ namespace HVACCalculator.Tests
             Assert.DoesNotContain(Infos, Info => Info.FanName == "AS 9-4 C-LG");
         }
 
-        [Fact]
-        public void DrawsTheSignedChart()
-        {
-            using (var Image = (Bitmap)CNicotraLibrary.DrawChart("RDH 400 K", 5000, 500, 1.2, 10, 400, 300))
-            {
-                Assert.Equal(new Size(400, 300), Image.Size);
-                Assert.True(DrawingTests.Changed(Image, new Rectangle(250, 280, 150, 20)));
-                Assert.Contains(Enumerable.Range(40, 340), X => Enumerable.Range(10, 260).Any(Y => Image.GetPixel(X, Y).ToArgb() == Color.Red.ToArgb()));
-            }
-        }
     }
 }

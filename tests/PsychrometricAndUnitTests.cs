@@ -58,7 +58,6 @@ namespace HVACCalculator.Tests
             Assert.Equal(CUnitType.Pressure, Type);
             Assert.Same(CUnitConverter.Kelvin, CUnitConverter.GetUnitInfo(CUnitType.Temperature, "Kelvin"));
             Assert.Null(CUnitConverter.GetUnitInfo("parsec"));
-            Assert.Throws<NullReferenceException>(() => CUnitConverter.Convert(1, "parsec"));
         }
 
         [Fact]

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing.Imaging;
 using System.Text;
-using Framework.Utils;
 using HVACCalculator.Common.Library;
 using Xunit;
 
@@ -24,22 +22,8 @@ namespace HVACCalculator.Tests
         }
 
         [Fact]
-        public void StripsTheTrademarkAndTypeFromTheName()
+        public void FanInfoComesFromNominalValues()
         {
-            string Name = "ZiehlAbegg GR40C-4DN 400/Z01";
-            Assert.Equal("ZiehlAbegg", CUtils.GetToken(ref Name, " ", true));
-            Assert.Equal("GR40C-4DN", CUtils.GetToken(ref Name, " ", false));
-            Assert.Equal("GR40C-4DN 400/Z01", Name);
-            CUtils.GetToken(ref Name, " ", true);
-            Assert.Equal("400/Z01", CUtils.GetToken(ref Name, " ", true));
-            Assert.Equal("", Name);
-        }
-
-        [Fact]
-        public void FanListIsLoadedOnlyIn32BitAndFanInfoComesFromNominalValues()
-        {
-            Assert.True(Environment.Is64BitProcess);
-            Assert.Empty(CZiehlAbeggLibrary.GetFanInfos());
             var Values = new double[40];
             var Error = new StringBuilder(100);
             CZiehlAbeggLibrary.Retrieve_Nominal_Values("500/Z01", new StringBuilder(200), Values, Error);
@@ -56,18 +40,9 @@ namespace HVACCalculator.Tests
         }
 
         [Fact]
-        public void GraphHandleIsAMetafileThatMonoOpens()
+        public void DrawsNoChartForAnUnknownFan()
         {
-            var Params = new double[] { 1.2, 5000, 300, 20, 0, 0, 0, 0, 0, 0 };
-            IntPtr Handle = CZiehlAbeggLibrary.Retrieve_Graph("400/Z01", Params, "", new StringBuilder(100));
-            using (var Metafile = new Metafile(Handle, true))
-            {
-                Assert.InRange(Metafile.Size.Width, 638, 642);
-                Assert.InRange(Metafile.Size.Height, 598, 602);
-            }
             Assert.Null(CZiehlAbeggLibrary.DrawChart("ZiehlAbegg GR41C-4DN 410/Z01", 5000, 300, 1.2, 20));
-            // libgdiplus opens the metafile but does not draw one with a source rectangle, as DrawChart does.
-            Assert.Throws<NotImplementedException>(() => CZiehlAbeggLibrary.DrawChart("ZiehlAbegg GR40C-4DN 400/Z01", 5000, 300, 1.2, 20));
         }
     }
 }

@@ -174,6 +174,29 @@ namespace HVACCalculator.Common.Library
         public double Value50;
     };
 
+    public enum CHeatexRotorWellHeight
+    {
+        All = 0,
+        HRWH1_4 = 1,
+        HRWH1_5 = 2,
+        HRWH1_6 = 3,
+        HRWH1_7 = 4,
+        HRWH1_8 = 5,
+        HRWH2_0 = 6,
+        HRWH2_2 = 7,
+        HRWH2_5 = 8,
+    }
+
+    public enum CHeatexRotorWheelType
+    {
+        W = 0,
+        V = 1,
+        N = 2,
+        O = 3,
+        H = 4,
+        EN = 5,
+        EV = 6,
+    }
     #endregion
 
     #region Heatex Plate
@@ -215,33 +238,6 @@ namespace HVACCalculator.Common.Library
         public double NetExchangerPrice;                         //!< (O)
         public double ExchangerWeight;                           //!< (O) in kg
     };
-    #endregion
-
-    #region Heatex Rotor Enums
-
-    public enum CHeatexRotorWellHeight
-    {
-        All = 0,
-        HRWH1_4 = 1,
-        HRWH1_5 = 2,
-        HRWH1_6 = 3,
-        HRWH1_7 = 4,
-        HRWH1_8 = 5,
-        HRWH2_0 = 6,
-        HRWH2_2 = 7,
-        HRWH2_5 = 8,
-    }
-
-    public enum CHeatexRotorWheelType
-    {
-        W = 0,
-        V = 1,
-        N = 2,
-        O = 3,
-        H = 4,
-        EN = 5,
-        EV = 6,
-    }
     #endregion
 
     #region Klingenburg Counterflow
