@@ -1,8 +1,9 @@
 /*
  * Stand-in for the fan library Nicotra.dll behind CNicotraLibrary and the chart stand-in (not the
- * vendor's code). A fan is known when its name holds a size of three or more digits (mm); it is
- * rated by the plain fan model of ../common/fancurve.h. The structs are the library's
- * CGetStandardsFanAloneOutput and CGetCalculationFanAloneInput/Output, field by field.
+ * vendor's code). Its catalogue is the metric part of the fan list that CNicotraLibrary names: each
+ * series and suffix over a run of the standard sizes (mm). A name it does not list is unknown; a
+ * listed fan is rated by the plain fan model of ../common/fancurve.h. The structs are the library's
+ * CGetStandardsFanAloneOutput, CGetCalculationFanAloneInput/Output and CFanOutput, field by field.
  */
 #include "../common/fancurve.h"
 
@@ -14,22 +15,60 @@ typedef struct
     double sound_power_level_outlet, sound_power_outlet, sound_power_inlet, outlet[8], inlet[8], smallest_motor_power, sound_power_level_inlet;
 } calculation_output;
 
-static const double sizes[] = { 180, 200, 225, 250, 280, 315, 355, 400, 450, 500, 560, 630, 710, 800, 900, 1000, 1120, 1250, 1400, 1600 };
+static const double sizes[] = { 160, 180, 200, 225, 250, 280, 315, 355, 400, 450, 500, 560, 630, 710, 800, 900, 1000 };
+#define SIZE_COUNT (int)(sizeof(sizes) / sizeof(sizes[0]))
+
+/* A series with a suffix, over the sizes from first to last. */
+typedef struct { const char *series, *suffix; double first, last; } family;
+static const family catalogue[] = {
+    { "ADH", "G2K", 250, 1000 }, { "ADH", "G2K2", 250, 1000 }, { "ADH", "G2L", 160, 500 }, { "ADH", "G2R", 160, 630 }, { "ADH", "K", 200, 1000 },
+    { "ADH", "K1", 315, 1000 }, { "ADH", "K2", 500, 1000 }, { "ADH", "L", 160, 710 }, { "ADH", "R", 160, 710 },
+    { "ADY", "K", 250, 800 }, { "ADY", "K1", 315, 800 }, { "ADY", "K2", 500, 800 }, { "ADY", "L", 250, 710 }, { "ADY", "R", 250, 710 },
+    { "ASH", "K1-LG", 315, 1000 }, { "ASH", "K1-RD", 315, 1000 }, { "ASH", "K-LG", 250, 1000 }, { "ASH", "K-RD", 250, 1000 },
+    { "ASH", "L-LG", 200, 630 }, { "ASH", "L-RD", 200, 630 }, { "ASH", "R-LG", 200, 630 }, { "ASH", "R-RD", 200, 630 },
+    { "ASH", "T1-LG", 315, 1000 }, { "ASH", "T1-RD", 315, 1000 }, { "ASH", "T-LG", 315, 1000 }, { "ASH", "T-RD", 315, 1000 },
+    { "RDH", "G2K", 250, 1000 }, { "RDH", "G2K2", 250, 1000 }, { "RDH", "K", 200, 1000 }, { "RDH", "K1", 315, 1000 }, { "RDH", "K2", 500, 1000 },
+    { "RDH", "L", 180, 560 }, { "RDH", "R", 180, 710 },
+    { "RDY", "K", 315, 1000 }, { "RDY", "K1", 315, 1000 }, { "RDY", "K2", 500, 1000 }, { "RDY", "L", 315, 560 }, { "RDY", "R", 315, 710 },
+    { "PFN1", "RD", 250, 1000 },
+    { "RDA", "G2K", 315, 1000 }, { "RDA", "G2K2", 315, 1000 }, { "RDA", "K", 315, 1000 }, { "RDA", "K1", 315, 1000 }, { "RDA", "K2", 500, 1000 },
+    { "RDA", "L", 315, 560 }, { "RDA", "R", 315, 710 },
+    { "RSH", "K1-LG", 315, 1000 }, { "RSH", "K1-RD", 315, 1000 }, { "RSH", "K-LG", 250, 1000 }, { "RSH", "K-RD", 250, 1000 },
+    { "RSH", "L-LG", 250, 560 }, { "RSH", "L-RD", 250, 560 }, { "RSH", "R-LG", 250, 630 }, { "RSH", "R-RD", 250, 630 },
+    { "RSH", "T1-LG", 315, 1000 }, { "RSH", "T1-RD", 315, 1000 }, { "RSH", "T-LG", 315, 1000 }, { "RSH", "T-RD", 315, 1000 },
+};
+#define CATALOGUE_SIZE (int)(sizeof(catalogue) / sizeof(catalogue[0]))
 static char dll_path[1024];
 
+static void fan_name(const family *f, double size, char *name, size_t length) { snprintf(name, length, "%s %.0f %s", f->series, size, f->suffix); }
+
+/* The size of a listed fan, 0 for a name the catalogue does not hold. */
 static double known_size(const char *name)
 {
-    double size = fan_size_from_name(name);
-    return size >= 100 && size <= 2500 ? size : 0;
+    char listed[64];
+    for (int i = 0; name && i < CATALOGUE_SIZE; i++)
+        for (int k = 0; k < SIZE_COUNT; k++)
+        {
+            if (sizes[k] < catalogue[i].first || sizes[k] > catalogue[i].last) continue;
+            fan_name(&catalogue[i], sizes[k], listed, sizeof(listed));
+            if (!strcmp(listed, name)) return sizes[k];
+        }
+    return 0;
 }
 
 void SETDLLPATH(const char *path) { snprintf(dll_path, sizeof(dll_path), "%s", path ? path : ""); }
 
 int GET_PRODUCTS(char *products)
 {
-    int count = sizeof(sizes) / sizeof(sizes[0]);
+    int count = 0;
     products[0] = 0;
-    for (int i = 0; i < count; i++) sprintf(products + strlen(products), "%s%.0f mm", i ? ";" : "", sizes[i]);
+    for (int i = 0; i < CATALOGUE_SIZE; i++)
+        for (int k = 0; k < SIZE_COUNT; k++)
+            if (sizes[k] >= catalogue[i].first && sizes[k] <= catalogue[i].last)
+            {
+                if (count++) strcat(products, ";");
+                fan_name(&catalogue[i], sizes[k], products + strlen(products), 64);
+            }
     return count;
 }
 
@@ -70,4 +109,43 @@ void GET_CALCULATION_FANALONE(int s1, int s2, calculation_input *in, const char 
     out->sound_power_level_inlet = d.sound_power - 2; out->sound_power_inlet = d.sound_power - 5;
     for (int i = 0; i < 8; i++) { out->outlet[i] = d.octave[i]; out->inlet[i] = d.octave[i] - 2; }
     out->smallest_motor_power = d.shaft_power * (in->power_correction > 0 ? in->power_correction : 1.15);
+}
+
+/* CFanOutput (packed): the name, a warning, the row and the duty in single precision. */
+typedef struct __attribute__((packed))
+{
+    char name[18], warning[12];
+    int row;
+    float efficiency, pvol, total_pressure, static_pressure, dynamic_pressure, rpm, shaft_power, electric_power, tip_speed, velocity, lw_outlet, lw_inlet;
+    float density, nb, ns, max_rpm, max_power, diameter, inertia, fl[5], ng, cw, cn, cps, spl_outlet, outlet[8], spl_inlet, inlet[8], esp, flow;
+} fan_output;
+
+/* Rates every fan of the series "SERIES-SUFFIX" at the input's duty into the caller's array (Mono hands in
+   the buffer of the managed array, CNicotraLibrary's holds 1000 rows). */
+void GET_CALCULATION_MULTIFANS(int s1, int s2, calculation_input *in, const char *series, int z1, int z2, double *error, fan_output **out)
+{
+    const char *dash = series ? strchr(series, '-') : NULL;
+    const family *f = NULL;
+    for (int i = 0; dash && i < CATALOGUE_SIZE; i++)
+        if (strlen(catalogue[i].series) == (size_t)(dash - series) && !strncmp(catalogue[i].series, series, dash - series) && !strcmp(catalogue[i].suffix, dash + 1))
+            f = &catalogue[i];
+    *error = f ? 0 : 1;
+    if (!*out) return;
+    int count = 0;
+    for (int k = 0; f && k < SIZE_COUNT; k++)
+    {
+        if (sizes[k] < f->first || sizes[k] > f->last) continue;
+        fan_output *o = &(*out)[count];
+        memset(o, 0, sizeof(*o));
+        fan_name(f, sizes[k], o->name, sizeof(o->name));
+        o->row = count++;
+        double density = in->density > 0 ? in->density : 1.2;
+        fan_duty d;
+        if (!fan_rate(sizes[k], in->flow, in->static_pressure, density, &d)) { snprintf(o->warning, sizeof(o->warning), "no duty"); continue; }
+        o->efficiency = d.efficiency * 100; o->total_pressure = d.total_pressure; o->static_pressure = d.pressure; o->dynamic_pressure = d.total_pressure - d.pressure;
+        o->rpm = d.speed; o->shaft_power = d.shaft_power; o->tip_speed = 3.14159265 * sizes[k] / 1000 * d.speed / 60; o->velocity = d.velocity;
+        o->lw_outlet = d.sound_power; o->lw_inlet = d.sound_power - 2; o->density = density; o->max_rpm = d.max_speed; o->diameter = sizes[k]; o->flow = d.flow;
+        o->spl_outlet = d.sound_power - 11; o->spl_inlet = d.sound_power - 13;
+        for (int i = 0; i < 8; i++) { o->outlet[i] = d.octave[i] - 11; o->inlet[i] = d.octave[i] - 13; }
+    }
 }

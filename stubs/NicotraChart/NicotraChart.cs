@@ -24,7 +24,7 @@ namespace NicotraChart
         public struct Input { public double OptionFlag, InstallationType, AirDensity, Temperature, Altitude, AirFlow, StaticPressureDrop, TotalPressureDrop, FanRPM, ShaftPower, Efficiency, SoundPowerLevel, PowerCorrectionFactor; }
 
         [StructLayout(LayoutKind.Sequential)]
-        public struct Output { public double ErrorCode, InstallationType, AirDensity, Temperature, Altitude, AirFlow, StaticPressureDrop, TotalPressureDrop, FanRPM; [MarshalAs(UnmanagedType.ByValArray, SizeConst = 27)] public double[] Rest; }
+        public struct Output { public double ErrorCode, InstallationType, AirDensity, Temperature, Altitude, AirFlow, StaticPressureDrop, TotalPressureDrop, FanRPM; [MarshalAs(UnmanagedType.ByValArray, SizeConst = 23)] public double[] Rest; }
 
         [DllImport("Nicotra.dll")]
         public static extern void GET_STANDARDS_FANALONE(string Key, int z1, int z2, out Standards POut);

@@ -1,19 +1,42 @@
 /*
  * Stand-in for the fan catalogue library PunkerDllCat.dll behind CPunkerLibrary (not the vendor's
- * code). CAT_SEARCH_EX rates impellers of the sizes 180..1000 mm (named "Dclassic D x W-E" below
- * 500 mm and "Dprime D x W-E" from there) by the plain fan model of ../common/fancurve.h and keeps
- * those that meet the duty within the speed limit; CAT_RESULTW and CAT_KENNL hand back a result's
- * names, duty values, sound spectrum (-1) and curves (0 sound pressure, 1 pressure over flow).
+ * code). Its catalogue is the impeller list that Consts.cs names (four series, each impeller
+ * "Series D x W-E" with its speed limit). CAT_SEARCH_EX and CAT_SEARCH rate them by the plain fan
+ * model of ../common/fancurve.h and keep those that meet the duty within their speed limit;
+ * CAT_RESULTW, CAT_ERPVAL and CAT_KENNL hand back a result's names, duty values, ErP values at the
+ * best point, sound spectrum (-1) and curves (0 sound pressure, 1 pressure over flow); CAT_LISTSW
+ * lists the groups (list 0, from -2 on) and the housing angles (list 1).
  * Strings are UTF-16, as Mono passes CharSet.Unicode strings to native code.
  */
 #include <stdint.h>
 #include "../common/fancurve.h"
 
-#define MAX_RESULTS 32
+#define MAX_RESULTS 64
 #define TEXT_SIZE 256
 
-static const double sizes[] = { 180, 200, 225, 250, 280, 315, 355, 400, 450, 500, 560, 630, 710, 800, 900, 1000 };
+typedef struct { const char *series; double size, width, max_speed; } impeller;
+
+static const impeller catalogue[] = {
+    { "Dclassic", 225, 63, 6400 }, { "Dclassic", 250, 71, 5800 }, { "Dclassic", 280, 80, 5200 }, { "Dclassic", 315, 90, 4600 },
+    { "Dclassic", 355, 100, 4100 }, { "Dclassic", 400, 112, 3600 }, { "Dclassic", 450, 125, 3200 }, { "Dclassic", 500, 140, 2900 },
+    { "Dclassic", 560, 160, 2600 }, { "Dclassic", 630, 180, 2300 }, { "Dclassic", 710, 200, 2100 }, { "Dclassic", 800, 224, 1850 },
+    { "Dclassic", 900, 250, 1600 }, { "Dclassic", 1000, 280, 1400 },
+    { "R63D2-ALU", 250, 71, 5800 }, { "R63D2-ALU", 280, 80, 5200 }, { "R63D2-ALU", 315, 90, 4600 }, { "R63D2-ALU", 355, 100, 4100 },
+    { "R63D2-ALU", 400, 112, 3600 }, { "R63D2-ALU", 450, 125, 3200 }, { "R63D2-ALU", 500, 140, 2900 }, { "R63D2-ALU", 560, 160, 2600 },
+    { "R63D2-ALU", 630, 180, 2300 }, { "R63D2-ALU", 710, 200, 2100 }, { "R63D2-ALU", 800, 224, 1850 }, { "R63D2-ALU", 900, 250, 1600 },
+    { "R63D2-ALU", 1000, 280, 1400 },
+    { "Dlight", 225, 63, 4700 }, { "Dlight", 250, 71, 4200 }, { "Dlight", 280, 80, 3750 }, { "Dlight", 315, 90, 3350 },
+    { "Dlight", 355, 100, 2950 }, { "Dlight", 400, 112, 2650 }, { "Dlight", 450, 125, 2350 }, { "Dlight", 500, 140, 2100 },
+    { "Dlight", 560, 160, 1850 }, { "Dlight", 630, 180, 1550 },
+    { "Dprime", 315, 94, 4600 }, { "Dprime", 355, 106, 4100 }, { "Dprime", 400, 120, 3600 }, { "Dprime", 450, 135, 3200 },
+    { "Dprime", 500, 150, 2900 }, { "Dprime", 560, 168, 2600 }, { "Dprime", 630, 189, 2300 }, { "Dprime", 710, 213, 2100 },
+    { "Dprime", 800, 240, 1850 }, { "Dprime", 900, 270, 1600 }, { "Dprime", 1000, 300, 1400 },
+};
+#define CATALOGUE_SIZE (int)(sizeof(catalogue) / sizeof(catalogue[0]))
+static const char *groups[] = { "All", "Fans only", "Dclassic", "R63D2-ALU", "Dlight", "Dprime" };
+
 static fan_duty results[MAX_RESULTS];
+static const impeller *found[MAX_RESULTS];
 static double reserve[MAX_RESULTS];
 static int result_count;
 
@@ -25,42 +48,57 @@ static void put_text(uint16_t *target, const char *text)
     target[i] = 0;
 }
 
-static void fan_name(const fan_duty *d, char *name, size_t size)
-{
-    snprintf(name, size, "%s %.0f x %.0f-E", d->size < 500 ? "Dclassic" : "Dprime", d->size, floor(d->size * (d->size < 500 ? 0.28 : 0.3) + 0.5));
-}
-
 int CAT_LOADW(const uint16_t *path) { return 0; }
 int CAT_LANG(int language) { return language >= 0 && language <= 2 ? 0 : 1; }
 
-int CAT_SEARCH_EX(double flow, double pressure, double reserve_percent, double speed, double max_speed, double density, double d2_min, double d2_max,
-                  double width_min, double width_max, double lp_distance, int kind, int angle, int group, int flooded, int housing, int sort,
-                  int erp_category, int erp_poles, int erp_frequency, int erp_filter, int *count)
+int CAT_LISTSW(int list, int line, uint16_t *item)
+{
+    char text[TEXT_SIZE];
+    if (list == 0 && line >= -2 && line < (int)(sizeof(groups) / sizeof(groups[0])) - 2) put_text(item, groups[line + 2]);
+    else if (list == 1 && line == 0) put_text(item, "undivided");
+    else if (list == 1 && line > 0 && line <= 23) { snprintf(text, sizeof(text), "divided %d deg", line * 15); put_text(item, text); }
+    else return 1;
+    return 0;
+}
+
+/* Group -2 is every impeller, -1 the bare fans (all of them here), 0.. one series of the list. */
+int CAT_SEARCH(double flow, double pressure, double reserve_percent, double speed, double max_speed, double density, double d2_min, double d2_max,
+               double width_min, double width_max, double lp_distance, int kind, int angle, int group, int flooded, int housing, int sort, int *count)
 {
     result_count = 0;
-    for (size_t i = 0; i < sizeof(sizes) / sizeof(sizes[0]) && result_count < MAX_RESULTS; i++)
+    for (int i = 0; i < CATALOGUE_SIZE && result_count < MAX_RESULTS; i++)
     {
-        double d = sizes[i];
-        if ((d2_min > 0 && d < d2_min) || (d2_max > 0 && d > d2_max)) continue;
+        const impeller *f = &catalogue[i];
+        if (group >= 0 && (group + 2 >= (int)(sizeof(groups) / sizeof(groups[0])) || strcmp(groups[group + 2], f->series))) continue;
+        if ((d2_min > 0 && f->size < d2_min) || (d2_max > 0 && f->size > d2_max)) continue;
         fan_duty *r = &results[result_count];
-        if (!fan_rate(d, flow, pressure, density > 0 ? density : 1.2, r)) continue;
-        if (max_speed > 0 && r->speed > max_speed) continue;
+        fan_rate(f->size, flow, pressure, density > 0 ? density : 1.2, r);
+        if (r->speed <= 0 || r->speed > f->max_speed || (max_speed > 0 && r->speed > max_speed) || r->q_ratio < 0.15 || r->q_ratio > 0.9) continue;
+        found[result_count] = f;
         reserve[result_count++] = reserve_percent;
     }
     *count = result_count;
     return flow > 0 && pressure > 0 ? 0 : 1;
 }
 
-int CAT_RESULTW(int index, uint16_t *impeller, uint16_t *impeller_pdf, uint16_t *housing, uint16_t *housing_pdf, uint16_t *housing_angle,
+int CAT_SEARCH_EX(double flow, double pressure, double reserve_percent, double speed, double max_speed, double density, double d2_min, double d2_max,
+                  double width_min, double width_max, double lp_distance, int kind, int angle, int group, int flooded, int housing, int sort,
+                  int erp_category, int erp_poles, int erp_frequency, int erp_filter, int *count)
+{
+    return CAT_SEARCH(flow, pressure, reserve_percent, speed, max_speed, density, d2_min, d2_max, width_min, width_max, lp_distance, kind, angle, group,
+                      flooded, housing, sort, count);
+}
+
+int CAT_RESULTW(int index, uint16_t *impeller_name, uint16_t *impeller_pdf, uint16_t *housing, uint16_t *housing_pdf, uint16_t *housing_angle,
                 uint16_t *inlet, uint16_t *inlet_pdf, uint16_t *picture, uint16_t *picture_big, double *v, double *dp_free, double *dp_total,
                 double *lpa, double *lwa, double *n, double *shaft, double *motor, double *eta_free, double *eta_total, double *width,
                 double *overlap, int *remark)
 {
     if (index < 0 || index >= result_count) return 1;
     const fan_duty *r = &results[index];
+    const impeller *f = found[index];
     char name[TEXT_SIZE];
-    fan_name(r, name, sizeof(name));
-    put_text(impeller, name);
+    snprintf(name, sizeof(name), "%s %.0f x %.0f-E", f->series, f->size, f->width); put_text(impeller_name, name);
     snprintf(name, sizeof(name), "Housing %.0f", r->size * 1.4); put_text(housing, name);
     snprintf(name, sizeof(name), "Inlet %.0f", r->size * 0.7); put_text(inlet, name);
     put_text(housing_angle, "0");
@@ -68,8 +106,30 @@ int CAT_RESULTW(int index, uint16_t *impeller, uint16_t *impeller_pdf, uint16_t 
     *v = r->flow; *dp_free = r->pressure; *dp_total = r->total_pressure;
     *lwa = r->sound_power - 3; *lpa = *lwa - 11; *n = r->speed;
     *shaft = r->shaft_power; *motor = r->shaft_power * (1 + reserve[index] / 100);
-    *eta_free = r->efficiency * 100; *eta_total = r->efficiency * 100 * r->total_pressure / r->pressure;
-    *width = r->size * 0.3 + 40; *overlap = 0; *remark = 0;
+    /* Each efficiency is the flow times its pressure over the shaft power. */
+    *eta_free = r->flow / 3600 * r->pressure / (r->shaft_power * 1000) * 100;
+    *eta_total = r->flow / 3600 * r->total_pressure / (r->shaft_power * 1000) * 100;
+    *width = f->width + 40; *overlap = 0; *remark = 0;
+    return 0;
+}
+
+/* The ErP values at the best point of the row's fan at its speed: measurement category A (free outlet, static
+   efficiency), the motor's efficiency from its power, and the targets of the 2013 and 2015 grades (N 58 and 61). */
+int CAT_ERPVAL(int index, int *category, int *kind, double *opti_v, double *opti_p, double *opti_power, double *opti_eta, double *motor_eta,
+               double *target_2013, double *target_2015, double *grade)
+{
+    if (index < 0 || index >= result_count) return 1;
+    const fan_duty *r = &results[index];
+    double q = 0.55 * fan_free_flow(r->size, r->speed), p = fan_curve_pressure(r->size, r->speed, r->density, q);
+    fan_duty best;
+    fan_rate(r->size, q, p, r->density, &best);
+    *category = 1; *kind = 0;
+    *opti_v = q; *opti_p = p;
+    *motor_eta = 0.96 - 0.13 / sqrt(best.shaft_power + 0.3);
+    *opti_power = best.shaft_power / *motor_eta;
+    *opti_eta = q / 3600 * p / (*opti_power * 1000) * 100;
+    double base = *opti_power <= 10 ? 4.56 * log(*opti_power) - 10.5 : 1.1 * log(*opti_power) - 2.6;
+    *target_2013 = base + 58; *target_2015 = base + 61; *grade = *opti_eta - base;
     return 0;
 }
 

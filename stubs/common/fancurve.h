@@ -74,7 +74,10 @@ static inline int fan_rate(double size, double flow, double pressure, double den
     d->total_pressure = pressure + d->density * d->velocity * d->velocity / 2;
     d->shaft_power = flow / 3600 * d->total_pressure / d->efficiency / 1000;
     d->sound_power = 40 + 10 * log10(flow / 3600) + 20 * log10(d->total_pressure) - 10 * log10(d->efficiency / 0.8);
-    for (int i = 0; i < 8; i++) d->octave[i] = d->sound_power - 4 - 1.5 * abs(i - 3) - (i > 3 ? i - 3 : 0);
+    /* The spectrum's shape, shifted so that the eight bands add up to the overall level. */
+    double energy = 0;
+    for (int i = 0; i < 8; i++) { d->octave[i] = -1.5 * abs(i - 3) - (i > 3 ? i - 3 : 0); energy += pow(10, d->octave[i] / 10); }
+    for (int i = 0; i < 8; i++) d->octave[i] += d->sound_power - 10 * log10(energy);
     d->ok = d->speed <= d->max_speed && d->q_ratio >= 0.15 && d->q_ratio <= 0.9;
     return d->ok;
 }

@@ -1,7 +1,8 @@
 /*
  * Stand-in for the local fan library zrvdll.dll behind CZiehlAbeggLibrary (not the vendor's
  * code). Its fans are the preferred sizes 250..1000 mm, named "GR<size/10>C-4DN" with the part
- * number "<size>/Z01"; they are rated by the plain fan model of ../common/fancurve.h. Drawings and
+ * number "<size>/Z01", and the 315 mm fan once more under the part number that the library's Test
+ * names (130613/Z01); they are rated by the plain fan model of ../common/fancurve.h. Drawings and
  * graphs are enhanced metafiles written by hand and opened through libgdiplus, whose metafile
  * object is what Mono's Metafile(IntPtr, bool) takes as a handle. The key is handed on and not
  * looked at.
@@ -10,20 +11,20 @@
 #include <stdint.h>
 #include "../common/fancurve.h"
 
-static const double sizes[] = { 250, 280, 315, 355, 400, 450, 500, 560, 630, 710, 800, 900, 1000 };
-#define FAN_COUNT (sizeof(sizes) / sizeof(sizes[0]))
+static const struct { const char *part; double size; } parts[] = {
+    { "250/Z01", 250 }, { "280/Z01", 280 }, { "315/Z01", 315 }, { "355/Z01", 355 }, { "400/Z01", 400 }, { "450/Z01", 450 }, { "500/Z01", 500 },
+    { "560/Z01", 560 }, { "630/Z01", 630 }, { "710/Z01", 710 }, { "800/Z01", 800 }, { "900/Z01", 900 }, { "1000/Z01", 1000 }, { "130613/Z01", 315 },
+};
+#define FAN_COUNT (sizeof(parts) / sizeof(parts[0]))
 static char db_path[1024];
 
 static double part_size(const char *part)
 {
-    char *end;
-    double size = strtod(part ? part : "", &end);
-    if (strcmp(end, "/Z01")) return 0;
-    for (size_t i = 0; i < FAN_COUNT; i++) if (sizes[i] == size) return size;
+    for (size_t i = 0; part && i < FAN_COUNT; i++) if (!strcmp(parts[i].part, part)) return parts[i].size;
     return 0;
 }
 
-static void fan_line(char *line, size_t n, double size) { snprintf(line, n, "GR%.0fC-4DN,%.0f/Z01,Plenum\r\n", size / 10, size); }
+static void fan_line(char *line, size_t n, size_t i) { snprintf(line, n, "GR%.0fC-4DN,%s,Plenum\r\n", parts[i].size / 10, parts[i].part); }
 
 void Set_DBPath(const char *path) { snprintf(db_path, sizeof(db_path), "%s", path ? path : ""); }
 void Check_DB(char *error) { error[0] = 0; }
@@ -34,7 +35,7 @@ int List_FansEx(const char *key, char *types, int length, char *error)
     for (size_t i = 0; i < FAN_COUNT; i++)
     {
         char line[64];
-        fan_line(line, sizeof(line), sizes[i]);
+        fan_line(line, sizeof(line), i);
         if ((int)(strlen(types) + strlen(line)) >= length) { strcpy(error, "Buffer too small"); return 1; }
         strcat(types, line);
     }
@@ -78,8 +79,8 @@ void Select_Fan(const char *key, const char *series, const double *params, char 
     {
         fan_duty d;
         char line[64];
-        if (!fan_rate(sizes[i], params[1], params[2], params[0], &d)) continue;
-        fan_line(line, sizeof(line), sizes[i]);
+        if (!fan_rate(parts[i].size, params[1], params[2], params[0], &d)) continue;
+        fan_line(line, sizeof(line), i);
         strcat(types, line);
     }
     if (!types[0]) strcpy(error, "No fan found");
