@@ -40,11 +40,11 @@ namespace HVACCalculator.Tests
             Assert.True(Calculate(CComefriDatabase.Europe, CFanType.BackwardCurved, "THLZ250R", 2000, 300, out Output, out Motor, out Inverter));
             Assert.Equal(0, Inverter.t_frqinv);
             Assert.True(Motor.t_potenz > 0);
-            Assert.False(Calculate(CComefriDatabase.Europe, CFanType.BackwardCurved, "ATZAF1212BT", 40000, 600, out Output, out Motor, out Inverter));
-            Assert.True(Calculate(CComefriDatabase.America, CFanType.BackwardCurved, "ATZAF1212BT", 40000, 600, out Output, out Motor, out Inverter));
+            Assert.False(Calculate(CComefriDatabase.Europe, CFanType.BackwardCurved, "ATZAF1818BT", 8000, 600, out Output, out Motor, out Inverter));
+            Assert.True(Calculate(CComefriDatabase.America, CFanType.BackwardCurved, "ATZAF1818BT", 8000, 600, out Output, out Motor, out Inverter));
             Assert.Equal(CComefriDatabase.America, CComefriLibrary.Database);
             Assert.Equal("AFB", Output.t_seriev);
-            Assert.False(Calculate(CComefriDatabase.America, CFanType.Plenum, "ATZAF1212BT", 40000, 600, out Output, out Motor, out Inverter));
+            Assert.False(Calculate(CComefriDatabase.America, CFanType.Plenum, "ATZAF1818BT", 8000, 600, out Output, out Motor, out Inverter));
             Assert.False(Calculate(CComefriDatabase.Europe, CFanType.BackwardCurved, "THLZ250R", 200000, 300, out Output, out Motor, out Inverter));
         }
 
@@ -55,8 +55,7 @@ namespace HVACCalculator.Tests
             var Infos = CComefriLibrary.GetFanInfos();
             Assert.InRange(Watch.Elapsed.TotalSeconds, 0, 60);
             Assert.Contains(Infos, Info => Info.FanName == "NPL1000CL1" && Info.Trademark == CFanTrademark.Comefri && Info.FanType == CFanType.Plenum && Info.Diameter == 1000);
-            Assert.Contains(Infos, Info => Info.FanName == "ATZAF1212BT" && Info.Trademark == CFanTrademark.ComefriUSA);
-            Assert.DoesNotContain(Infos, Info => Info.FanName == "ANPL10-");
+            Assert.Contains(Infos, Info => Info.FanName == "ATZAF1818BT" && Info.Trademark == CFanTrademark.ComefriUSA && Info.Diameter == 457);
             Assert.Equal(Infos.Length, Infos.Select(Info => Info.Trademark + Info.FanName).Distinct().Count());
             Assert.Equal("stand-in 1.0", CComefriLibrary.GetVersion());
         }

@@ -16,6 +16,7 @@ namespace HVACCalculator.Tests
             Assert.InRange(Output.out_n, 300, 3000);
             Assert.Equal(Output.out_Pwe * 1.05, Output.out_PweMax, 9);
             Assert.Equal(2100, Output.MaxRpm);
+            Assert.Equal(Output.out_V / 3600 * Output.out_dP_tot / (Output.out_Pwe * 1000) * 100, Output.out_Eta_tot, 6);
             Assert.True(Output.OutletLw > Output.Outlet1000 && Output.Outlet1000 > 0);
             var Next = CPunkerLibrary.CalculateFan("Dprime 800 x 240-E", 20000, 500, 1.2, 0, false);
             Assert.True(Next.out_n < Output.out_n);

@@ -15,6 +15,7 @@ namespace HVACCalculator.Tests
             Assert.Equal(500, Fan.TechParas.StPressure);
             Assert.True(Fan.TechParas.Speed < 2100 && Fan.TechParas.TotalPressure > 500);
             Assert.InRange(Fan.TechParas.Eff_S, 20, 80);
+            Assert.InRange(Fan.TechParas.Eff_T, Fan.TechParas.Eff_S, 100);
             Assert.Equal(355, Fan.ExtendInfo.BaseInfo.ProductSize);
             var Dense = CSanmuLibrary.CalculateFan("ECF(K)8D355-PLHDAL0", 5000, 500, 1.3, 0, true, true, false, false, 1);
             Assert.True(Dense.TechParas.Speed < Fan.TechParas.Speed);

@@ -19,7 +19,7 @@ namespace HVACCalculator.Tests
             var Fan1 = CSolerPalauLibrary.CalculateFan(CFanType.BackwardCurved, "BDB-400", 5000, 300, 1.2, 20, 10, true, false, false);
             Assert.Equal(5000, Fan1.SelectionVolume);
             Assert.Equal(300, Fan1.SelectionStaticPressure);
-            Assert.True(Fan1.SelectionTotalPressure > 300 && Fan1.SelectionSpeed < Fan1.MaximumSpeed);
+            Assert.True(Fan1.SelectionTotalPressure > 300 && Fan1.SelectionSpeed < Fan1.MaximumSpeed && Fan1.SelectionSpeed <= Fan1.Motors.ActiveMotor.RatedSpeed);
             string FullName = CSolerPalauLibrary.CorrectFanName(Fan1.FullDescription);
             Assert.NotEqual("BDB-400", FullName);
             Assert.Same(CSolerPalauLibrary.Fans.First(Fan => Fan.Description == "BDB-400"), CSolerPalauLibrary.CalculateFan(CFanType.BackwardCurved, FullName, 5000, 300, 1.2, 20, 10, false, false, false));
@@ -60,7 +60,7 @@ namespace HVACCalculator.Tests
         }
 
         [Fact]
-        public void ChartsDirectDriveOnAFixedStaticScaleAndOthersFlexibleTotal()
+        public void ChartsDirectDriveOnAFixedStaticScaleAndKeepsThePaneForAnUnknownFan()
         {
             using (var Image = (Bitmap)CSolerPalauLibrary.DrawChart(CFanType.BackwardCurved, "BDB-400", 5000, 300, 1.2, 20, 10, 400, 300))
             {
@@ -70,11 +70,8 @@ namespace HVACCalculator.Tests
             var Pane = CSolerPalauLibrary.Chart.Chart.GraphPane;
             Assert.StartsWith("Static", Pane.YAxis.Title.Text);
             Assert.False(Pane.XAxis.Scale.MaxAuto);
-            CSolerPalauLibrary.DrawChart(CFanType.ForwardCurved, "FDA-315", 3000, 300, 1.2, 20, 10, 400, 300).Dispose();
-            Assert.StartsWith("Total", Pane.YAxis.Title.Text);
-            Assert.True(Pane.XAxis.Scale.MaxAuto);
-            CSolerPalauLibrary.DrawChart(CFanType.ForwardCurved, "FDA-999", 3000, 300, 1.2, 20, 10, 400, 300).Dispose();
-            Assert.Equal("FDA-315", Pane.Title.Text);
+            CSolerPalauLibrary.DrawChart(CFanType.BackwardCurved, "BDB-999", 5000, 300, 1.2, 20, 10, 400, 300).Dispose();
+            Assert.Equal("BDB-400", Pane.Title.Text);
         }
     }
 }

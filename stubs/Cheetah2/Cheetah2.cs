@@ -1,8 +1,9 @@
 /*
  * Stand-in for the Soler & Palau selection library Paramet.Cheetah2 behind CSolerPalauLibrary and
  * CSolerPalauChartControl (not the vendor's code), with the members they call. SimpleSelection
- * reads the plain catalogue spoem.dat beside it and keeps the fans of the asked types,
- * construction, motor brand and bearing load that can meet the duty; each fan is rated by one
+ * reads the plain catalogue spoem.dat beside it and keeps the fans of the asked types, drive,
+ * construction, motor brand and bearing load that can meet the duty, a direct-drive fan at no
+ * more than its motor's speed (on an inverter below it); each fan is rated by one
  * dimensionless curve, pressure = P0 (1 - (Q/Qmax)^2) with its efficiency peaking at 55 % of Qmax,
  * scaled by the fan laws to its diameter and to the speed that meets the duty. Charting draws the
  * rated fan's curve and duty point with ZedGraph.
@@ -69,7 +70,7 @@ namespace Paramet.Cheetah2
         public int MinimumVoltage { get; set; }
         public int RatedHertz { get; set; }
         public int RatedSpeed { get; set; }
-        public int Poles { get; set; }
+        internal int Poles { get; set; }
     }
 
     public class Motors
@@ -86,7 +87,7 @@ namespace Paramet.Cheetah2
 
     public class Fan
     {
-        public const double ReferenceDiameter = 400, ReferenceSpeed = 1450, ReferenceFlow = 12000, ReferencePressure = 900;
+        internal const double ReferenceDiameter = 400, ReferenceSpeed = 1450, ReferenceFlow = 12000, ReferencePressure = 900;
         public string Description { get; set; }
         public string FullDescription { get; set; }
         public double Diameter { get; set; }
@@ -101,7 +102,7 @@ namespace Paramet.Cheetah2
         public double SelectionPower { get; set; }
         public double SelectionTotalEfficiency { get; set; }
         public double SelectionStaticEfficiency { get; set; }
-        public double SelectionDensity { get; set; }
+        internal double SelectionDensity { get; set; }
         public double MaximumSpeed { get; set; }
         public double MaximumPower { get; set; }
         public Spectrum InletSpectrum { get; set; }
@@ -110,17 +111,17 @@ namespace Paramet.Cheetah2
         public ChartOptions ChartOptions { get; } = new ChartOptions();
 
         /// <summary>Free-blowing flow (m³/h) at a speed.</summary>
-        public double FreeFlow(double Speed) { return ReferenceFlow * Speed / ReferenceSpeed * Math.Pow(Diameter / ReferenceDiameter, 3); }
+        internal double FreeFlow(double Speed) { return ReferenceFlow * Speed / ReferenceSpeed * Math.Pow(Diameter / ReferenceDiameter, 3); }
 
         /// <summary>Static pressure (Pa) at a speed and flow.</summary>
-        public double StaticPressure(double Speed, double Flow)
+        internal double StaticPressure(double Speed, double Flow)
         {
             double Scale = Speed / ReferenceSpeed * Diameter / ReferenceDiameter, Ratio = Flow / FreeFlow(Speed);
             return Math.Max(0, ReferencePressure * SelectionDensity / 1.2 * Scale * Scale * (1 - Ratio * Ratio));
         }
 
         /// <summary>Dynamic pressure (Pa) at the outlet, taken as the impeller's area.</summary>
-        public double DynamicPressure(double Flow)
+        internal double DynamicPressure(double Flow)
         {
             double Velocity = Flow / 3600 / (Math.PI * Diameter * Diameter / 4e6);
             return SelectionDensity * Velocity * Velocity / 2;
@@ -170,10 +171,10 @@ namespace Paramet.Cheetah2.SolerPalauOEM
                 if (Line.StartsWith("#") || Item.Length < 7 || !FanTypes.Contains(Item[0])) continue;
                 double Diameter = double.Parse(Item[2], CultureInfo.InvariantCulture), MaximumSpeed = double.Parse(Item[5], CultureInfo.InvariantCulture);
                 if ((Information.Construction ?? "") != Item[3] && !(Item[6] != "" && Information.Construction == "SingleFrame")) continue;
-                if (Item[6] != (Information.MotorBrand ?? "")) continue;
+                if (Item[6] != (Information.MotorBrand ?? "") || Item[4] != Information.DriveType.ToString()) continue;
                 if (Information.Bearing != (Diameter > 560 ? Constants.BearingLoad.Medium : Constants.BearingLoad.Low)) continue;
                 var Fan = new SPOEMFan { Description = Item[1], Diameter = Diameter, MaximumSpeed = MaximumSpeed, SelectionDensity = Density };
-                if (Rate(Fan, Flow, Information, Item[4] == "Belt" ? Constants.DriveType.Belt : Constants.DriveType.Direct))
+                if (Rate(Fan, Flow, Information, Information.DriveType))
                 {
                     Fan.FullDescription = Item[1] + " " + Fan.Motors.ActiveMotor.Poles + "P (" + Item[3] + ", " + Item[4] + ")";
                     Result.Add(Fan);
@@ -206,7 +207,8 @@ namespace Paramet.Cheetah2.SolerPalauOEM
             double Required = Fan.SelectionPower * (1 + Information.ServiceFactor);
             double Rated = MotorRatings.FirstOrDefault(Power => Power >= Required);
             if (Rated == 0) return false;
-            int Poles = Speed > 1500 ? 2 : Speed > 1000 ? 4 : 6;
+            int Poles = new[] { 6, 4, 2 }.FirstOrDefault(Count => 6000 / Count * 96 / 100 >= Speed);
+            if (Poles == 0) return false;
             Fan.Motors.ActiveMotor = new Motor { RatedPower = Rated, Phase = Rated < 1.1 ? 1 : 3, MaximumVoltage = Rated < 1.1 ? 230 : 400, MinimumVoltage = 230, RatedHertz = 50, RatedSpeed = 6000 / Poles * 96 / 100, Poles = Poles };
             Fan.Weight = Math.Round(5 + 40 * Math.Pow(Fan.Diameter / 1000, 2) * 10, 1);
             Fan.Price = (decimal)Math.Round(100 + Fan.Weight * 12, 2);

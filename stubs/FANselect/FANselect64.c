@@ -85,7 +85,7 @@ static void fan_json(const char *type, const char *article, const char *request,
         {
             static char file[64];
             snprintf(file, sizeof(file), "/tmp/fanselect-%d.png", (int)getpid());
-            if (fan_write_chart(file, (int)json_number(request, "chart_width", 640), (int)json_number(request, "chart_height", 480), &d))
+            if (fan_write_chart(file, (int)json_number(request, "chart_width", 640), (int)json_number(request, "chart_height", 480), &d, 0, 0))
                 append(",\"CHART_FILE\":\"%s\"", file);
         }
     }

@@ -3,8 +3,10 @@
  * vendor's code), with the members the library calls, those it reaches by reflection under the
  * same names and binding flags. A small catalogue of invented fans lives in Class_MZProduct; each
  * fan's test points are its nominal-speed curve, pressure = P0 (1 - (Q/Qmax)^2) scaled by the fan
- * laws to its size and speed. Form_Curve corrects them for the density, and DPCalcByNearCurve
- * finds the duty on the curve through the request, the test curve scaled to a lower speed.
+ * laws to its size and speed, with the power of a total efficiency peaking at 80 % (the dynamic
+ * pressure at the fan's outlet, a circle of its size). Form_Curve corrects them for the density, and
+ * DPCalcByNearCurve finds the duty on the curve through the request, the test curve scaled to a
+ * lower speed.
  */
 using System;
 using System.Collections.Generic;
@@ -75,6 +77,7 @@ namespace MZFanSelector
         public class TestInfoData
         {
             public double AirFlow, StPressure, PowerInput, Speed, SoundPower;
+            internal double OutletArea;
         }
 
         private class CatalogueFan
@@ -109,11 +112,12 @@ namespace MZFanSelector
 
         private static TestInfoData[] TestPoints(CatalogueFan Fan)
         {
-            double Scale = Fan.Size / 400, Ratio = Fan.Speed / 1450, FreeFlow = 12000 * Ratio * Scale * Scale * Scale, ShutOff = 900 * Ratio * Ratio * Scale * Scale;
+            double Scale = Fan.Size / 400, Ratio = Fan.Speed / 1450, FreeFlow = 12000 * Ratio * Scale * Scale * Scale, ShutOff = 900 * Ratio * Ratio * Scale * Scale, Area = Math.PI * Math.Pow(Fan.Size / 1000, 2) / 4;
             return Enumerable.Range(0, 10).Select(I =>
             {
                 double Q = FreeFlow * I / 10, P = ShutOff * (1 - (I / 10.0) * (I / 10.0)), X = (I / 10.0 - 0.55) / 0.55, Efficiency = Math.Max(0.1, 0.8 * (1 - X * X));
-                return new TestInfoData { AirFlow = Q, StPressure = P, PowerInput = Math.Max(Q, FreeFlow / 20) / 3600 * Math.Max(P, ShutOff / 10) / Efficiency, Speed = Fan.Speed, SoundPower = 40 + 10 * Math.Log10(Math.Max(Q, 1) / 3600) + 20 * Math.Log10(Math.Max(P, 1)) };
+                double Flow = Math.Max(Q, FreeFlow / 20) / 3600, Velocity = Flow / Area;
+                return new TestInfoData { AirFlow = Q, StPressure = P, PowerInput = Flow * (Math.Max(P, ShutOff / 10) + 0.6 * Velocity * Velocity) / Efficiency, Speed = Fan.Speed, OutletArea = Area, SoundPower = 40 + 10 * Math.Log10(Math.Max(Q, 1) / 3600) + 20 * Math.Log10(Math.Max(P, 1)) };
             }).ToArray();
         }
 
@@ -162,6 +166,7 @@ namespace MZFanSelector
         public class FanTestData
         {
             public double AirFlow, StPressure, PowerInput, Speed, SoundPower;
+            internal double AirDensity;
         }
 
         public Class_MZProduct.ProductExtendInfo m_FanInfo;
@@ -201,7 +206,7 @@ namespace MZFanSelector
         private void TestDataUpdateAsDensity(double AirDensity)
         {
             double Ratio = (AirDensity > 0 ? AirDensity : 1.2) / 1.2;
-            m_FanTestData_density = m_TestInfoData.Select(Point => new FanTestData { AirFlow = Point.AirFlow, StPressure = Point.StPressure * Ratio, PowerInput = Point.PowerInput * Ratio, Speed = Point.Speed, SoundPower = Point.SoundPower }).ToArray();
+            m_FanTestData_density = m_TestInfoData.Select(Point => new FanTestData { AirFlow = Point.AirFlow, StPressure = Point.StPressure * Ratio, PowerInput = Point.PowerInput * Ratio, Speed = Point.Speed, SoundPower = Point.SoundPower, AirDensity = 1.2 * Ratio }).ToArray();
         }
 
         /// <summary>Draws the density-corrected curve and the duty entered in the main window.</summary>
@@ -276,7 +281,7 @@ namespace MZFanSelector
             var A = Points[Math.Max(Upper - 1, 0)]; var B = Points[Upper];
             double T = B.AirFlow == A.AirFlow ? 0 : (Flow0 - A.AirFlow) / (B.AirFlow - A.AirFlow);
             double Power = (A.PowerInput + (B.PowerInput - A.PowerInput) * T) * Ratio * Ratio * Ratio, Sound = (A.SoundPower + (B.SoundPower - A.SoundPower) * T) + 50 * Math.Log10(Ratio);
-            double Velocity = AirFlow / 3600 / 0.1, Dynamic = 0.6 * Velocity * Velocity;
+            double Velocity = AirFlow / 3600 / TestInfo[0].OutletArea, Dynamic = FanTestData[0].AirDensity / 2 * Velocity * Velocity;
             var Duty = new TechParas { AirFlow = AirFlow, StPressure = StPressure, TotalPressure = StPressure + Dynamic, Speed = A.Speed * Ratio, PowerInput = Power };
             Duty.Eff_T = AirFlow / 3600 * Duty.TotalPressure / Power * 100;
             Duty.Eff_S = AirFlow / 3600 * StPressure / Power * 100;

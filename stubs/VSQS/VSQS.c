@@ -52,5 +52,5 @@ void ExportPicture(double AirFlow, double PressureDrop, unsigned char *NameData,
 {
     fan_duty d;
     fan_rate(fan_size_from_name((char *)NameData + 2 * NAME_LEN), AirFlow, PressureDrop, Data[4], &d);
-    fan_write_chart(FileName, Width, Height, &d);
+    fan_write_chart(FileName, Width, Height, &d, 40, 70); /* CIxbedorLibrary crops 40 px above and 70 px below */
 }

@@ -2,7 +2,9 @@
  * Stand-in for the fan selection library aeobb32.dll behind CComefriLibrary and the fan-graph
  * stand-in (not the vendor's code). Its 32-bit stdcall entry names are mapped onto these plain
  * names by the dllmap in HVACCalculator.Common.Library.dll.config. calc_fan rates the fan whose
- * code holds a size of three or more digits (mm) by the plain fan model of ../common/fancurve.h
+ * code holds a size by the plain fan model of ../common/fancurve.h: a standard size in mm (160 to
+ * 1600), or else, as the American names have it, a wheel of 7 to 63 inches with its width beside
+ * it ("1818" is 18 by 18 inches, "94" 9 by 4, "12" a 12-inch wheel)
  * and gives one row when it meets the duty, none otherwise or without a series; the other calls
  * read that row. The structs mirror the library's, packed to 4 bytes. The database folder is
  * accepted and decides nothing.
@@ -47,6 +49,20 @@ typedef struct { double t_frqinv, t_rpminv, t_powmot, t_frqmax, t_maxrpm, t_powm
 #pragma pack(pop)
 
 static char data_path[1024];
+
+static double fan_size_mm(const char *name)
+{
+    static const double standard[] = { 160, 180, 200, 225, 250, 280, 315, 355, 400, 450, 500, 560, 630, 710, 800, 900, 1000, 1120, 1250, 1400, 1600 };
+    double size = fan_size_from_name(name);
+    for (size_t i = 0; i < sizeof(standard) / sizeof(standard[0]); i++) if (size == standard[i]) return size;
+    const char *digits = name + strcspn(name, "0123456789");
+    int count = (int)strspn(digits, "0123456789");
+    if (count == 0 || count > 4) return 0;
+    int wheel = count == 1 ? digits[0] - '0' : (digits[0] - '0') * 10 + digits[1] - '0', width = -1;
+    if (wheel > 63 || count == 3) { wheel = count == 3 && wheel <= 63 ? wheel : digits[0] - '0'; width = atoi(digits + (wheel >= 10 ? 2 : 1)); }
+    else if (count == 4) width = atoi(digits + 2);
+    return wheel >= 7 && wheel <= 63 && width <= 63 && width != 0 ? wheel * 25.4 : 0;
+}
 static fan_duty row;
 static char row_code[32], row_serie[4];
 static int row_count;
@@ -58,8 +74,8 @@ int Ver(char *version) { strcpy(version, "stand-in 1.0"); return 0; }
 int calc_fan(calc_fan_input *in)
 {
     row_count = 0;
-    double size = fan_size_from_name(in->fancode);
-    if (!in->serie[0] || size < 100 || size > 2500) return 0;
+    double size = fan_size_mm(in->fancode);
+    if (!in->serie[0] || size == 0) return 0;
     if (!fan_rate(size, in->vreq, in->preq, in->rotq > 0 ? in->rotq : 1.2, &row)) return 0;
     snprintf(row_code, sizeof(row_code), "%s", in->fancode);
     snprintf(row_serie, sizeof(row_serie), "%s", in->serie);

@@ -98,8 +98,16 @@ static inline void png_chunk(FILE *f, const char *type, const unsigned char *dat
     fwrite(e, 1, 4, f);
 }
 
-/* Writes a PNG at 96 dpi (stored, uncompressed deflate blocks): the fan curve at the duty's speed (blue) and the duty point (red). */
-static inline int fan_write_chart(const char *file, int w, int h, const fan_duty *d)
+/* A round axis step (1, 2 or 5 times a power of ten) that divides 0..max into at most six parts. */
+static inline double chart_step(double max)
+{
+    double step = pow(10, floor(log10(max / 6)));
+    return max / step <= 6 ? step : max / (2 * step) <= 6 ? 2 * step : max / (5 * step) <= 6 ? 5 * step : 10 * step;
+}
+
+/* Writes a PNG at 96 dpi (stored, uncompressed deflate blocks): the fan curve at the duty's speed (blue) and the duty point (red)
+   on axes with round scales and their values (m3/h, Pa), inside the margins that the caller crops away. */
+static inline int fan_write_chart(const char *file, int w, int h, const fan_duty *d, int top_margin, int bottom_margin)
 {
     if (w <= 0 || h <= 0 || !file) return 0;
     size_t row = (size_t)w * 3 + 1, raw_size = row * h;
@@ -108,19 +116,40 @@ static inline int fan_write_chart(const char *file, int w, int h, const fan_duty
     memset(raw, 255, raw_size);
     for (int y = 0; y < h; y++) raw[y * row] = 0;
 #define PUT(x, y, R, G, B) do { int X_ = (x), Y_ = (y); if (X_ >= 0 && X_ < w && Y_ >= 0 && Y_ < h) { unsigned char *p_ = raw + Y_ * row + 1 + X_ * 3; p_[0] = R; p_[1] = G; p_[2] = B; } } while (0)
-    int left = w / 10, bottom = h - h / 10, right = w - w / 20, top = h / 20;
-    for (int x = left; x <= right; x++) PUT(x, bottom, 0, 0, 0);
-    for (int y = top; y <= bottom; y++) PUT(left, y, 0, 0, 0);
-    double qmax = fan_free_flow(d->size, d->speed), pmax = fan_curve_pressure(d->size, d->speed, d->density, 0) * 1.1;
-    if (qmax > 0 && pmax > 0)
+    static const unsigned short digits[10] = { 0x7B6F, 0x2C97, 0x73E7, 0x73CF, 0x5BC9, 0x79CF, 0x79EF, 0x7249, 0x7BEF, 0x7BCF }; /* 3 x 5 pixels */
+    int scale = w >= 480 ? 2 : 1, inner = h - top_margin - bottom_margin;
+    int left = w / 10 > 24 * scale ? w / 10 : 24 * scale, right = w - w / 20, top = top_margin + inner / 20;
+    int bottom = h - bottom_margin - (inner / 10 > 9 * scale ? inner / 10 : 9 * scale);
+    double qmax = fan_free_flow(d->size, d->speed), pmax = fan_curve_pressure(d->size, d->speed, d->density, 0);
+    if (qmax > 0 && pmax > 0 && right > left && bottom > top)
     {
+        double qstep = chart_step(qmax), pstep = chart_step(pmax * 1.1), qaxis = ceil(qmax / qstep) * qstep, paxis = ceil(pmax * 1.1 / pstep) * pstep;
+        for (int k = 0; k * qstep <= qaxis + 1e-9; k++)
+        {
+            int x = left + (int)((right - left) * k * qstep / qaxis), n = snprintf(NULL, 0, "%.0f", k * qstep);
+            char text[16]; snprintf(text, sizeof(text), "%.0f", k * qstep);
+            for (int y = bottom; y < bottom + 3 * scale; y++) PUT(x, y, 0, 0, 0);
+            for (int c = 0; c < n; c++) for (int b = 0; b < 15; b++) if (digits[text[c] - '0'] >> (14 - b) & 1)
+                for (int i = 0; i < scale * scale; i++) PUT(x - n * 2 * scale + c * 4 * scale + b % 3 * scale + i % scale, bottom + 4 * scale + b / 3 * scale + i / scale, 0, 0, 0);
+        }
+        for (int k = 0; k * pstep <= paxis + 1e-9; k++)
+        {
+            int y = bottom - (int)((bottom - top) * k * pstep / paxis), n = snprintf(NULL, 0, "%.0f", k * pstep);
+            char text[16]; snprintf(text, sizeof(text), "%.0f", k * pstep);
+            for (int x = left - 3 * scale; x < left; x++) PUT(x, y, 0, 0, 0);
+            for (int c = 0; c < n; c++) for (int b = 0; b < 15; b++) if (digits[text[c] - '0'] >> (14 - b) & 1)
+                for (int i = 0; i < scale * scale; i++) PUT(left - (4 + 4 * n) * scale + c * 4 * scale + b % 3 * scale + i % scale, y - 2 * scale + b / 3 * scale + i / scale, 0, 0, 0);
+        }
+        for (int x = left; x <= right; x++) PUT(x, bottom, 0, 0, 0);
+        for (int y = top; y <= bottom; y++) PUT(left, y, 0, 0, 0);
         for (int x = left; x <= right; x++)
         {
-            double q = qmax * (x - left) / (right - left);
-            int y = bottom - (int)((bottom - top) * fan_curve_pressure(d->size, d->speed, d->density, q) / pmax);
+            double q = qaxis * (x - left) / (right - left);
+            if (q > qmax) break;
+            int y = bottom - (int)((bottom - top) * fan_curve_pressure(d->size, d->speed, d->density, q) / paxis);
             PUT(x, y, 0, 0, 255); PUT(x, y + 1, 0, 0, 255);
         }
-        int dx = left + (int)((right - left) * d->flow / qmax), dy = bottom - (int)((bottom - top) * d->pressure / pmax);
+        int dx = left + (int)((right - left) * d->flow / qaxis), dy = bottom - (int)((bottom - top) * d->pressure / paxis);
         for (int i = -4; i <= 4; i++) { PUT(dx + i, dy, 255, 0, 0); PUT(dx, dy + i, 255, 0, 0); }
     }
 #undef PUT
