@@ -1,3 +1,5 @@
+using System;
+using HVAC.Common.Library;
 using HVACCalculator.Common.Library;
 using Xunit;
 
@@ -41,6 +43,10 @@ namespace HVACCalculator.Tests
             Assert.Equal("S_1900", Given.DRIOutECOFRESHModel);
             Assert.True(Given.DRIoutSaVelocity < Condensation.DRIoutSaVelocity);
             Assert.True(Given.DRIoutTotalEffectiveness > Condensation.DRIoutTotalEffectiveness);
+            // The exhaust is cooled below its dew point: the surplus condenses, and what it loses the supply gains (equal flows).
+            Func<double, double, double> Enthalpy = (T, RH) => { double X = CPsychrometricHelper.CalculateSpecificHumidityByRelativeHumidity(101325, T, RH); return 1.006 * T + X * (2501 + 1.86 * T); };
+            Assert.Equal(100, Condensation.DRIoutEaW_RH, 6);
+            Assert.Equal(Enthalpy(22, 40) - Enthalpy(Condensation.DRIoutEaW_DBT, Condensation.DRIoutEaW_RH), Enthalpy(Condensation.DRIoutSaW_DBT, Condensation.DRIoutSaW_RH) - Enthalpy(-5, 80), 1);
         }
 
         [Fact]
@@ -53,10 +59,12 @@ namespace HVACCalculator.Tests
             Assert.InRange(Output.Capacity, 20, 120);
             Assert.Equal(Output.Capacity, Output.vRis[0]);
             Assert.Equal("4R 1500x1000 FP2.5", Output.CoilDesc);
-            Assert.True(Output.AirOutHumidity > 50);
+            Assert.Equal(100, Output.AirOutHumidity, 6);
             Input = new double[] { 10000, 30, 50 };
             Assert.Equal(1, CDBMLibrary.Calculate(ref Input, ref Output));
             Input = new double[] { 10000, 30, 50, 7, 7, 1500, 1000, 4, 2.5, 10 };
+            Assert.Equal(2, CDBMLibrary.Calculate(ref Input, ref Output));
+            Input = new double[] { 10000, 3, 50, 7, 12, 1500, 1000, 4, 2.5, 10 };
             Assert.Equal(2, CDBMLibrary.Calculate(ref Input, ref Output));
         }
     }

@@ -21,7 +21,13 @@ namespace HVACCalculator.Tests
             Assert.InRange(Output.WarmAirTemperatureOut, -5, 22);
             Assert.InRange(Output.ColdAirTemperatureOut, -5, 22);
             Assert.True(Output.ColdAirTemperatureOut - -5 > 22 - Output.WarmAirTemperatureOut);
-            Assert.InRange(Output.TemperatureEfficiency, 40, 95);
+            Assert.InRange(Output.TemperatureEfficiencyCold, 40, 95);
+            Assert.True(Output.TemperatureEfficiencyWarm < Output.TemperatureEfficiencyCold);
+            // The exhaust is cooled below its dew point: it leaves saturated, and the latent heat keeps the balance.
+            Assert.Equal(CPsychrometricHelper.CalculateSpecificHumidityByRelativeHumidity(101325, Output.WarmAirTemperatureOut, 100), Output.WarmAirMoistureOut, 4);
+            System.Func<double, double, double> Enthalpy = (T, X) => 1.006 * T + X * (2501 + 1.86 * T);
+            Assert.Equal(Input.ColdAirMassFlowIn * (Enthalpy(Output.ColdAirTemperatureOut, Output.ColdAirMoistureOut) - Enthalpy(-5, Input.ColdAirMoistureIn)),
+                Input.WarmAirMassFlowIn * (Enthalpy(22, Input.WarmAirMoistureIn) - Enthalpy(Output.WarmAirTemperatureOut, Output.WarmAirMoistureOut)), 1);
             Assert.True(Output.WarmAirPressureDrop > Output.ColdAirPressureDrop);
         }
 
@@ -36,11 +42,11 @@ namespace HVACCalculator.Tests
             Assert.Equal(0.002, Input.ColdAirMoistureIn);
             Assert.Equal(1.2, Output.WarmAirMassFlowIn);
             Assert.InRange(Output.TemperatureEfficiencyWarm, 60, 95);
-            Assert.True(Output.ColdAirMoistureOut > 0.002 && Output.WarmAirMoistureOut < 0.008);
-            double Sorption = Output.HumidityEfficiencyWarm;
+            Assert.True(Output.ColdAirMoistureOut > 2 && Output.WarmAirMoistureOut < 8);
+            double Sorption = Output.HumidityEfficiencyCold;
             Input.WheelType = (double)CHeatexRotorWheelType.N;
             CHeatexLibrary.GET_WHEELCALC_WithMassFlow(ref S1, ref S2, ref Input, "key", 1, 1, ref Output, true);
-            Assert.True(Output.HumidityEfficiencyWarm < Sorption / 2);
+            Assert.True(Output.HumidityEfficiencyCold < Sorption / 2);
             Input.OuterDiameter = 0;
             CHeatexLibrary.GET_WHEELCALC_WithMassFlow(ref S1, ref S2, ref Input, "key", 1, 1, ref Output, true);
             Assert.Equal(1, Output.ErrorCode);

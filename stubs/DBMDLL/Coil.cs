@@ -3,8 +3,11 @@
  * ClCoil reads its input vector, 0 air flow m3/h, 1 air inlet temperature and 2 relative humidity,
  * 3 liquid inlet and 4 outlet temperature, 5 finned length and 6 height in mm, 7 rows, 8 fin pitch
  * in mm, 9 circuits, and works out a plain heat balance with an effectiveness from the air-side
- * NTU. It returns 0 when calculated, 1 when the vector is too short and 2 when a value is out of
- * range; vRis holds the main results in the order of the result members.
+ * NTU; air cooled below its dew point leaves saturated, and the capacity is the air's enthalpy
+ * change. It returns 0 when calculated, 1 when the vector is too short and 2 when a value is out of
+ * range or the heat cannot flow between air and liquid as the liquid's temperatures ask (in
+ * counterflow the liquid leaves where the air enters); vRis holds the main results in the order of
+ * the result members.
  */
 using System;
 using System.Globalization;
@@ -38,6 +41,8 @@ namespace DBMDLL
         public double OverallLength { get; private set; }
 
         private static double Saturation(double T) { return 610.94 * Math.Exp(17.625 * T / (T + 243.04)); }
+        private static double HumidityRatio(double Vapour) { return 0.622 * Vapour / (101325 - Vapour); }
+        private static double Enthalpy(double T, double X) { return 1006 * T + X * (2501000 + 1860 * T); }
 
         public int ClCoil(double[] Input)
         {
@@ -45,14 +50,16 @@ namespace DBMDLL
             double Flow = Input[0], AirIn = Input[1], RH = Input[2], LiquidIn = Input[3], LiquidOut = Input[4];
             double Length = Input[5] / 1000, Height = Input[6] / 1000, Rows = Input[7], FinPitch = Input[8], Circuits = Input[9];
             if (Flow <= 0 || Length <= 0 || Height <= 0 || Rows < 1 || FinPitch <= 0 || Circuits < 1 || RH < 0 || RH > 100 || LiquidIn == LiquidOut) return 2;
+            if (LiquidOut > LiquidIn ? AirIn <= LiquidOut : AirIn >= LiquidOut) return 2;
             double Face = Length * Height, Mass = Flow / 3600 * 1.2, Cp = 1006;
             AirVelocity = Flow / 3600 / Face;
             double Area = Face * Rows * 25 / FinPitch, Ua = (30 + 15 * AirVelocity) * Area;
             double Effectiveness = 1 - Math.Exp(-Ua / (Mass * Cp)), LiquidMean = (LiquidIn + LiquidOut) / 2;
             double Heat = Effectiveness * Mass * Cp * (LiquidMean - AirIn);
             AirOutTemperature = AirIn + Heat / (Mass * Cp);
-            double Vapour = RH / 100 * Saturation(AirIn);
-            AirOutHumidity = Math.Min(100, Vapour / Saturation(AirOutTemperature) * 100);
+            double Vapour = Math.Min(RH / 100 * Saturation(AirIn), Saturation(AirOutTemperature)), HumidityIn = HumidityRatio(RH / 100 * Saturation(AirIn));
+            AirOutHumidity = Vapour / Saturation(AirOutTemperature) * 100;
+            Heat = Mass * (Enthalpy(AirOutTemperature, HumidityRatio(Vapour)) - Enthalpy(AirIn, HumidityIn));
             Capacity = Math.Abs(Heat) / 1000;
             LiquidOutTemperature = LiquidOut;
             double LiquidFlow = Math.Abs(Heat) / (4186 * Math.Abs(LiquidIn - LiquidOut)) / 1000;

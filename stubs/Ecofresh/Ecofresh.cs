@@ -3,8 +3,9 @@
  * Ecofresh_S_200_Conden_3_5_17 behind CDRILibrary (not the vendor's code): the members CDRILibrary
  * sets and reads. Both series work out a plain effectiveness heat and moisture balance for a 200 mm
  * deep wheel: the sorption series moves moisture with most of its thermal effectiveness, the
- * condensation series only a small part. Model 0 takes the smallest wheel whose face velocity
- * stays under 3.5 m/s.
+ * condensation series only a small part. An air stream that would leave above saturation
+ * condenses the surplus water, and its latent heat stays in the air. Model 0 takes the smallest
+ * wheel whose face velocity stays under 3.5 m/s.
  */
 using System;
 
@@ -142,6 +143,19 @@ namespace Ecofresh
         private double RelativeHumidity(double T, double X) { return Math.Min(100, X * Pressure / (0.622 + X) / Saturation(T) * 100); }
         private static double Enthalpy(double T, double X) { return 1.006 * T + X * (2501 + 1.86 * T); }
 
+        /// <summary>The outlet state of a stream of enthalpy H (kJ/kg) and moisture X: past saturation the surplus condenses.</summary>
+        private void Settle(double H, double X, out double T, out double SettledX)
+        {
+            double Low = -80, High = 120;
+            for (int I = 0; I < 100; I++)
+            {
+                double Middle = (Low + High) / 2;
+                if (Enthalpy(Middle, Math.Min(X, HumidityRatio(Middle, 100))) < H) Low = Middle; else High = Middle;
+            }
+            T = High;
+            SettledX = Math.Min(X, HumidityRatio(High, 100));
+        }
+
         protected void Calculate(int Model)
         {
             double D = Diameter(Model), Vs = FaceVelocity(SupplyFlow, D), Vr = FaceVelocity(ReturnFlow, D);
@@ -173,10 +187,10 @@ namespace Ecofresh
         {
             double Ms = SupplyFlow / 3600 * Density, Mr = ReturnFlow / 3600 * Density, Mmin = Math.Min(Ms, Mr);
             double OaX = HumidityRatio(OaT, OaRH), RaX = HumidityRatio(RaT, RaRH);
-            SaT = OaT + Effectiveness * Mmin / Math.Max(Ms, 1e-9) * (RaT - OaT);
-            EaT = RaT - Effectiveness * Mmin / Math.Max(Mr, 1e-9) * (RaT - OaT);
             double Water = Effectiveness * MoistureShare * Mmin * (RaX - OaX);
-            double SaX = OaX + Water / Math.Max(Ms, 1e-9), EaX = RaX - Water / Math.Max(Mr, 1e-9);
+            double Exchange = Effectiveness * Mmin * (1.006 + 1.86 * Math.Min(OaX, RaX)) * (RaT - OaT) + Water * 2501;
+            Settle(Enthalpy(OaT, OaX) + Exchange / Math.Max(Ms, 1e-9), OaX + Water / Math.Max(Ms, 1e-9), out SaT, out double SaX);
+            Settle(Enthalpy(RaT, RaX) - Exchange / Math.Max(Mr, 1e-9), RaX - Water / Math.Max(Mr, 1e-9), out EaT, out double EaX);
             SaRH = RelativeHumidity(SaT, SaX);
             EaRH = RelativeHumidity(EaT, EaX);
             Total_KW = Math.Abs(Ms * (Enthalpy(SaT, SaX) - Enthalpy(OaT, OaX)));

@@ -1,15 +1,18 @@
 /*
  * Stand-in for the plate and rotor heat exchanger library Heatex32.dll behind CHeatexLibrary (not
  * the vendor's code). It works out a plain effectiveness (NTU) heat and moisture balance from
- * the exchanger's size and the two air streams, and a price and weight from the size. The key is
- * received and not looked at. The structs are the library's, read and written field by field.
+ * the exchanger's size and the two air streams, and a price and weight from the size. An air stream
+ * that would leave above saturation condenses the surplus water, and its latent heat stays in the
+ * balance. The rotor's output gives moisture in g/kg and powers in W, as CHeatexRotorOutput says.
+ * The key is received and not looked at. The structs are the library's, read and written field by
+ * field.
  */
 #include <math.h>
 #include <stdio.h>
 #include <string.h>
 
 typedef struct { double warm_flow, warm_t, warm_x, cold_flow, cold_t, cold_x, pressure, size; } plate_input;
-typedef struct { double error, warm_t_out, warm_x_out, cold_t_out, cold_x_out, efficiency, warm_dp, cold_dp; } plate_output;
+typedef struct { double error, warm_t_out, warm_x_out, cold_t_out, cold_x_out, efficiency_warm, efficiency_cold, warm_dp, cold_dp; } plate_output;
 typedef struct { double size, discount; } plate_price_input;
 typedef struct { double error, gross, net, weight; } plate_price_output;
 typedef struct { double warm_flow, warm_t, warm_x, cold_flow, cold_t, cold_x, diameter, depth, pressure, wheel_type; } rotor_input;
@@ -26,18 +29,38 @@ enum { WheelEN = 5, WheelEV = 6 };
 static double density(double pressure, double t) { return (pressure > 0 ? pressure : 101325) / (287.05 * (t + 273.15)); }
 static double counterflow(double ntu, double ratio) { return fabs(ratio - 1) < 1e-9 ? ntu / (1 + ntu) : (1 - exp(-ntu * (1 - ratio))) / (1 - ratio * exp(-ntu * (1 - ratio))); }
 
+/* Moist air per kg of dry air: enthalpy J/kg of temperature deg C and moisture kg/kg, and the saturation moisture (over ice below 0). */
+static double enthalpy(double t, double x) { return 1006 * t + x * (2501000 + 1860 * t); }
+static double saturation(double t, double pressure)
+{
+    double ps = t >= 0 ? 611.2 * exp(17.62 * t / (243.12 + t)) : 611.2 * exp(22.46 * t / (272.62 + t));
+    return 0.622 * ps / ((pressure > 0 ? pressure : 101325) - ps);
+}
+
+/* The outlet state of a stream of enthalpy h and moisture x: past saturation the surplus water condenses and its heat stays in the air. */
+static void settle(double h, double x, double pressure, double *t, double *x_out)
+{
+    double low = -80, high = 120;
+    for (int i = 0; i < 100; i++)
+    {
+        double middle = (low + high) / 2;
+        if (enthalpy(middle, fmin(x, saturation(middle, pressure))) < h) low = middle; else high = middle;
+    }
+    *t = high;
+    *x_out = fmin(x, saturation(high, pressure));
+}
+
 void GET_CALCULATION(unsigned char s1, unsigned char s2, plate_input *in, const char *key, unsigned char z1, unsigned char z2, plate_output *out)
 {
     memset(out, 0, sizeof(*out));
     if (in->warm_flow <= 0 || in->cold_flow <= 0 || in->size <= 0) { out->error = 1; return; }
-    double side = in->size / 1000, area = side * side * 200, face = side * side / 2, cp = 1006;
-    double c_warm = in->warm_flow * cp, c_cold = in->cold_flow * cp, c_min = fmin(c_warm, c_cold);
-    double eff = counterflow(25 * area / c_min, c_min / fmax(c_warm, c_cold)), q = eff * c_min * (in->warm_t - in->cold_t);
-    out->warm_t_out = in->warm_t - q / c_warm;
-    out->cold_t_out = in->cold_t + q / c_cold;
-    out->warm_x_out = in->warm_x;
-    out->cold_x_out = in->cold_x;
-    out->efficiency = eff * 100;
+    double side = in->size / 1000, area = side * side * 200, face = side * side / 2, dt = in->warm_t - in->cold_t;
+    double c_warm = in->warm_flow * (1006 + 1860 * in->warm_x), c_cold = in->cold_flow * (1006 + 1860 * in->cold_x), c_min = fmin(c_warm, c_cold);
+    double q = counterflow(25 * area / c_min, c_min / fmax(c_warm, c_cold)) * c_min * dt;
+    settle(enthalpy(in->warm_t, in->warm_x) - q / in->warm_flow, in->warm_x, in->pressure, &out->warm_t_out, &out->warm_x_out);
+    settle(enthalpy(in->cold_t, in->cold_x) + q / in->cold_flow, in->cold_x, in->pressure, &out->cold_t_out, &out->cold_x_out);
+    out->efficiency_warm = dt ? (in->warm_t - out->warm_t_out) / dt * 100 : 0;
+    out->efficiency_cold = dt ? (out->cold_t_out - in->cold_t) / dt * 100 : 0;
     double v_warm = in->warm_flow / density(in->pressure, in->warm_t) / face, v_cold = in->cold_flow / density(in->pressure, in->cold_t) / face;
     out->warm_dp = 15 * pow(v_warm, 1.5);
     out->cold_dp = 15 * pow(v_cold, 1.5);
@@ -58,32 +81,34 @@ void GET_PRICE(unsigned char s1, unsigned char s2, plate_price_input *in, const 
 void GET_WHEELCALC(unsigned char *s1, unsigned char *s2, rotor_input *in, const char *key, unsigned char z1, unsigned char z2, double *out)
 {
     memset(out, 0, 61 * sizeof(double));
-    out[R_WarmFlowIn] = in->warm_flow; out[R_WarmTIn] = in->warm_t; out[R_WarmXIn] = in->warm_x;
-    out[R_ColdFlowIn] = in->cold_flow; out[R_ColdTIn] = in->cold_t; out[R_ColdXIn] = in->cold_x;
+    out[R_WarmFlowIn] = in->warm_flow; out[R_WarmTIn] = in->warm_t; out[R_WarmXIn] = in->warm_x * 1000;
+    out[R_ColdFlowIn] = in->cold_flow; out[R_ColdTIn] = in->cold_t; out[R_ColdXIn] = in->cold_x * 1000;
     out[R_OuterDiameter] = in->diameter; out[R_RotorDepth] = in->depth; out[R_InletAirPressure] = in->pressure; out[R_WheelType] = in->wheel_type;
     if (in->warm_flow <= 0 || in->cold_flow <= 0 || in->diameter <= 0 || in->depth <= 0) { out[R_Error] = 1; return; }
-    double face = 3.14159265 * in->diameter * in->diameter / 4e6 / 2, cp = 1006;
+    double face = 3.14159265 * in->diameter * in->diameter / 4e6 / 2, dt = in->warm_t - in->cold_t, dx = in->warm_x - in->cold_x;
     double v_warm = in->warm_flow / density(in->pressure, in->warm_t) / face, v_cold = in->cold_flow / density(in->pressure, in->cold_t) / face;
     double ntu = 4 * (in->depth / 200) * pow(2.5 / ((v_warm + v_cold) / 2), 0.5);
-    double c_warm = in->warm_flow * cp, c_cold = in->cold_flow * cp, c_min = fmin(c_warm, c_cold);
+    double c_warm = in->warm_flow * (1006 + 1860 * in->warm_x), c_cold = in->cold_flow * (1006 + 1860 * in->cold_x), c_min = fmin(c_warm, c_cold);
     double eff = counterflow(ntu, c_min / fmax(c_warm, c_cold));
     int sorption = (int)in->wheel_type == WheelEN || (int)in->wheel_type == WheelEV;
-    double eff_x = eff * (sorption ? 0.9 : 0.15);
-    double q = eff * c_min * (in->warm_t - in->cold_t), m_min = fmin(in->warm_flow, in->cold_flow);
-    double water = eff_x * m_min * (in->warm_x - in->cold_x);
+    double q = eff * c_min * dt, water = eff * (sorption ? 0.9 : 0.15) * fmin(in->warm_flow, in->cold_flow) * dx, heat = q + water * 2501000;
+    double t_warm, x_warm, t_cold, x_cold;
+    settle(enthalpy(in->warm_t, in->warm_x) - heat / in->warm_flow, in->warm_x - water / in->warm_flow, in->pressure, &t_warm, &x_warm);
+    settle(enthalpy(in->cold_t, in->cold_x) + heat / in->cold_flow, in->cold_x + water / in->cold_flow, in->pressure, &t_cold, &x_cold);
     out[R_WarmFlowOut] = in->warm_flow; out[R_ColdFlowOut] = in->cold_flow;
-    out[R_WarmTOut] = in->warm_t - q / c_warm; out[R_ColdTOut] = in->cold_t + q / c_cold;
-    out[R_WarmXOut] = in->warm_x - water / in->warm_flow; out[R_ColdXOut] = in->cold_x + water / in->cold_flow;
-    out[R_TemperatureEfficiencyWarm] = out[R_TemperatureEfficiencyCold] = eff * 100;
-    out[R_HumidityEfficiencyWarm] = out[R_HumidityEfficiencyCold] = eff_x * 100;
+    out[R_WarmTOut] = t_warm; out[R_ColdTOut] = t_cold;
+    out[R_WarmXOut] = x_warm * 1000; out[R_ColdXOut] = x_cold * 1000;
+    out[R_TemperatureEfficiencyWarm] = dt ? (in->warm_t - t_warm) / dt * 100 : 0;
+    out[R_TemperatureEfficiencyCold] = dt ? (t_cold - in->cold_t) / dt * 100 : 0;
+    out[R_HumidityEfficiencyWarm] = dx ? (in->warm_x - x_warm) / dx * 100 : 0;
+    out[R_HumidityEfficiencyCold] = dx ? (x_cold - in->cold_x) / dx * 100 : 0;
     out[R_WarmVelocityFace] = v_warm; out[R_ColdVelocityFace] = v_cold;
     out[R_WarmPressureOut] = 30 * (in->depth / 200) * pow(v_warm, 1.4);
     out[R_ColdPressureOut] = 30 * (in->depth / 200) * pow(v_cold, 1.4);
     out[R_DifferentialPressure] = fabs(out[R_WarmPressureOut] - out[R_ColdPressureOut]);
-    out[R_RotationalSpeed] = 10;
-    out[R_SensiblePower] = fabs(q) / 1000;
-    out[R_LatentPower] = fabs(water) * 2501;
-    out[R_TotalPower] = (fabs(q) + fabs(water) * 2501000) / 1000;
+    out[R_SensiblePower] = fabs(q);
+    out[R_LatentPower] = fabs(water) * 2501000;
+    out[R_TotalPower] = fabs(heat);
     out[R_ExchangerWeight] = 3.14159265 * in->diameter * in->diameter / 4e6 * in->depth / 1000 * 80;
 }
 

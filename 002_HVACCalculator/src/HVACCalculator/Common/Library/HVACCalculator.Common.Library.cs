@@ -220,7 +220,8 @@ namespace HVACCalculator.Common.Library
         public double WarmAirMoistureOut;                        //!< (O) in kg/kg
         public double ColdAirTemperatureOut;                     //!< (O) in deg C
         public double ColdAirMoistureOut;                        //!< (O) in kg/kg
-        public double TemperatureEfficiency;                     //!< (O) in %
+        public double TemperatureEfficiencyWarm;                 //!< (O) warm side's temperature change over the inlet difference, in %
+        public double TemperatureEfficiencyCold;                 //!< (O) cold side's temperature change over the inlet difference, in %
         public double WarmAirPressureDrop;                       //!< (O) in Pa
         public double ColdAirPressureDrop;                       //!< (O) in Pa
     };
