@@ -105,6 +105,20 @@ static inline double chart_step(double max)
     return max / step <= 6 ? step : max / (2 * step) <= 6 ? 2 * step : max / (5 * step) <= 6 ? 5 * step : 10 * step;
 }
 
+/* Writes a whole number in black 3 x 5 pixel digits (times scale) into the RGB rows, its middle (centre) or right end at x, its top at y. */
+static inline void chart_number(unsigned char *raw, int w, int h, int x, int y, int scale, double value, int centre)
+{
+    static const unsigned short digits[10] = { 0x7B6F, 0x2C97, 0x73E7, 0x73CF, 0x5BC9, 0x79CF, 0x79EF, 0x7249, 0x7BEF, 0x7BCF };
+    char text[16];
+    int n = snprintf(text, sizeof(text), "%.0f", value), left = x - (centre ? n * 2 : n * 4) * scale;
+    for (int c = 0; c < n; c++)
+        for (int b = 0; b < 15 * scale * scale; b++)
+        {
+            int bit = b / (scale * scale), X = left + c * 4 * scale + bit % 3 * scale + b % scale, Y = y + bit / 3 * scale + b / scale % scale;
+            if (digits[text[c] - '0'] >> (14 - bit) & 1 && X >= 0 && X < w && Y >= 0 && Y < h) memset(raw + Y * ((size_t)w * 3 + 1) + 1 + X * 3, 0, 3);
+        }
+}
+
 /* Writes a PNG at 96 dpi (stored, uncompressed deflate blocks): the fan curve at the duty's speed (blue) and the duty point (red)
    on axes with round scales and their values (m3/h, Pa), inside the margins that the caller crops away. */
 static inline int fan_write_chart(const char *file, int w, int h, const fan_duty *d, int top_margin, int bottom_margin)
@@ -116,7 +130,6 @@ static inline int fan_write_chart(const char *file, int w, int h, const fan_duty
     memset(raw, 255, raw_size);
     for (int y = 0; y < h; y++) raw[y * row] = 0;
 #define PUT(x, y, R, G, B) do { int X_ = (x), Y_ = (y); if (X_ >= 0 && X_ < w && Y_ >= 0 && Y_ < h) { unsigned char *p_ = raw + Y_ * row + 1 + X_ * 3; p_[0] = R; p_[1] = G; p_[2] = B; } } while (0)
-    static const unsigned short digits[10] = { 0x7B6F, 0x2C97, 0x73E7, 0x73CF, 0x5BC9, 0x79CF, 0x79EF, 0x7249, 0x7BEF, 0x7BCF }; /* 3 x 5 pixels */
     int scale = w >= 480 ? 2 : 1, inner = h - top_margin - bottom_margin;
     int left = w / 10 > 24 * scale ? w / 10 : 24 * scale, right = w - w / 20, top = top_margin + inner / 20;
     int bottom = h - bottom_margin - (inner / 10 > 9 * scale ? inner / 10 : 9 * scale);
@@ -126,19 +139,15 @@ static inline int fan_write_chart(const char *file, int w, int h, const fan_duty
         double qstep = chart_step(qmax), pstep = chart_step(pmax * 1.1), qaxis = ceil(qmax / qstep) * qstep, paxis = ceil(pmax * 1.1 / pstep) * pstep;
         for (int k = 0; k * qstep <= qaxis + 1e-9; k++)
         {
-            int x = left + (int)((right - left) * k * qstep / qaxis), n = snprintf(NULL, 0, "%.0f", k * qstep);
-            char text[16]; snprintf(text, sizeof(text), "%.0f", k * qstep);
+            int x = left + (int)((right - left) * k * qstep / qaxis);
             for (int y = bottom; y < bottom + 3 * scale; y++) PUT(x, y, 0, 0, 0);
-            for (int c = 0; c < n; c++) for (int b = 0; b < 15; b++) if (digits[text[c] - '0'] >> (14 - b) & 1)
-                for (int i = 0; i < scale * scale; i++) PUT(x - n * 2 * scale + c * 4 * scale + b % 3 * scale + i % scale, bottom + 4 * scale + b / 3 * scale + i / scale, 0, 0, 0);
+            chart_number(raw, w, h, x, bottom + 4 * scale, scale, k * qstep, 1);
         }
         for (int k = 0; k * pstep <= paxis + 1e-9; k++)
         {
-            int y = bottom - (int)((bottom - top) * k * pstep / paxis), n = snprintf(NULL, 0, "%.0f", k * pstep);
-            char text[16]; snprintf(text, sizeof(text), "%.0f", k * pstep);
+            int y = bottom - (int)((bottom - top) * k * pstep / paxis);
             for (int x = left - 3 * scale; x < left; x++) PUT(x, y, 0, 0, 0);
-            for (int c = 0; c < n; c++) for (int b = 0; b < 15; b++) if (digits[text[c] - '0'] >> (14 - b) & 1)
-                for (int i = 0; i < scale * scale; i++) PUT(left - (4 + 4 * n) * scale + c * 4 * scale + b % 3 * scale + i % scale, y - 2 * scale + b / 3 * scale + i / scale, 0, 0, 0);
+            chart_number(raw, w, h, left - 4 * scale, y - 2 * scale, scale, k * pstep, 0);
         }
         for (int x = left; x <= right; x++) PUT(x, bottom, 0, 0, 0);
         for (int y = top; y <= bottom; y++) PUT(left, y, 0, 0, 0);
