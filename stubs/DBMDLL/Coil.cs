@@ -57,9 +57,9 @@ namespace DBMDLL
             double Effectiveness = 1 - Math.Exp(-Ua / (Mass * Cp)), LiquidMean = (LiquidIn + LiquidOut) / 2;
             double Heat = Effectiveness * Mass * Cp * (LiquidMean - AirIn);
             AirOutTemperature = AirIn + Heat / (Mass * Cp);
-            double Vapour = Math.Min(RH / 100 * Saturation(AirIn), Saturation(AirOutTemperature)), HumidityIn = HumidityRatio(RH / 100 * Saturation(AirIn));
+            double VapourIn = RH / 100 * Saturation(AirIn), Vapour = Math.Min(VapourIn, Saturation(AirOutTemperature));
             AirOutHumidity = Vapour / Saturation(AirOutTemperature) * 100;
-            Heat = Mass * (Enthalpy(AirOutTemperature, HumidityRatio(Vapour)) - Enthalpy(AirIn, HumidityIn));
+            Heat = Mass * (Enthalpy(AirOutTemperature, HumidityRatio(Vapour)) - Enthalpy(AirIn, HumidityRatio(VapourIn)));
             Capacity = Math.Abs(Heat) / 1000;
             LiquidOutTemperature = LiquidOut;
             double LiquidFlow = Math.Abs(Heat) / (4186 * Math.Abs(LiquidIn - LiquidOut)) / 1000;

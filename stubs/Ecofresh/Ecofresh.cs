@@ -188,7 +188,7 @@ namespace Ecofresh
             double Ms = SupplyFlow / 3600 * Density, Mr = ReturnFlow / 3600 * Density, Mmin = Math.Min(Ms, Mr);
             double OaX = HumidityRatio(OaT, OaRH), RaX = HumidityRatio(RaT, RaRH);
             double Water = Effectiveness * MoistureShare * Mmin * (RaX - OaX);
-            double Exchange = Effectiveness * Mmin * (1.006 + 1.86 * Math.Min(OaX, RaX)) * (RaT - OaT) + Water * 2501;
+            double Exchange = Effectiveness * Mmin * (1.006 + 1.86 * (Ms <= Mr ? OaX : RaX)) * (RaT - OaT) + Water * 2501;
             Settle(Enthalpy(OaT, OaX) + Exchange / Math.Max(Ms, 1e-9), OaX + Water / Math.Max(Ms, 1e-9), out SaT, out double SaX);
             Settle(Enthalpy(RaT, RaX) - Exchange / Math.Max(Mr, 1e-9), RaX - Water / Math.Max(Mr, 1e-9), out EaT, out double EaX);
             SaRH = RelativeHumidity(SaT, SaX);
