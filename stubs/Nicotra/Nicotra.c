@@ -40,6 +40,7 @@ static const family catalogue[] = {
 #define CATALOGUE_SIZE (int)(sizeof(catalogue) / sizeof(catalogue[0]))
 static char dll_path[1024];
 
+static int lists(const family *f, double size) { return size >= f->first && size <= f->last; }
 static void fan_name(const family *f, double size, char *name, size_t length) { snprintf(name, length, "%s %.0f %s", f->series, size, f->suffix); }
 
 /* The size of a listed fan, 0 for a name the catalogue does not hold. */
@@ -49,7 +50,7 @@ static double known_size(const char *name)
     for (int i = 0; name && i < CATALOGUE_SIZE; i++)
         for (int k = 0; k < SIZE_COUNT; k++)
         {
-            if (sizes[k] < catalogue[i].first || sizes[k] > catalogue[i].last) continue;
+            if (!lists(&catalogue[i], sizes[k])) continue;
             fan_name(&catalogue[i], sizes[k], listed, sizeof(listed));
             if (!strcmp(listed, name)) return sizes[k];
         }
@@ -64,7 +65,7 @@ int GET_PRODUCTS(char *products)
     products[0] = 0;
     for (int i = 0; i < CATALOGUE_SIZE; i++)
         for (int k = 0; k < SIZE_COUNT; k++)
-            if (sizes[k] >= catalogue[i].first && sizes[k] <= catalogue[i].last)
+            if (lists(&catalogue[i], sizes[k]))
             {
                 if (count++) strcat(products, ";");
                 fan_name(&catalogue[i], sizes[k], products + strlen(products), 64);
@@ -134,7 +135,7 @@ void GET_CALCULATION_MULTIFANS(int s1, int s2, calculation_input *in, const char
     int count = 0;
     for (int k = 0; f && k < SIZE_COUNT; k++)
     {
-        if (sizes[k] < f->first || sizes[k] > f->last) continue;
+        if (!lists(f, sizes[k])) continue;
         fan_output *o = &(*out)[count];
         memset(o, 0, sizeof(*o));
         fan_name(f, sizes[k], o->name, sizeof(o->name));
