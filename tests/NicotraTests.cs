@@ -27,7 +27,7 @@ namespace HVACCalculator.Tests
             CCalculateFanResult Small;
             Assert.True(Calculate(CFanType.BackwardCurved, "RDH 280 L", true, false, out Small));
             Assert.True(Small.CalculationOutput.FanRPM > Result.CalculationOutput.FanRPM);
-            Assert.False(Calculate(CFanType.ForwardCurvedInch, "AS 9-4 C-LG", true, false, out Result));
+            Assert.False(Calculate(CFanType.ForwardCurvedInch, "AS 9-5 C-LG", true, false, out Result));
         }
 
         [Fact]
@@ -46,7 +46,7 @@ namespace HVACCalculator.Tests
             Assert.True(Calculate(CFanType.BackwardCurved, "RDH 400 K", false, true, out Cached));
             Assert.Same(CNicotraLibrary.Fans.First(Fan => Fan.FanName == "RDH 400 K"), Cached);
             Assert.Equal(Count, CFanCommon.NotDefinedFans.Count);
-            Assert.False(Calculate(CFanType.ForwardCurvedInch, "AS 9-4 C-LG", true, true, out Result));
+            Assert.False(Calculate(CFanType.ForwardCurvedInch, "AS 9-5 C-LG", true, true, out Result));
             Assert.Equal(CFanFrameType.TriFrame, CNicotraLibrary.CreateFanInfo(Result.StandardsOutput, CFanType.ForwardCurved, "AT 12-9 G3C").FrameType);
             CFanCommon.ClearNotDefinedFans();
         }
@@ -56,7 +56,7 @@ namespace HVACCalculator.Tests
         {
             var Infos = CNicotraLibrary.GetFanInfos();
             Assert.Contains(Infos, Info => Info.FanName == "RDH 400 K" && Info.FanType == CFanType.BackwardCurved && Info.Weight > 0);
-            Assert.DoesNotContain(Infos, Info => Info.FanName == "AS 9-4 C-LG");
+            Assert.Contains(Infos, Info => Info.FanName == "AT 20-15 G2C-C2" && Info.FanType == CFanType.ForwardCurvedInch && Info.FrameType == CFanFrameType.TwinFrame);
         }
 
     }

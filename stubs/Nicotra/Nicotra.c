@@ -1,7 +1,8 @@
 /*
  * Stand-in for the fan library Nicotra.dll behind CNicotraLibrary and the chart stand-in (not the
- * vendor's code). Its catalogue is the metric part of the fan list that CNicotraLibrary names: each
- * series and suffix over a run of the standard sizes (mm). A name it does not list is unknown; a
+ * vendor's code). Its catalogue is the fan list that CNicotraLibrary names: each series and suffix
+ * over a run of the standard sizes (mm) or, for the inch fans, of the wheels "wheel-width" (inches).
+ * A name it does not list is unknown; a
  * listed fan is rated by the plain fan model of ../common/fancurve.h. The structs are the library's
  * CGetStandardsFanAloneOutput, CGetCalculationFanAloneInput/Output and CFanOutput, field by field.
  */
@@ -38,39 +39,88 @@ static const family catalogue[] = {
     { "RSH", "T1-LG", 315, 1000 }, { "RSH", "T1-RD", 315, 1000 }, { "RSH", "T-LG", 315, 1000 }, { "RSH", "T-RD", 315, 1000 },
 };
 #define CATALOGUE_SIZE (int)(sizeof(catalogue) / sizeof(catalogue[0]))
+
+/* The inch fans: a series with a suffix over a run, first to last, of its series' wheels. */
+static const char *const as_wheels[] = { "9-4", "10-6", "12-6", "15-8", "18-8", "22-11", "25-13", "30-14" };
+static const char *const at_wheels[] = { "7-7", "9-7", "9-9", "10-8", "10-10", "12-9", "12-12", "15-11", "15-15", "18-13", "18-18",
+                                         "20-15", "20-20", "22-15", "22-22", "25-20", "25-25", "28-20", "28-28", "30-20", "30-28" };
+typedef struct { const char *series, *suffix; const char *const *wheels; const char *first, *last; } inch_family;
+static const inch_family inch_catalogue[] = {
+    { "AS", "C-LG", as_wheels, "9-4", "30-14" }, { "AS", "C-RD", as_wheels, "9-4", "30-14" }, { "AS", "T-LG", as_wheels, "9-4", "30-14" },
+    { "AS", "T-RD", as_wheels, "9-4", "30-14" },
+    { "AT", "AR", at_wheels, "9-7", "18-18" }, { "AT", "G2C", at_wheels, "9-7", "30-28" }, { "AT", "G2C-C2", at_wheels, "20-15", "30-28" },
+    { "AT", "G2L", at_wheels, "7-7", "18-18" }, { "AT", "G2T-LG", at_wheels, "7-7", "18-18" }, { "AT", "G2T-RD", at_wheels, "7-7", "18-18" },
+    { "AT", "G2Y-LG", at_wheels, "7-7", "18-18" }, { "AT", "G2Y-RD", at_wheels, "7-7", "18-18" }, { "AT", "G3C", at_wheels, "12-9", "30-28" },
+    { "AT", "G3C-C2", at_wheels, "20-15", "30-28" }, { "AT", "S", at_wheels, "7-7", "18-18" }, { "AT", "SC", at_wheels, "7-7", "18-18" },
+    { "AT", "SC2", at_wheels, "7-7", "18-18" }, { "AT", "TIC", at_wheels, "20-15", "30-28" },
+    { "ATU", "AR", at_wheels, "9-7", "18-18" }, { "ATU", "G2L", at_wheels, "7-7", "18-18" }, { "ATU", "S", at_wheels, "7-7", "18-18" },
+    { "ATU", "SC", at_wheels, "7-7", "18-18" }, { "ATU", "SC2", at_wheels, "7-7", "18-18" }, { "ATU", "TIC", at_wheels, "20-15", "30-28" },
+};
+#define INCH_CATALOGUE_SIZE (int)(sizeof(inch_catalogue) / sizeof(inch_catalogue[0]))
 static char dll_path[1024];
 
 static int lists(const family *f, double size) { return size >= f->first && size <= f->last; }
 static void fan_name(const family *f, double size, char *name, size_t length) { snprintf(name, length, "%s %.0f %s", f->series, size, f->suffix); }
 
+/* Every name the catalogue lists (each fits CFanOutput's 18 characters), metric then inch, with its wheel size in mm
+   (an inch wheel's first number times 25.4). */
+static char names[1024][18];
+static double name_sizes[1024];
+static int name_count;
+
+static void list_names(void)
+{
+    if (name_count) return;
+    for (int i = 0; i < CATALOGUE_SIZE; i++)
+        for (int k = 0; k < SIZE_COUNT; k++)
+            if (lists(&catalogue[i], sizes[k]))
+            {
+                fan_name(&catalogue[i], sizes[k], names[name_count], sizeof(names[0]));
+                name_sizes[name_count++] = sizes[k];
+            }
+    for (int i = 0; i < INCH_CATALOGUE_SIZE; i++)
+    {
+        const inch_family *f = &inch_catalogue[i];
+        int k = 0;
+        while (strcmp(f->wheels[k], f->first)) k++;
+        do
+        {
+            snprintf(names[name_count], sizeof(names[0]), "%s %s %s", f->series, f->wheels[k], f->suffix);
+            name_sizes[name_count++] = atof(f->wheels[k]) * 25.4;
+        } while (strcmp(f->wheels[k++], f->last));
+    }
+}
+
 /* The size of a listed fan, 0 for a name the catalogue does not hold. */
 static double known_size(const char *name)
 {
-    char listed[64];
-    for (int i = 0; name && i < CATALOGUE_SIZE; i++)
-        for (int k = 0; k < SIZE_COUNT; k++)
-        {
-            if (!lists(&catalogue[i], sizes[k])) continue;
-            fan_name(&catalogue[i], sizes[k], listed, sizeof(listed));
-            if (!strcmp(listed, name)) return sizes[k];
-        }
+    list_names();
+    for (int n = 0; name && n < name_count; n++)
+        if (!strcmp(names[n], name)) return name_sizes[n];
     return 0;
+}
+
+/* Whether the listed name is a fan of the series "SERIES-SUFFIX": the series, a size, then the suffix. */
+static int in_series(const char *name, const char *key)
+{
+    const char *dash = key ? strchr(key, '-') : NULL;
+    if (!dash) return 0;
+    size_t series = dash - key, suffix = strlen(dash + 1), length = strlen(name);
+    return !strncmp(name, key, series) && name[series] == ' ' && length > series + suffix + 1 && name[length - suffix - 1] == ' ' && !strcmp(name + length - suffix, dash + 1);
 }
 
 void SETDLLPATH(const char *path) { snprintf(dll_path, sizeof(dll_path), "%s", path ? path : ""); }
 
 int GET_PRODUCTS(char *products)
 {
-    int count = 0;
     products[0] = 0;
-    for (int i = 0; i < CATALOGUE_SIZE; i++)
-        for (int k = 0; k < SIZE_COUNT; k++)
-            if (lists(&catalogue[i], sizes[k]))
-            {
-                if (count++) strcat(products, ";");
-                fan_name(&catalogue[i], sizes[k], products + strlen(products), 64);
-            }
-    return count;
+    list_names();
+    for (int n = 0; n < name_count; n++)
+    {
+        if (n) strcat(products, ";");
+        strcat(products, names[n]);
+    }
+    return name_count;
 }
 
 void GET_STANDARDS_FANALONE(const char *name, int z1, int z2, standards_output *out)
@@ -125,28 +175,25 @@ typedef struct __attribute__((packed))
    the buffer of the managed array, CNicotraLibrary's holds 1000 rows). */
 void GET_CALCULATION_MULTIFANS(int s1, int s2, calculation_input *in, const char *series, int z1, int z2, double *error, fan_output **out)
 {
-    const char *dash = series ? strchr(series, '-') : NULL;
-    const family *f = NULL;
-    for (int i = 0; dash && i < CATALOGUE_SIZE; i++)
-        if (strlen(catalogue[i].series) == (size_t)(dash - series) && !strncmp(catalogue[i].series, series, dash - series) && !strcmp(catalogue[i].suffix, dash + 1))
-            f = &catalogue[i];
-    *error = f ? 0 : 1;
-    if (!*out) return;
     int count = 0;
-    for (int k = 0; f && k < SIZE_COUNT; k++)
+    list_names();
+    for (int n = 0; n < name_count; n++)
     {
-        if (!lists(f, sizes[k])) continue;
+        if (!in_series(names[n], series)) continue;
+        if (!*out) { count++; continue; }
         fan_output *o = &(*out)[count];
+        double size = name_sizes[n];
         memset(o, 0, sizeof(*o));
-        fan_name(f, sizes[k], o->name, sizeof(o->name));
+        snprintf(o->name, sizeof(o->name), "%s", names[n]);
         o->row = count++;
         double density = in->density > 0 ? in->density : 1.2;
         fan_duty d;
-        if (!fan_rate(sizes[k], in->flow, in->static_pressure, density, &d)) { snprintf(o->warning, sizeof(o->warning), "no duty"); continue; }
+        if (!fan_rate(size, in->flow, in->static_pressure, density, &d)) { snprintf(o->warning, sizeof(o->warning), "no duty"); continue; }
         o->efficiency = d.efficiency * 100; o->total_pressure = d.total_pressure; o->static_pressure = d.pressure; o->dynamic_pressure = d.total_pressure - d.pressure;
-        o->rpm = d.speed; o->shaft_power = d.shaft_power; o->tip_speed = 3.14159265 * sizes[k] / 1000 * d.speed / 60; o->velocity = d.velocity;
-        o->lw_outlet = d.sound_power; o->lw_inlet = d.sound_power - 2; o->density = density; o->max_rpm = d.max_speed; o->diameter = sizes[k]; o->flow = d.flow;
+        o->rpm = d.speed; o->shaft_power = d.shaft_power; o->tip_speed = 3.14159265 * size / 1000 * d.speed / 60; o->velocity = d.velocity;
+        o->lw_outlet = d.sound_power; o->lw_inlet = d.sound_power - 2; o->density = density; o->max_rpm = d.max_speed; o->diameter = size; o->flow = d.flow;
         o->spl_outlet = d.sound_power - 11; o->spl_inlet = d.sound_power - 13;
         for (int i = 0; i < 8; i++) { o->outlet[i] = d.octave[i] - 11; o->inlet[i] = d.octave[i] - 13; }
     }
+    *error = count ? 0 : 1;
 }

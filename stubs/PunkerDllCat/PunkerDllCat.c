@@ -4,7 +4,7 @@
  * "Series D x W-E" with its speed limit). CAT_SEARCH_EX and CAT_SEARCH rate them by the plain fan
  * model of ../common/fancurve.h and keep those that meet the duty within their speed limit;
  * CAT_RESULTW, CAT_ERPVAL and CAT_KENNL hand back a result's names, duty values, ErP values at the
- * best point, sound spectrum (-1) and curves (0 sound pressure, 1 pressure over flow); CAT_LISTSW
+ * best point, sound spectra (-1 sound power, 0 sound pressure) and the curves of every kind from 1 to 15; CAT_LISTSW
  * lists the groups (list 0, from -2 on) and the housing angles (list 1).
  * Strings are UTF-16, as Mono passes CharSet.Unicode strings to native code.
  */
@@ -146,13 +146,24 @@ int CAT_KENNL(int index, int curve, int *count, double *x, double *y)
         *count = 10;
         return 0;
     }
-    if (curve != 1) return 2;
-    double qmax = fan_free_flow(r->size, r->speed);
+    if (curve < 1 || curve > 15) return 2;
+    /* Kinds 1 to 15 at the row's speed and density over the same 20 flows: free-outlet and total pressure Pa, shaft power kW,
+       free-outlet and total efficiency %, sound pressure and sound power level dB (each unweighted, then A-weighted) over the
+       flow m3/h; over the flow number phi = V / (A u) (A the wheel's area, u its tip speed) the pressure numbers psi = 2 dp / (rho u^2),
+       free outlet and total, the power number lambda = 2 P / (rho A u^3) and the two efficiencies; the torque N m over the flow. */
+    double qmax = fan_free_flow(r->size, r->speed), u = 3.14159265 * r->size / 1000 * r->speed / 60, area = 3.14159265 * r->size * r->size / 4e6;
     *count = 20;
     for (int i = 0; i < 20; i++)
     {
-        x[i] = qmax * i / 19;
-        y[i] = fan_curve_pressure(r->size, r->speed, r->density, x[i]);
+        fan_duty p;
+        fan_at(r->size, r->speed, r->density, qmax * i / 19, &p);
+        double phi = p.flow / 3600 / (area * u), psi = 2 / (p.density * u * u);
+        double values[16] = { 0, p.pressure, p.total_pressure, p.shaft_power, p.efficiency * p.pressure / p.total_pressure * 100, p.efficiency * 100,
+                              p.sound_power - 11, p.sound_power - 14, p.sound_power, p.sound_power - 3, psi * p.pressure, psi * p.total_pressure,
+                              2 * p.shaft_power * 1000 / (p.density * area * u * u * u), p.efficiency * p.pressure / p.total_pressure * 100,
+                              p.efficiency * 100, p.shaft_power * 1000 / (2 * 3.14159265 * p.speed / 60) };
+        x[i] = curve >= 10 && curve <= 14 ? phi : p.flow;
+        y[i] = values[curve];
     }
     return 0;
 }

@@ -55,6 +55,29 @@ static inline double fan_curve_pressure(double size, double speed, double densit
 
 static inline double fan_free_flow(double size, double speed) { double s = size / FAN_D0; return FAN_Q0 * speed / FAN_N0 * s * s * s; }
 
+/* The fan of this size at this speed and flow, on its curve. Its efficiency 0.8 (1 - x^2), x = (q_ratio - 0.55) / 0.55,
+   is q_ratio times the shape below, so that the shaft power and the sound, which go with flow / efficiency, hold at no flow. */
+static inline void fan_at(double size, double speed, double density, double flow, fan_duty *d)
+{
+    memset(d, 0, sizeof(*d));
+    d->size = size; d->speed = speed; d->flow = flow; d->density = density > 0 ? density : 1.2;
+    double qmax = fan_free_flow(size, speed), area = 3.14159265 * size * size / 4e6;
+    d->max_speed = fan_max_speed(size);
+    d->q_ratio = flow / qmax;
+    d->pressure = fan_curve_pressure(size, speed, d->density, flow);
+    double shape = 0.8 * (2 - d->q_ratio / 0.55) / 0.55;
+    d->efficiency = d->q_ratio * shape;
+    d->velocity = flow / 3600 / area;
+    d->total_pressure = d->pressure + d->density * d->velocity * d->velocity / 2;
+    d->shaft_power = qmax / 3600 * d->total_pressure / shape / 1000;
+    d->sound_power = 40 + 10 * log10(qmax / 3600 * 0.8 / shape) + 20 * log10(d->total_pressure);
+    /* The spectrum's shape, shifted so that the eight bands add up to the overall level. */
+    double energy = 0;
+    for (int i = 0; i < 8; i++) { d->octave[i] = -1.5 * abs(i - 3) - (i > 3 ? i - 3 : 0); energy += pow(10, d->octave[i] / 10); }
+    for (int i = 0; i < 8; i++) d->octave[i] += d->sound_power - 10 * log10(energy);
+    d->ok = d->speed <= d->max_speed && d->q_ratio >= 0.15 && d->q_ratio <= 0.9;
+}
+
 /* Rates the fan of this size at the duty: the speed whose curve passes through it, and the rest from there. */
 static inline int fan_rate(double size, double flow, double pressure, double density, fan_duty *d)
 {
@@ -63,22 +86,8 @@ static inline int fan_rate(double size, double flow, double pressure, double den
     if (size <= 0 || flow <= 0 || pressure <= 0) return 0;
     double s = size / FAN_D0, r = d->density / 1.2, q = flow / FAN_Q0;
     double k2 = (pressure + FAN_P0 * r * q * q / (s * s * s * s)) / (FAN_P0 * r * s * s);
-    d->speed = FAN_N0 * sqrt(k2);
-    d->max_speed = fan_max_speed(size);
-    d->q_ratio = flow / fan_free_flow(size, d->speed);
-    double x = (d->q_ratio - 0.55) / 0.55;
-    d->efficiency = 0.8 * (1 - x * x);
-    if (d->efficiency < 0.05) d->efficiency = 0.05;
-    double area = 3.14159265 * size * size / 4e6;
-    d->velocity = flow / 3600 / area;
-    d->total_pressure = pressure + d->density * d->velocity * d->velocity / 2;
-    d->shaft_power = flow / 3600 * d->total_pressure / d->efficiency / 1000;
-    d->sound_power = 40 + 10 * log10(flow / 3600) + 20 * log10(d->total_pressure) - 10 * log10(d->efficiency / 0.8);
-    /* The spectrum's shape, shifted so that the eight bands add up to the overall level. */
-    double energy = 0;
-    for (int i = 0; i < 8; i++) { d->octave[i] = -1.5 * abs(i - 3) - (i > 3 ? i - 3 : 0); energy += pow(10, d->octave[i] / 10); }
-    for (int i = 0; i < 8; i++) d->octave[i] += d->sound_power - 10 * log10(energy);
-    d->ok = d->speed <= d->max_speed && d->q_ratio >= 0.15 && d->q_ratio <= 0.9;
+    fan_at(size, FAN_N0 * sqrt(k2), d->density, flow, d);
+    d->pressure = pressure;
     return d->ok;
 }
 
