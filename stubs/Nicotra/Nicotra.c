@@ -132,8 +132,7 @@ void GET_STANDARDS_FANALONE(const char *name, int z1, int z2, standards_output *
     out->max_fan_rpm = fan_max_speed(size);
     out->max_air_volume = fan_free_flow(size, out->max_fan_rpm);
     out->max_total_pressure = fan_curve_pressure(size, out->max_fan_rpm, 1.2, 0);
-    double q = out->max_air_volume * 0.55;
-    fan_rate(size, q, fan_curve_pressure(size, out->max_fan_rpm, 1.2, q), 1.2, &best);
+    fan_at(size, out->max_fan_rpm, 1.2, out->max_air_volume * 0.55, &best);
     out->max_shaft_power = best.shaft_power;
     out->blades = size < 400 ? 7 : 9;
     out->moment_of_inertia = 0.5 * pow(size / 1000, 4) * 40;

@@ -120,14 +120,13 @@ int CAT_ERPVAL(int index, int *category, int *kind, double *opti_v, double *opti
 {
     if (index < 0 || index >= result_count) return 1;
     const fan_duty *r = &results[index];
-    double q = 0.55 * fan_free_flow(r->size, r->speed), p = fan_curve_pressure(r->size, r->speed, r->density, q);
     fan_duty best;
-    fan_rate(r->size, q, p, r->density, &best);
+    fan_at(r->size, r->speed, r->density, 0.55 * fan_free_flow(r->size, r->speed), &best);
     *category = 1; *kind = 0;
-    *opti_v = q; *opti_p = p;
+    *opti_v = best.flow; *opti_p = best.pressure;
     *motor_eta = 0.96 - 0.13 / sqrt(best.shaft_power + 0.3);
     *opti_power = best.shaft_power / *motor_eta;
-    *opti_eta = q / 3600 * p / (*opti_power * 1000) * 100;
+    *opti_eta = best.flow / 3600 * best.pressure / (*opti_power * 1000) * 100;
     double base = *opti_power <= 10 ? 4.56 * log(*opti_power) - 10.5 : 1.1 * log(*opti_power) - 2.6;
     *target_2013 = base + 58; *target_2015 = base + 61; *grade = *opti_eta - base;
     return 0;
@@ -157,11 +156,11 @@ int CAT_KENNL(int index, int curve, int *count, double *x, double *y)
     {
         fan_duty p;
         fan_at(r->size, r->speed, r->density, qmax * i / 19, &p);
-        double phi = p.flow / 3600 / (area * u), psi = 2 / (p.density * u * u);
-        double values[16] = { 0, p.pressure, p.total_pressure, p.shaft_power, p.efficiency * p.pressure / p.total_pressure * 100, p.efficiency * 100,
+        double phi = p.flow / 3600 / (area * u), psi = 2 / (p.density * u * u), eta_free = p.efficiency * p.pressure / p.total_pressure * 100;
+        double values[16] = { 0, p.pressure, p.total_pressure, p.shaft_power, eta_free, p.efficiency * 100,
                               p.sound_power - 11, p.sound_power - 14, p.sound_power, p.sound_power - 3, psi * p.pressure, psi * p.total_pressure,
-                              2 * p.shaft_power * 1000 / (p.density * area * u * u * u), p.efficiency * p.pressure / p.total_pressure * 100,
-                              p.efficiency * 100, p.shaft_power * 1000 / (2 * 3.14159265 * p.speed / 60) };
+                              2 * p.shaft_power * 1000 / (p.density * area * u * u * u), eta_free, p.efficiency * 100,
+                              p.shaft_power * 1000 / (2 * 3.14159265 * p.speed / 60) };
         x[i] = curve >= 10 && curve <= 14 ? phi : p.flow;
         y[i] = values[curve];
     }

@@ -53,7 +53,7 @@ void Retrieve_Nominal_Values(const char *part, char *text, double *values, char 
     if (size == 0) { sprintf(error, "Unknown part number %.60s", part ? part : ""); return; }
     fan_duty best;
     double speed = fan_max_speed(size), flow = fan_free_flow(size, speed);
-    fan_rate(size, flow * 0.55, fan_curve_pressure(size, speed, 1.2, flow * 0.55), 1.2, &best);
+    fan_at(size, speed, 1.2, flow * 0.55, &best);
     sprintf(text, "GR%.0fC-4DN;%s", size / 10, part);
     values[0] = size; values[1] = size; values[2] = speed; values[3] = flow; values[4] = fan_curve_pressure(size, speed, 1.2, 0);
     values[5] = best.shaft_power; values[10] = 6 + 90 * pow(size / 1000, 2); values[11] = values[12] = size * 1.6; values[13] = size * 0.9;
