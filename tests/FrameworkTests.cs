@@ -119,6 +119,20 @@ namespace HVACCalculator.Tests
             Assert.False(System.IO.Directory.Exists(Directory));
             Assert.NotEqual(CIOHelper.GetTempFileName(), CIOHelper.GetTempFileName());
             Assert.NotNull(CIOHelper.EntryAssembly);
+            Assert.Null(CIOHelper.GetFileVersion(FileName, false));
+        }
+
+        [Fact]
+        public void CopiedFileKeepsTheSourceTime()
+        {
+            string FileName = CIOHelper.GetTempFileName();
+            File.WriteAllText(FileName, "short");
+            File.SetLastWriteTime(FileName, new DateTime(2020, 1, 2, 3, 4, 5));
+            Assert.True(CIOHelper.CopyFile(FileName, FileName + ".copy"));
+            Assert.Equal("short", File.ReadAllText(FileName + ".copy"));
+            Assert.Equal(new DateTime(2020, 1, 2, 3, 4, 5), File.GetLastWriteTime(FileName + ".copy"));
+            File.Delete(FileName);
+            File.Delete(FileName + ".copy");
         }
 
         [Fact]
@@ -158,6 +172,10 @@ namespace HVACCalculator.Tests
             Assert.False(Process.HasExited);
             Process.Kill();
             Assert.True(CUtils.StartProcess("true", null, true).HasExited);
+            string FileName = null, Arguments = null;
+            Assert.True(CUtils.GetCommandLinePieces("\"/opt/Fan Tool/uninst.exe\" /S", ref FileName, ref Arguments));
+            Assert.Equal("/opt/Fan Tool/uninst.exe", FileName);
+            Assert.Equal("/S", Arguments);
         }
     }
 
@@ -190,6 +208,8 @@ namespace HVACCalculator.Tests
             var Numbers = new CList<int>(new[] { 1, 2 });
             Numbers.AddRangeIfNotContains(new[] { 2, 3 });
             Assert.Equal(new[] { 1, 2, 3 }, Numbers.ToArray());
+            Numbers.InsertRangeIfNotContains(3, new[] { 1, 4, 2, 5 });
+            Assert.Equal(new[] { 1, 2, 3, 4, 5 }, Numbers.ToArray());
             Assert.True(Numbers.ContainsAny(new[] { 9, 3 }));
             Assert.True(((IList<int>)Numbers).Contains(3));
             Assert.True(new string[0].IsNullOrEmpty());
@@ -253,6 +273,29 @@ namespace HVACCalculator.Tests
                 CDrawingHelper.DrawString(Image, "Text", 12, Alignment: ContentAlignment.TopLeft);
                 Assert.True(Changed((Bitmap)Image, new Rectangle(0, 0, 60, 30)));
                 Assert.False(Changed((Bitmap)Image, new Rectangle(100, 50, 100, 50)));
+            }
+        }
+
+        [Fact]
+        public void ConvertsJoinsAndPaintsImages()
+        {
+            using (var Image = White(40, 20))
+            using (var Black = new Bitmap(4, 4))
+            using (var Target = White(100, 100))
+            {
+                byte[] Data = CDrawingHelper.ImageToData(Image, ImageFormat.Png);
+                Assert.Equal(0x82, Data[Data.Length - 1]);
+                using (var Joined = CDrawingHelper.JoinImages(new Image[] { Image, White(10, 30) }, true, false)) Assert.Equal(new Size(50, 30), Joined.Size);
+                Assert.Equal(Color.White.ToArgb(), Image.GetPixel(0, 0).ToArgb());
+                using (var Graphics = System.Drawing.Graphics.FromImage(Black)) Graphics.Clear(Color.Black);
+                using (var Graphics = System.Drawing.Graphics.FromImage(Target))
+                {
+                    CDrawingHelper.PaintImage(Graphics, Black, new RectangleF(60, 60, 20, 20), false, true);
+                    CDrawingHelper.PaintImage(Graphics, Black, new RectangleF(0, 0, 50, 50), false, false);
+                }
+                Assert.True(Changed(Target, new Rectangle(61, 61, 19, 19)));
+                Assert.True(Changed(Target, new Rectangle(23, 23, 4, 4)));
+                Assert.False(Changed(Target, new Rectangle(0, 0, 20, 20)));
             }
         }
 

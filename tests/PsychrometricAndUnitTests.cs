@@ -17,6 +17,7 @@ namespace HVACCalculator.Tests
             Assert.InRange(CPsychrometricHelper.CalculateAirDensity(101325, 25, RelativeHumidity), 1.17, 1.18);
             Assert.InRange(CPsychrometricHelper.CalculateEnthalpy(101325, 25, 18), 50, 51.5);
             Assert.InRange(CPsychrometricHelper.CalculateWetThermometer(101325, 25, RelativeHumidity), 17.8, 18.2);
+            Assert.InRange(CPsychrometricHelper.CalculateWetThermometerBySpecificHumidity(101325, 25, SpecificHumidity), 17.6, 18);
         }
 
         [Fact]
@@ -47,6 +48,10 @@ namespace HVACCalculator.Tests
             Assert.Equal(20, CUnitConverter.ReverseConvert(293.15, CUnitConverter.Degree_Celcius, CUnitConverter.Kelvin), 10);
             Assert.Equal(68, CUnitConverter.Convert(20, "°C", "°F"), 10);
             Assert.Equal(1.5, CUnitConverter.PascalToKilopascal(1500), 10);
+            Assert.Equal(1000, CUnitConverter.Convert(1, CUnitConverter.Kilogram_Meter, CUnitConverter.Gram_Meter), 10);
+            Assert.Equal(0.01, CUnitConverter.Convert(1, "kg/m", "kg/cm"), 10);
+            Assert.Equal(3600, CUnitConverter.Convert(1, "Hour", "Second"), 10);
+            Assert.Equal(2, CUnitConverter.Convert(120, "Second", "Minute"), 10);
             Assert.Equal("3.28 ft", CUnitConverter.GetValueText(CUnitConverter.MeterToFeet(1), CUnitConverter.Feet));
         }
 

@@ -27,6 +27,8 @@ namespace HVACCalculator.Tests
             Assert.Equal("1", Fan.CURRENT_PHASE);
             Assert.Equal("230", Fan.NOMINAL_VOLTAGE);
             Assert.Equal(1, CZiehlAbeggWebLibrary.GetPhaseFromMainsSupply(Fan.ZA_MAINS_SUPPLY));
+            Fan.ZA_WEIGHT = null;
+            Assert.StartsWith("RH35C-ZID.DC.CR 114500;", Fan.ToString());
             Assert.Null(Calculate(CZiehlAbeggWebProductType.PF_50, CElectricSupply.NotSpecified, CMotorStatus.Separate, "ER28C-2DN.C7.1R 130606/0Z41", 40000, 400, true));
             Assert.Null(Calculate(CZiehlAbeggWebProductType.PF_50, CElectricSupply.NotSpecified, CMotorStatus.Separate, "XYZ 1", 4000, 400, true));
             Assert.Null(Calculate(CZiehlAbeggWebProductType.PF_50, CElectricSupply.NotSpecified, CMotorStatus.Separate, "NoArticle", 4000, 400, true));

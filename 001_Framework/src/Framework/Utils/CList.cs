@@ -244,11 +244,14 @@ namespace Framework.Utils
     /// <param name="collection">The collection whose elements should be inserted into the <see cref="CList&lt;T&gt;"/>. The collection itself cannot be null, but it can contain elements that are null, if type T is a reference type.</param>
     public virtual void InsertRangeIfNotContains(int index, IEnumerable<T> collection)
     {
-      // The position advances once per source item, skipped or not, which keeps source order:
-      // inserting [a, b] at 1 into [x, y] places a at 1 and b at 2, giving [x, a, b, y].
+      // The position advances once per inserted item, which keeps source order: inserting
+      // [a, x, b] at 1 into [x, y] places a at 1 and b at 2, giving [x, a, b, y].
       foreach(var item in collection)
       {
-        InsertIfNotContains(index++, item);
+        if(InsertIfNotContains(index, item))
+        {
+          index++;
+        }
       }
     }
 

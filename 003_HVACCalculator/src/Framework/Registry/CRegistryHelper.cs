@@ -43,7 +43,10 @@ namespace Framework.Registry
         {
             try
             {
-                return Key.OpenSubKey(Name) != null;
+                using (RegistryKey SubKey = Key.OpenSubKey(Name))
+                {
+                    return SubKey != null;
+                }
             }
             catch (System.Exception e)
             {
@@ -226,7 +229,7 @@ namespace Framework.Registry
         {
             try
             {
-                if (Key.OpenSubKey(Name) != null)
+                if (SubKeyExists(Key, Name))
                 {
                     Key.DeleteSubKey(Name, true);
                     return true;
@@ -262,7 +265,7 @@ namespace Framework.Registry
         {
             try
             {
-                if (Key.OpenSubKey(Name) != null)
+                if (SubKeyExists(Key, Name))
                 {
                     Key.DeleteSubKeyTree(Name);
                     return true;
@@ -297,19 +300,20 @@ namespace Framework.Registry
         /// <summary>
         /// Gives the current user an access rule on the named subkey. If an identical rule is
         /// already present, nothing is written and the result is true. Writing the rule needs the
-        /// right to change permissions on that key.
+        /// right to change permissions on that key, so the subkey is opened with it and closed after.
         /// </summary>
         public static bool SetAccessRule(RegistryKey Key, string Name, RegistryRights Rights = DefaultRegistryRights, InheritanceFlags Inheritance = DefaultInheritanceFlags, PropagationFlags Propagation = DefaultPropagationFlags, AccessControlType Type = DefaultAccessControlType)
         {
+            RegistryKey SubKey = null;
             try
             {
-                Key = Key.OpenSubKey(Name, true);
-                if (Key == null)
+                SubKey = Key.OpenSubKey(Name, RegistryKeyPermissionCheck.ReadWriteSubTree, RegistryRights.ReadKey | RegistryRights.WriteKey | RegistryRights.ChangePermissions);
+                if (SubKey == null)
                 {
                     return false;
                 }
                 string UserIdentity = CUtils.GetUserIdentity();
-                RegistrySecurity Security = Key.GetAccessControl();
+                RegistrySecurity Security = SubKey.GetAccessControl();
                 AuthorizationRuleCollection Rules = Security.GetAccessRules(true, true, typeof(NTAccount));
                 if (!CUtils.IsNullOrEmpty(Rules))
                 {
@@ -324,13 +328,20 @@ namespace Framework.Registry
                     }
                 }
                 Security.SetAccessRule(new RegistryAccessRule(UserIdentity, Rights, Inheritance, Propagation, Type));
-                Key.SetAccessControl(Security);
+                SubKey.SetAccessControl(Security);
                 return true;
             }
             catch (System.Exception e)
             {
                 CFileLogger.Default.Log(e, null, true, true, true);
                 return false;
+            }
+            finally
+            {
+                if (SubKey != null)
+                {
+                    SubKey.Close();
+                }
             }
         }
         public static bool SetAccessRule(RegistryHive Key, RegistryView View, string Name, RegistryRights Rights = DefaultRegistryRights, InheritanceFlags Inheritance = DefaultInheritanceFlags, PropagationFlags Propagation = DefaultPropagationFlags, AccessControlType Type = DefaultAccessControlType)

@@ -187,7 +187,7 @@ namespace Framework.Drawing
             lImageSize = GetIsotrophicImageSize(Image, Rect);
          }
 
-         if(Scale && !Tile)
+         if(!Tile)
          {
             Graph.DrawImage(Image, Rect.X + (Rect.Width - lImageSize.Width) / 2, Rect.Y + (Rect.Height - lImageSize.Height) / 2, lImageSize.Width, lImageSize.Height);
          }
@@ -199,7 +199,7 @@ namespace Framework.Drawing
                float lY = 1;
                while(lY < Rect.Height)
                {
-                  Graph.DrawImage(Image, lX, lY, lImageSize.Width, lImageSize.Height);
+                  Graph.DrawImage(Image, Rect.X + lX, Rect.Y + lY, lImageSize.Width, lImageSize.Height);
 
                   lY = lY + lImageSize.Height;
                }
@@ -273,10 +273,8 @@ namespace Framework.Drawing
 
          try
          {
-            using(MemoryStream lStream = new MemoryStream(Data))
-            {
-               return Image.FromStream(lStream);
-            }
+            // The image reads from its stream for as long as it lives, so the stream stays open.
+            return Image.FromStream(new MemoryStream(Data));
          }
          catch
          {
@@ -302,7 +300,7 @@ namespace Framework.Drawing
             {
                Image.Save(lStream, Format ?? Image.RawFormat);
 
-               return lStream.GetBuffer();
+               return lStream.ToArray();
             }
          }
          catch
@@ -525,7 +523,10 @@ namespace Framework.Drawing
                      lGraphics.DrawImage(lResultImage, 0, 0);
                      lGraphics.DrawImage(lImage, Horizontal ? lResultImage.Width : 0, Horizontal ? 0 : lResultImage.Height);
 
-                     lResultImage.Dispose();
+                     if(DisposeImages || Array.IndexOf(Images, lResultImage) == -1)
+                     {
+                        lResultImage.Dispose();
+                     }
 
                      if(DisposeImages)
                      {

@@ -83,7 +83,7 @@ namespace Framework.Exception
          lArgs.Handled = SendScreenShot;
 
          OnSendToProducer?.Invoke(ScreenShot, lArgs);
-         return lArgs.Handled;
+         return OnSendToProducer != null && lArgs.Handled;
       }
    }
 }

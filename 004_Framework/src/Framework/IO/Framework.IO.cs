@@ -563,7 +563,7 @@ namespace Framework.IO
 
         public static Version GetFileVersion(Version Version, bool FullVersion = true)
         {
-            if (!FullVersion)
+            if (!FullVersion && Version != null)
                 Version = new Version(Version.Major, Version.Minor);
             return Version;
         }
@@ -625,6 +625,7 @@ namespace Framework.IO
                 SourceStream = File.Open(Source, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 TargetStream = File.Open(Target, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                 CopyStream(SourceStream, TargetStream, StreamProgress);
+                TargetStream.Flush();
                 CopyFileTime(Source, Target);
             }
             finally
@@ -957,7 +958,7 @@ namespace Framework.IO
             for (int I = 0; I < L / BufferSize; I++)
                 Stream.Write(Buffer, 0, BufferSize);
 
-            if (Stream.Position != (Stream.Length - 1))
+            if (Stream.Position != Stream.Length)
             {
                 Buffer = new byte[Stream.Length - Stream.Position];
                 Stream.Write(Buffer, 0, Buffer.Length);

@@ -1075,22 +1075,22 @@ namespace Framework.Utils
                     return false;
             }
 
-            FileName = CommandLine.Substring(0, pp + x.Length);
-            Arguments = CommandLine.Substring(pp + x.Length).Trim();
+            FileName = CommandLine.Substring(0, pp + x.Length).TrimStart('"');
+            Arguments = CommandLine.Substring(pp + x.Length).TrimStart('"').Trim();
 
             return true;
         }
         
         public static string GetUnInstallString(string ApplicationName)
         {
-            var UnInstall = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(UnInstallRegistryPath);
-            if (UnInstall != null)
-                foreach (string Key in UnInstall.GetSubKeyNames())
-                {
-                    var SubKey = UnInstall.OpenSubKey(Key);
-                    if (SubKey != null && string.Equals(SubKey.GetValue("DisplayName") as string, ApplicationName, StringComparison.CurrentCultureIgnoreCase))
-                        return SubKey.GetValue("UninstallString") as string;
-                }
+            using (var UnInstall = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(UnInstallRegistryPath))
+                if (UnInstall != null)
+                    foreach (string Key in UnInstall.GetSubKeyNames())
+                    {
+                        using (var SubKey = UnInstall.OpenSubKey(Key))
+                            if (SubKey != null && string.Equals(SubKey.GetValue("DisplayName") as string, ApplicationName, StringComparison.CurrentCultureIgnoreCase))
+                                return SubKey.GetValue("UninstallString") as string;
+                    }
 
             return null;
         }
@@ -1125,8 +1125,9 @@ namespace Framework.Utils
 
         public static string GetProcessCommandLine(int ProcessID)
         {
-            var SearcherManagementClass = new ManagementClass("Win32_Process");
-            return GetProcessCommandLine(SearcherManagementClass.GetInstances(), ProcessID);
+            using (var SearcherManagementClass = new ManagementClass("Win32_Process"))
+            using (var Instances = SearcherManagementClass.GetInstances())
+                return GetProcessCommandLine(Instances, ProcessID);
         }
         #endregion
         #region SVN

@@ -185,8 +185,8 @@ namespace Framework.Misc.UnitConverter
 		public static readonly CUnitInfo Feet = new CUnitInfo("Feet", "ft", 3.280839895013123d);
 		public static readonly CUnitInfo Mile = new CUnitInfo("Mile", "mi", 0.0006213710d);
 		public static readonly CUnitInfo Degree = new CUnitInfo("Degree", "°", 1);
-		public static readonly CUnitInfo Angle_Minute = new CUnitInfo("Minute", "'", 60);
-		public static readonly CUnitInfo Angle_Second = new CUnitInfo("Second", "\"", 3600);
+		public static readonly CUnitInfo Angle_Minute = new CUnitInfo("Arcminute", "'", 60);
+		public static readonly CUnitInfo Angle_Second = new CUnitInfo("Arcsecond", "\"", 3600);
 		public static readonly CUnitInfo Radian = new CUnitInfo("Radian", "rad", 0.0174532930);
 
 		public static readonly CUnitInfo Meter_Square = new CUnitInfo("Meter²", "m²", 1);
@@ -289,7 +289,7 @@ namespace Framework.Misc.UnitConverter
 		public static readonly CUnitInfo Centimeter_Mercury_0_C = new CUnitInfo("Centimeter Mercury (0°C)", "cmHg", 0.000750064d);
 		public static readonly CUnitInfo Millimeter_Mercury_0_C = new CUnitInfo("Millimeter Mercury (0°C)", "mmHg", 0.007500638d);
 		public static readonly CUnitInfo Inch_Mercury_32_F = new CUnitInfo("Inch Mercury (32°F)", "inHg", 0.000295301d);
-		public static readonly CUnitInfo Inch_Mercury_60_F = new CUnitInfo("Inch Mercury (60°F)", "inHg", 0.000296134d);
+		public static readonly CUnitInfo Inch_Mercury_60_F = new CUnitInfo("Inch Mercury (60°F)", "inHg (60°F)", 0.000296134d);
 		public static readonly CUnitInfo Millimeter_Water_4_C = new CUnitInfo("Millimeter Water (4°C)", "mmAq", 0.10197442889221d);
 		public static readonly CUnitInfo Inch_Water_4_C = new CUnitInfo("Inch Water (4°C)", "inAq", 0.0040146307866177d);
 		public static readonly CUnitInfo Meter_Water_4_C = new CUnitInfo("Meter Water (4°C)", "mAq", 0.00010197442889221d);
@@ -411,12 +411,12 @@ namespace Framework.Misc.UnitConverter
 		public static readonly CUnitInfo Pound_Day = new CUnitInfo("Pound/Day", "lb/d", 190479.39452773d);
 
 		public static readonly CUnitInfo Kilogram_Meter = new CUnitInfo("Kilogram/Meter", "kg/m", 1);
-		public static readonly CUnitInfo Kilogram_Decimeter = new CUnitInfo("Kilogram/Decimeter", "kg/dm", 10);
-		public static readonly CUnitInfo Kilogram_Centimeter = new CUnitInfo("Kilogram/Centimeter", "kg/cm", 100);
-		public static readonly CUnitInfo Kilogram_Millimeter = new CUnitInfo("Kilogram/Millimeter", "kg/mm", 1000);
-		public static readonly CUnitInfo Gram_Meter = new CUnitInfo("Gram/Meter", "g/m", 0.001);
-		public static readonly CUnitInfo Gram_Decimeter = new CUnitInfo("Gram/Decimeter", "g/dm", 0.01);
-		public static readonly CUnitInfo Gram_Centimeter = new CUnitInfo("Gram/Centimeter", "g/cm", 0.1);
+		public static readonly CUnitInfo Kilogram_Decimeter = new CUnitInfo("Kilogram/Decimeter", "kg/dm", 0.1);
+		public static readonly CUnitInfo Kilogram_Centimeter = new CUnitInfo("Kilogram/Centimeter", "kg/cm", 0.01);
+		public static readonly CUnitInfo Kilogram_Millimeter = new CUnitInfo("Kilogram/Millimeter", "kg/mm", 0.001);
+		public static readonly CUnitInfo Gram_Meter = new CUnitInfo("Gram/Meter", "g/m", 1000);
+		public static readonly CUnitInfo Gram_Decimeter = new CUnitInfo("Gram/Decimeter", "g/dm", 100);
+		public static readonly CUnitInfo Gram_Centimeter = new CUnitInfo("Gram/Centimeter", "g/cm", 10);
 		public static readonly CUnitInfo Gram_Millimeter = new CUnitInfo("Gram/Millimeter", "g/mm", 1);
 
 		public static readonly CUnitInfo Bel = new CUnitInfo("Bel", "B", 1);

@@ -773,7 +773,7 @@ namespace HVAC.Common.Library
             {
                 double L_WaterVaporSaturationPressure = CalculateWaterVaporSaturationPressure(L_WetThermometer);
                 double L_NewSpecificHumidity = CalculateDryAndWetThermometerSpecificHumidity(CalculatePressureSpecificHumidity(AtmospherePressure,
-                                                                                L_WaterVaporSaturationPressure), L_WetThermometer, L_WetThermometer);
+                                                                                L_WaterVaporSaturationPressure), DryThermometer, L_WetThermometer);
                 if (L_NewSpecificHumidity > SpecificHumidity)
                 {
                     L_Result = L_WetThermometer - 0.2;

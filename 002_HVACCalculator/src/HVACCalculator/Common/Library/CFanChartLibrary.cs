@@ -47,10 +47,12 @@ namespace HVACCalculator.Common.Library
         {
             if (Input.Trademark == CFanTrademark.Nicotra)
             {
-                Image Image = CNicotraLibrary.DrawChart(Input.FanName, Input.AirFlow, Input.PressureDrop, Input.AirDensity, Input.MotorPowerCorrection, Input.Width, Input.Height);
-                if (Image != null)
+                using (Image Image = CNicotraLibrary.DrawChart(Input.FanName, Input.AirFlow, Input.PressureDrop, Input.AirDensity, Input.MotorPowerCorrection, Input.Width, Input.Height))
                 {
-                    Image.Save(Input.FileName, ImageFormat.Png);
+                    if (Image != null)
+                    {
+                        Image.Save(Input.FileName, ImageFormat.Png);
+                    }
                 }
             }
             else if (Input.Trademark == CFanTrademark.Comefri)
@@ -59,10 +61,12 @@ namespace HVACCalculator.Common.Library
             }
             else if (Input.Trademark == CFanTrademark.SolerPalau)
             {
-                Image Image = CSolerPalauLibrary.DrawChart(Input.FanType, Input.FanName, Input.AirFlow, Input.PressureDrop, Input.AirDensity, Input.Temperature, Input.MotorPowerCorrection, Input.Width, Input.Height);
-                if (Image != null)
+                using (Image Image = CSolerPalauLibrary.DrawChart(Input.FanType, Input.FanName, Input.AirFlow, Input.PressureDrop, Input.AirDensity, Input.Temperature, Input.MotorPowerCorrection, Input.Width, Input.Height))
                 {
-                    Image.Save(Input.FileName, ImageFormat.Png);
+                    if (Image != null)
+                    {
+                        Image.Save(Input.FileName, ImageFormat.Png);
+                    }
                 }
             }
             else if (Input.Trademark == CFanTrademark.Sanmu)

@@ -227,7 +227,7 @@ namespace HVACCalculator.Common.Library
                 Console.WriteLine("----Retrieve_Drawing----");
                 {
                     StringBuilder Error = new StringBuilder(100);
-                    IntPtr pmf = Retrieve_DrawingEx(FanName, "", Error);
+                    IntPtr pmf = Retrieve_Drawing(FanName, Error);
                     if (pmf != IntPtr.Zero)
                     {
                         Metafile metafile = new Metafile(pmf, true);
@@ -241,6 +241,7 @@ namespace HVACCalculator.Common.Library
                             {
                                 Console.WriteLine(exc);
                             }
+                            metafile.Dispose();
                         }
                     }
                     Console.WriteLine(Error);
@@ -264,6 +265,7 @@ namespace HVACCalculator.Common.Library
                             {
                                 Console.WriteLine(exc);
                             }
+                            metafile.Dispose();
                         }
                     }
                     Console.WriteLine(Error);
@@ -287,6 +289,7 @@ namespace HVACCalculator.Common.Library
                             {
                                 Console.WriteLine(exc);
                             }
+                            metafile.Dispose();
                         }
                     }
                     Console.WriteLine(Error);

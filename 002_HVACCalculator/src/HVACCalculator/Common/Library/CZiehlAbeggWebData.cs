@@ -179,7 +179,7 @@ namespace HVACCalculator.Common.Library
 
         public override string ToString()
         {
-            return FanName + ";" + INSTALLATION_WIDTH_MM + ";" + INSTALLATION_HEIGHT_MM + ";" + INSTALLATION_LENGTH_MM + ";" + ZA_BG + ";" + ZA_WEIGHT.Replace(".", ",");
+            return FanName + ";" + INSTALLATION_WIDTH_MM + ";" + INSTALLATION_HEIGHT_MM + ";" + INSTALLATION_LENGTH_MM + ";" + ZA_BG + ";" + ZA_WEIGHT?.Replace(".", ",");
         }
     }
 }

@@ -196,8 +196,11 @@ namespace HVACCalculator.Common.Library
             }
             if (CFanCommon.IsControlShiftAltPressed() && FirstTime && ShowNotDefinedFans && !CalculatingNotDefinedFans)
             {
+                List<CZiehlAbeggWebOutput> L_Fans = Fans;
                 CFanCommon.ClearNotDefinedFans();
                 CFanCommon.NotDefinedFans.AddRange(GetFanInfos(ProductType, UseOldDatabase, UserName, Password, FanNames));
+                Fans = L_Fans;
+                PreviousMotorStatus = MotorStatus;
             }
             if (!CUtils.IsNullOrEmpty(Fans))
             {

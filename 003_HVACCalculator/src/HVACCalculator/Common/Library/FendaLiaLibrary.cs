@@ -255,6 +255,8 @@ namespace HVACCalculator.Common.Library
                     return Output;
                 }
             }
+            if (!String.IsNullOrEmpty(FileName))
+                CIOHelper.TryToDeleteDirectory(FileName, true, false);
             return null;
         }
 

@@ -39,8 +39,9 @@ namespace HVACCalculator.Windows.Library
         public Image CreateImage()
         {
             // The chart's image handle is wrapped as a GDI bitmap, and a new Bitmap copy of it is
-            // what receives the signature.
-            return CHVACCalculatorCommon.DrawSoftwareSignature(new Bitmap(Image.FromHbitmap(new IntPtr(Chart.ImageHandle))));
+            // what receives the signature; the wrapper is released after the copy.
+            using (Image lImage = Image.FromHbitmap(new IntPtr(Chart.ImageHandle)))
+                return CHVACCalculatorCommon.DrawSoftwareSignature(new Bitmap(lImage));
         }
         protected override void Dispose(bool disposing)
         {
