@@ -72,7 +72,7 @@ namespace HVACCalculator.Common.Library
     {
       try
       {
-        Framework.IO.CIOHelper.RegisterFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Coils32.dll"));
+        Framework.IO.CIOHelper.RegisterFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Coils32FileName));
       }
       catch(Exception exception)
       {
