@@ -53,7 +53,7 @@ namespace HVACCalculator.Common.Library
         private static string PreviousType;
 
         [DllImport("VSQS.dll")]
-        public static extern int FanSelectionEx2(String SeriesNames, string SubTypeNames, double AirFlow, double PressureDrop, int PressureType, int AirDesityType, double AirDensity, double B, double T, double V, double MotorSafeCoff, bool UserSetMotorSafeCoff);
+        public static extern int FanSelectionEx2(String SeriesNames, string SubTypeNames, double AirFlow, double PressureDrop, int PressureType, int AirDensityType, double AirDensity, double B, double T, double V, double MotorSafeCoff, bool UserSetMotorSafeCoff);
 
         [DllImport("VSQS.dll")]
         public static extern void GetResultData(int Index, byte[,] NameData, double[] Data);
@@ -70,10 +70,10 @@ namespace HVACCalculator.Common.Library
             CIxbedorOutput Result = new CIxbedorOutput();
             for (int i = 0; i < FanCount; i++)
             {
-                byte[,] b = new byte[NameDimSize1, NameDimSize2];
-                GetResultData(i, b, Result.Data);
+                byte[,] NameData = new byte[NameDimSize1, NameDimSize2];
+                GetResultData(i, NameData, Result.Data);
 
-                if (string.Equals(GetFanName(b), FanName, StringComparison.InvariantCultureIgnoreCase))
+                if (string.Equals(GetFanName(NameData), FanName, StringComparison.InvariantCultureIgnoreCase))
                 {
                     if (CUtils.InvariantStartsWith(FanName, "SYWA "))
                     {
@@ -91,7 +91,7 @@ namespace HVACCalculator.Common.Library
                     }
                     if (!string.IsNullOrEmpty(ChartFileName))
                     {
-                        ExportPicture(AirFlow, PressureDrop, b, Result.Data, ChartWidth, ChartHeight + 110, ChartFileName);
+                        ExportPicture(AirFlow, PressureDrop, NameData, Result.Data, ChartWidth, ChartHeight + 110, ChartFileName);
                         if (File.Exists(ChartFileName))
                         {
                             using (Image Image = CDrawingHelper.LoadImageFromFile(ChartFileName))
@@ -129,7 +129,7 @@ namespace HVACCalculator.Common.Library
                 {
                     Count += WaitTime;
                     Thread.Sleep(WaitTime);
-                    var FileInfo = new FileInfo(CIxbedorLibrary.GetOutputFileName());
+                    var FileInfo = new FileInfo(GetOutputFileName());
                     if (FileInfo.Exists && FileInfo.Length > 0)
                     {
                         Thread.Sleep(WaitTime);
@@ -166,20 +166,20 @@ namespace HVACCalculator.Common.Library
         public static string ByteArrayToString(byte[,] Buffer, int Index)
         {
             if (Buffer[Index, 0] == 0) return "";
-            byte[] B = new byte[Buffer.GetUpperBound(1) + 1];
-            int I = 0;
-            for (int J = 0; J < B.Length; J++)
+            byte[] Bytes = new byte[Buffer.GetUpperBound(1) + 1];
+            int Length = 0;
+            for (int J = 0; J < Bytes.Length; J++)
             {
-                B[J] = Buffer[Index, J];
-                if ((I == 0) && (B[J] == 0)) I = J;
+                Bytes[J] = Buffer[Index, J];
+                if ((Length == 0) && (Bytes[J] == 0)) Length = J;
             }
-            return Encoding.ASCII.GetString(B, 0, I);
+            return Encoding.ASCII.GetString(Bytes, 0, Length);
         }
 
-        public static string GetFanName(byte[,] pStrData)
+        public static string GetFanName(byte[,] NameData)
         {
-            string S2 = ByteArrayToString(pStrData, 1);
-            return ByteArrayToString(pStrData, 0) + " " + ByteArrayToString(pStrData, 2) + ((!string.IsNullOrEmpty(S2)) ? " " + S2 : "");
+            string Suffix = ByteArrayToString(NameData, 1);
+            return ByteArrayToString(NameData, 0) + " " + ByteArrayToString(NameData, 2) + ((!string.IsNullOrEmpty(Suffix)) ? " " + Suffix : "");
         }
 
         public static string GetInputFileName()

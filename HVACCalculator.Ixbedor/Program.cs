@@ -20,11 +20,11 @@ namespace HVACCalculator.Ixbedor
             bool IsDemo = false;
             if (!string.IsNullOrEmpty(CCommandLineParser.Default["IsDemo"])) IsDemo = bool.Parse(CCommandLineParser.Default["IsDemo"]);
             CHVACCalculatorCommon.SetIsDemo(IsDemo);
-            int MaximumIdleTimeCount = 0;
+            int IdleTime = 0;
 
             do
             {
-                MaximumIdleTimeCount += CIxbedorLibrary.WaitTime;
+                IdleTime += CIxbedorLibrary.WaitTime;
                 Thread.Sleep(CIxbedorLibrary.WaitTime);
                 if (File.Exists(CIxbedorLibrary.GetInputFileName()))
                 {
@@ -36,10 +36,10 @@ namespace HVACCalculator.Ixbedor
                     CIxbedorLibrary.Calculate(Input, ref Output);
                     if (Output == null) Output = new CIxbedorOutput();
                     CIxbedorLibrary.SerializeOutput(Output);
-                    MaximumIdleTimeCount = 0;
+                    IdleTime = 0;
                 }
             }
-            while (MaximumIdleTimeCount < CIxbedorLibrary.MaximumIdleTime);
+            while (IdleTime < CIxbedorLibrary.MaximumIdleTime);
         }
     }
 }
