@@ -149,12 +149,12 @@ namespace HVACCalculator.Common.Library
             if (!(CFendaLiaLibrary.FanIDs == null || CFendaLiaLibrary.FanTypes == null))
                 return;
             CFendaLiaLibrary.Initialize();
-            String LPSTR = new String('\0', CFendaLiaLibrary.BufferSize);
-            Int32 FanCount = CFendaLiaLibrary.GET_PRODUCTS_PC(ref LPSTR);
+            String Buffer = new String('\0', CFendaLiaLibrary.BufferSize);
+            Int32 FanCount = CFendaLiaLibrary.GET_PRODUCTS_PC(ref Buffer);
             List<String> FanIDs = new List<String>();
             List<String> FanTypes = new List<String>();
             Boolean FirstItem = true;
-            foreach (String Item in LPSTR.Split(';'))
+            foreach (String Item in Buffer.Split(';'))
             {
                 if (!String.IsNullOrEmpty(Item))
                 {
@@ -199,64 +199,64 @@ namespace HVACCalculator.Common.Library
             InputValues[4] = AirFlow / 3600;
             String InputString = CFendaLiaLibrary.FanIDs[Index] + ";" + ";" + ";" + CConversion.ToStringIC(InputValues[0]) + ";" + CConversion.ToStringIC(InputValues[1]) + ";" +
                 CConversion.ToStringIC(InputValues[2]) + ";" + CConversion.ToStringIC(InputValues[3]) + ";" + CConversion.ToStringIC(InputValues[4]) + ";";
-            String FileName = "";
+            String TempDirectory = "";
             if (!String.IsNullOrEmpty(ChartFileName))
             {
-                CIOHelper.CreateDirectory(FileName = CIOHelper.GetTempFileName());
-                InputString += ";;psf;;;;;;;;" + FileName +
+                CIOHelper.CreateDirectory(TempDirectory = CIOHelper.GetTempFileName());
+                InputString += ";;psf;;;;;;;;" + TempDirectory +
                   ";" + (ChartHeight - 1).ToString() + ";" + (ChartWidth - 1).ToString() + ";;;" + FanName + ";";
             }
             else
                 InputString += ";;;" + CConversion.ToStringIC(MotorPowerCorrection) + ";;";
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
-            String LPSTR = new String('\0', CFendaLiaLibrary.BufferSize);
-            Int32 Result = !String.IsNullOrEmpty(ChartFileName) ? CFendaLiaLibrary.GET_FAN_CURVE_WS(InputString, ref LPSTR) : CFendaLiaLibrary.GET_CALCULATION_FAN_ALONE_PC(InputString, ref LPSTR);
-            String ChartFileName2 = !String.IsNullOrEmpty(ChartFileName) ? Path.Combine(FileName, "Chart_fendaliaFan.emf") : null;
-            if (Result == 0 || File.Exists(ChartFileName2))
+            String Buffer = new String('\0', CFendaLiaLibrary.BufferSize);
+            Int32 Result = !String.IsNullOrEmpty(ChartFileName) ? CFendaLiaLibrary.GET_FAN_CURVE_WS(InputString, ref Buffer) : CFendaLiaLibrary.GET_CALCULATION_FAN_ALONE_PC(InputString, ref Buffer);
+            String MetafileName = !String.IsNullOrEmpty(ChartFileName) ? Path.Combine(TempDirectory, "Chart_fendaliaFan.emf") : null;
+            if (Result == 0 || File.Exists(MetafileName))
             {
                 if (!String.IsNullOrEmpty(ChartFileName))
                 {
-                    if (File.Exists(ChartFileName2))
+                    if (File.Exists(MetafileName))
                     {
                         CIOHelper.CreateFileDirectory(ChartFileName);
-                        File.Copy(ChartFileName2, ChartFileName, true);
-                        CIOHelper.TryToDeleteDirectory(FileName, true, false);
+                        File.Copy(MetafileName, ChartFileName, true);
+                        CIOHelper.TryToDeleteDirectory(TempDirectory, true, false);
 
-                        String ChartFileName3 = ChartFileName + "_";
+                        String CroppedFileName = ChartFileName + "_";
                         using (Image Image = Image.FromFile(ChartFileName))
                         {
                             if (Image.Width > ChartWidth || Image.Height > ChartHeight)
                             {
                                 using (Image OutImage = CDrawingHelper.CropImage(Image, new Rectangle(2, 2, ChartWidth - 4, ChartHeight - 4)))
                                 {
-                                    OutImage.Save(ChartFileName3);
+                                    OutImage.Save(CroppedFileName);
                                 }
                             }
                         }
-                        if (File.Exists(ChartFileName3))
+                        if (File.Exists(CroppedFileName))
                         {
-                            File.Copy(ChartFileName3, ChartFileName, true);
-                            File.Delete(ChartFileName3);
+                            File.Copy(CroppedFileName, ChartFileName, true);
+                            File.Delete(CroppedFileName);
                         }
                     }
                 }
                 else
                 {
-                    String[] OValues = LPSTR.Split(';');
+                    String[] OutputValues = Buffer.Split(';');
                     CFendaLiaOutput Output = new CFendaLiaOutput();
                     Output.FanName = FanName;
-                    Output.Data = new Double[OValues.Length];
-                    for (Int32 i = 0; i < OValues.Length; i++)
+                    Output.Data = new Double[OutputValues.Length];
+                    for (Int32 i = 0; i < OutputValues.Length; i++)
                     {
-                        if (!String.IsNullOrEmpty(OValues[i]))
-                            Output.Data[i] = CConversion.ToDoubleIC(OValues[i]);
+                        if (!String.IsNullOrEmpty(OutputValues[i]))
+                            Output.Data[i] = CConversion.ToDoubleIC(OutputValues[i]);
                     }
                     CFendaLiaLibrary.GET_STANDARDS_FANMOTOR(new StringBuilder(CFendaLiaLibrary.FanIDs[Index] + ";" + FanName), new StringBuilder(), new StringBuilder(), new StringBuilder(), new StringBuilder(), 0, 0, Output.StandardsData);
                     return Output;
                 }
             }
-            if (!String.IsNullOrEmpty(FileName))
-                CIOHelper.TryToDeleteDirectory(FileName, true, false);
+            if (!String.IsNullOrEmpty(TempDirectory))
+                CIOHelper.TryToDeleteDirectory(TempDirectory, true, false);
             return null;
         }
 
@@ -295,10 +295,10 @@ namespace HVACCalculator.Common.Library
                         return null;
                     }
                 }
-                Int32 ElaspedTime = 0;
+                Int32 ElapsedTime = 0;
                 do
                 {
-                    ElaspedTime = ElaspedTime + CFendaLiaLibrary.WaitTime;
+                    ElapsedTime = ElapsedTime + CFendaLiaLibrary.WaitTime;
                     Thread.Sleep(CFendaLiaLibrary.WaitTime);
                     FileInfo OutputFile = new FileInfo(CFendaLiaLibrary.GetOutputFileName(User));
                     if (OutputFile.Exists && OutputFile.Length > 0)
@@ -310,7 +310,7 @@ namespace HVACCalculator.Common.Library
                     }
                     else
                     {
-                        if (ElaspedTime >= CFendaLiaLibrary.MaxWaitTime)
+                        if (ElapsedTime >= CFendaLiaLibrary.MaxWaitTime)
                             break;
                         if (User)
                         {
