@@ -77,7 +77,7 @@ namespace Framework.Logging
             }
             if ((Previous != null) && !IgnorePrevious)
             {
-                Previous?.Write(value);
+                Previous.Write(value);
             }
         }
         /// <summary>
@@ -87,9 +87,9 @@ namespace Framework.Logging
         static CConsoleWriteLogger()
         {
             Previous = Console.Out;
-            var r = new CConsoleWriteLogger();
-            Default = r;
-            Console.SetOut(r);
+            var Writer = new CConsoleWriteLogger();
+            Default = Writer;
+            Console.SetOut(Writer);
         }
     }
 }

@@ -45,16 +45,16 @@ namespace Framework.Serialization
         {
             // The serializer is built from the runtime type, not the declared type, so derived
             // settings classes keep their own members.
-            var s = new XmlSerializer(Object.GetType());
-            var w = XmlWriter.Create(Stream, WriterSettings);
-            s.Serialize(w, Object, Namespaces);
+            var Serializer = new XmlSerializer(Object.GetType());
+            var Writer = XmlWriter.Create(Stream, WriterSettings);
+            Serializer.Serialize(Writer, Object, Namespaces);
             // UTF-8 output from XmlWriter begins with the three-byte preamble EF BB BF. Skipping
             // it keeps that marker out of the returned bytes and strings. For example, a 120-byte
             // stream yields a 117-byte array.
             Stream.Position = 3;
-            var r = new byte[Stream.Length - 3];
-            Stream.Read(r, 0, r.Length);
-            return r;
+            var Result = new byte[Stream.Length - 3];
+            Stream.Read(Result, 0, Result.Length);
+            return Result;
         }
         public static string SerializeAsString(object Object, Stream Stream)
         {
@@ -97,15 +97,15 @@ namespace Framework.Serialization
             {
                 return null;
             }
-            var s = new XmlSerializer(Type);
+            var Serializer = new XmlSerializer(Type);
             try
             {
                 // Rewinds so that a stream just written, or one already partly read, is parsed
                 // from its start.
                 Stream.Position = 0;
-                using (var r = XmlReader.Create(Stream, ReaderSettings))
+                using (var Reader = XmlReader.Create(Stream, ReaderSettings))
                 {
-                    return s.Deserialize(r);
+                    return Serializer.Deserialize(Reader);
                 }
             }
             catch (System.Exception e)
@@ -133,9 +133,9 @@ namespace Framework.Serialization
                 Valid = false;
                 return InitialObject;
             }
-            var r = DeSerialize(InitialObject.GetType(), Stream);
-            Valid = r != null;
-            return Valid ? r : InitialObject;
+            var Result = DeSerialize(InitialObject.GetType(), Stream);
+            Valid = Result != null;
+            return Valid ? Result : InitialObject;
         }
         
         public static object DeSerialize(object InitialObject, Stream Stream)
@@ -177,9 +177,9 @@ namespace Framework.Serialization
                 Valid = false;
                 return InitialObject;
             }
-            var r = DeSerialize(InitialObject.GetType(), Value);
-            Valid = r != null;
-            return Valid ? r : InitialObject;
+            var Result = DeSerialize(InitialObject.GetType(), Value);
+            Valid = Result != null;
+            return Valid ? Result : InitialObject;
         }
         public static object DeSerialize(object InitialObject, string Value, ref bool Valid)
         {
@@ -232,9 +232,9 @@ namespace Framework.Serialization
         /// </summary>
         public static object DeSerializeFromFile(Type Type, object InitialObject, string FileName, ref bool Valid)
         {
-            var r = DeSerializeFromFile(Type != null ? Type : InitialObject.GetType(), FileName);
-            Valid = r != null;
-            return Valid ? r : InitialObject;
+            var Result = DeSerializeFromFile(Type != null ? Type : InitialObject.GetType(), FileName);
+            Valid = Result != null;
+            return Valid ? Result : InitialObject;
         }
         public static object DeSerializeFromFile(object InitialObject, string FileName, ref bool Valid)
         {
