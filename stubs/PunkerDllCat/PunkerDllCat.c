@@ -1,6 +1,6 @@
 /*
  * Stand-in for the fan catalogue library PunkerDllCat.dll behind CPunkerLibrary (not the vendor's
- * code). Its catalogue is the impeller list that Consts.cs names (four series, each impeller
+ * code). Its catalogue is the impeller list that CPunkerLibrary.cs names (four series, each impeller
  * "Series D x W-E" with its speed limit). CAT_SEARCH_EX and CAT_SEARCH rate them by the plain fan
  * model of ../common/fancurve.h and keep those that meet the duty within their speed limit;
  * CAT_RESULTW, CAT_ERPVAL and CAT_KENNL hand back a result's names, duty values, ErP values at the
