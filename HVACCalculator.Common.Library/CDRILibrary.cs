@@ -70,158 +70,148 @@ namespace HVACCalculator.Common.Library
         {
             if (Input.DRISerie == 0)//F2
             {
-                Ecofresh_F2_200Sorption_2_6_17.DRIClass ROTA = new Ecofresh_F2_200Sorption_2_6_17.DRIClassClass();
+                Ecofresh_F2_200Sorption_2_6_17.DRIClass Rotor = new Ecofresh_F2_200Sorption_2_6_17.DRIClassClass();
 
-                ROTA.DRIunitSI = true;
-                ROTA.DRIinputOAUnitDBTRH = true;
-                ROTA.DRIinputRAUnitDBTRH = true;
-                ROTA.DRIinputOAUnitDBTGR = false;
-                ROTA.DRIinputRAUnitDBTGR = false;
-                ROTA.DRIinputLeakage = true;
-                ROTA.DRIinputMassflowCfm = (Input.DRIinputMassflowSs != 0);
-                ROTA.DRIPurgeWithout = Input.DRIPurgeWithout;
-                ROTA.DRIinputSupplyAir = Input.DRIinputSupplyAir;
-                ROTA.DRIinputReturnAir = Input.DRIinputReturnAir;
-                ROTA.DRIinputMassflowSs = (float)Input.DRIinputMassflowSs;
-                ROTA.DRIinputMassflowEs = (float)Input.DRIinputMassflowEs;
-                ROTA.DRIinputAltitude = Input.DRIinputAltitude;
-                ROTA.DRIinputOAS_DBT = Input.DRIinputOAS_DBT;
-                ROTA.DRIinputOAS_RH = Input.DRIinputOAS_RH;
-                ROTA.DRIinputOAW_DBT = Input.DRIinputOAW_DBT;
-                ROTA.DRIinputOAW_RH = Input.DRIinputOAW_RH;
-                ROTA.DRIinputRaS_DBT = Input.DRIinputRaS_DBT;
-                ROTA.DRIinputRaS_RH = Input.DRIinputRaS_RH;
-                ROTA.DRIinputRaW_DBT = Input.DRIinputRaW_DBT;
-                ROTA.DRIinputRaW_RH = Input.DRIinputRaW_RH;
+                Rotor.DRIunitSI = true;
+                Rotor.DRIinputOAUnitDBTRH = true;
+                Rotor.DRIinputRAUnitDBTRH = true;
+                Rotor.DRIinputOAUnitDBTGR = false;
+                Rotor.DRIinputRAUnitDBTGR = false;
+                Rotor.DRIinputLeakage = true;
+                Rotor.DRIinputMassflowCfm = (Input.DRIinputMassflowSs != 0);
+                Rotor.DRIPurgeWithout = Input.DRIPurgeWithout;
+                Rotor.DRIinputSupplyAir = Input.DRIinputSupplyAir;
+                Rotor.DRIinputReturnAir = Input.DRIinputReturnAir;
+                Rotor.DRIinputMassflowSs = (float)Input.DRIinputMassflowSs;
+                Rotor.DRIinputMassflowEs = (float)Input.DRIinputMassflowEs;
+                Rotor.DRIinputAltitude = Input.DRIinputAltitude;
+                Rotor.DRIinputOAS_DBT = Input.DRIinputOAS_DBT;
+                Rotor.DRIinputOAS_RH = Input.DRIinputOAS_RH;
+                Rotor.DRIinputOAW_DBT = Input.DRIinputOAW_DBT;
+                Rotor.DRIinputOAW_RH = Input.DRIinputOAW_RH;
+                Rotor.DRIinputRaS_DBT = Input.DRIinputRaS_DBT;
+                Rotor.DRIinputRaS_RH = Input.DRIinputRaS_RH;
+                Rotor.DRIinputRaW_DBT = Input.DRIinputRaW_DBT;
+                Rotor.DRIinputRaW_RH = Input.DRIinputRaW_RH;
                 if (Input.DRIinputModel == 0)
                 {
-                    ROTA.CalculateOutput();
+                    Rotor.CalculateOutput();
                 }
                 else
                 {
-                    ROTA.DRIinputModel = (Ecofresh_F2_200Sorption_2_6_17.Modelall)Input.DRIinputModel;
-                    ROTA.CalculateOutputModel();
+                    Rotor.DRIinputModel = (Ecofresh_F2_200Sorption_2_6_17.Modelall)Input.DRIinputModel;
+                    Rotor.CalculateOutputModel();
                 }
-                Output.DRIOutECOFRESHModel = ROTA.DRIOutECOFRESHModel.ToString();
+                Output.DRIOutECOFRESHModel = Rotor.DRIOutECOFRESHModel.ToString();
 
-                Output.DRIoutCassetteWidth = ROTA.DRIoutCassetteWidth;
-                Output.DRIoutCassetteWidth = ROTA.DRIoutCassetteWidth;
-                Output.DRIoutCassetteHight = ROTA.DRIoutCassetteHight;
-                Output.DRIoutCassetteDepth = ROTA.DRIoutCassetteDepth;
-                Output.DRIoutCassetteWeight = ROTA.DRIoutCassetteWeight;
-                Output.DRIoutLeakageOacf = ROTA.DRIoutLeakageOacf;
-                Output.DRIoutLeakageEatr = ROTA.DRIoutLeakageEatr;
+                Output.DRIoutCassetteWidth = Rotor.DRIoutCassetteWidth;
+                Output.DRIoutCassetteHight = Rotor.DRIoutCassetteHight;
+                Output.DRIoutCassetteDepth = Rotor.DRIoutCassetteDepth;
+                Output.DRIoutCassetteWeight = Rotor.DRIoutCassetteWeight;
+                Output.DRIoutLeakageOacf = Rotor.DRIoutLeakageOacf;
+                Output.DRIoutLeakageEatr = Rotor.DRIoutLeakageEatr;
 
-                Output.DRIoutTotalEffectiveness = ROTA.DRIoutTotalEffectiveness;
-                Output.DRIoutHumEffectiveness = ROTA.DRIoutHumEffectiveness;
-                Output.DRIoutERWithWheelTotalWinter_KW = ROTA.DRIoutERWithWheelTotalWinter_KW;
-                Output.DRIoutEnergyRecoverWinterCondensation_KW = ROTA.DRIoutEnergyRecoverWinterCondensation_KW;
-                Output.DRIoutEfficiencyWinterSupplyTotal = ROTA.DRIoutEfficiencyWinterSupplyTotal;
-                Output.DRIoutSaW_DBT = ROTA.DRIoutSaW_DBT;
-                Output.DRIoutSaW_RH = ROTA.DRIoutSaW_RH;
-                Output.DRIoutSaVelocity = ROTA.DRIoutSaVelocity;
+                Output.DRIoutTotalEffectiveness = Rotor.DRIoutTotalEffectiveness;
+                Output.DRIoutHumEffectiveness = Rotor.DRIoutHumEffectiveness;
+                Output.DRIoutERWithWheelTotalWinter_KW = Rotor.DRIoutERWithWheelTotalWinter_KW;
+                Output.DRIoutEnergyRecoverWinterCondensation_KW = Rotor.DRIoutEnergyRecoverWinterCondensation_KW;
+                Output.DRIoutEfficiencyWinterSupplyTotal = Rotor.DRIoutEfficiencyWinterSupplyTotal;
+                Output.DRIoutSaW_DBT = Rotor.DRIoutSaW_DBT;
+                Output.DRIoutSaW_RH = Rotor.DRIoutSaW_RH;
+                Output.DRIoutSaVelocity = Rotor.DRIoutSaVelocity;
 
-                Output.DRIoutPDActualSupplyW = ROTA.DRIoutPDActualSupplyW;
-                Output.DRIoutPDActualSupplyW = ROTA.DRIoutPDActualSupplyW;
-                Output.DRIoutEaW_DBT = ROTA.DRIoutEaW_DBT;
-                Output.DRIoutEaW_RH = ROTA.DRIoutEaW_RH;
-                Output.DRIoutRaVelocity = ROTA.DRIoutRaVelocity;
+                Output.DRIoutPDActualSupplyW = Rotor.DRIoutPDActualSupplyW;
+                Output.DRIoutEaW_DBT = Rotor.DRIoutEaW_DBT;
+                Output.DRIoutEaW_RH = Rotor.DRIoutEaW_RH;
+                Output.DRIoutRaVelocity = Rotor.DRIoutRaVelocity;
 
-                Output.DRIoutPDActualExhaustW = ROTA.DRIoutPDActualExhaustW;
-                Output.DRIoutPDActualExhaustW = ROTA.DRIoutPDActualExhaustW;
-                Output.DRIoutERWithWheelTotalSummer_KW = ROTA.DRIoutERWithWheelTotalSummer_KW;
-                Output.DRIoutEnergyRecoverSummerCondensation_KW = ROTA.DRIoutEnergyRecoverSummerCondensation_KW;
-                Output.DRIoutEfficiencySummerSupplyTotal = ROTA.DRIoutEfficiencySummerSupplyTotal;
-                Output.DRIoutSaS_DBT = ROTA.DRIoutSaS_DBT;
-                Output.DRIoutSaS_RH = ROTA.DRIoutSaS_RH;
-                Output.DRIoutSaVelocity = ROTA.DRIoutSaVelocity;
+                Output.DRIoutPDActualExhaustW = Rotor.DRIoutPDActualExhaustW;
+                Output.DRIoutERWithWheelTotalSummer_KW = Rotor.DRIoutERWithWheelTotalSummer_KW;
+                Output.DRIoutEnergyRecoverSummerCondensation_KW = Rotor.DRIoutEnergyRecoverSummerCondensation_KW;
+                Output.DRIoutEfficiencySummerSupplyTotal = Rotor.DRIoutEfficiencySummerSupplyTotal;
+                Output.DRIoutSaS_DBT = Rotor.DRIoutSaS_DBT;
+                Output.DRIoutSaS_RH = Rotor.DRIoutSaS_RH;
+                Output.DRIoutSaVelocity = Rotor.DRIoutSaVelocity;
 
-                Output.DRIoutPDActualSupplyS = ROTA.DRIoutPDActualSupplyS;
-                Output.DRIoutPDActualSupplyS = ROTA.DRIoutPDActualSupplyS;
-                Output.DRIoutEaS_DBT = ROTA.DRIoutEaS_DBT;
-                Output.DRIoutEaS_RH = ROTA.DRIoutEaS_RH;
-                Output.DRIoutRaVelocity = ROTA.DRIoutRaVelocity;
+                Output.DRIoutPDActualSupplyS = Rotor.DRIoutPDActualSupplyS;
+                Output.DRIoutEaS_DBT = Rotor.DRIoutEaS_DBT;
+                Output.DRIoutEaS_RH = Rotor.DRIoutEaS_RH;
+                Output.DRIoutRaVelocity = Rotor.DRIoutRaVelocity;
 
-                Output.DRIoutPDActualExhaustS = ROTA.DRIoutPDActualExhaustS;
-                Output.DRIoutPDActualExhaustS = ROTA.DRIoutPDActualExhaustS;
+                Output.DRIoutPDActualExhaustS = Rotor.DRIoutPDActualExhaustS;
 
             }
             else//F2S
             {
-                Ecofresh_S_200_Conden_3_5_17.DRIClass ROTA =new Ecofresh_S_200_Conden_3_5_17.DRIClassClass();
+                Ecofresh_S_200_Conden_3_5_17.DRIClass Rotor = new Ecofresh_S_200_Conden_3_5_17.DRIClassClass();
 
-                ROTA.DRIunitSI = true;
-                ROTA.DRIinputOAUnitDBTRH = true;
-                ROTA.DRIinputRAUnitDBTRH = true;
-                ROTA.DRIinputOAUnitDBTGR = false;
-                ROTA.DRIinputRAUnitDBTGR = false;
-                ROTA.DRIinputLeakage = true;
-                ROTA.DRIinputMassflowCfm = (Input.DRIinputMassflowSs != 0);
-                ROTA.DRIPurgeWithout = Input.DRIPurgeWithout;
-                ROTA.DRIinputSupplyAir = Input.DRIinputSupplyAir;
-                ROTA.DRIinputReturnAir = Input.DRIinputReturnAir;
-                ROTA.DRIinputMassflowSs = (float)Input.DRIinputMassflowSs;
-                ROTA.DRIinputMassflowEs = (float)Input.DRIinputMassflowEs;
-                ROTA.DRIinputAltitude = Input.DRIinputAltitude;
-                ROTA.DRIinputOAS_DBT = Input.DRIinputOAS_DBT;
-                ROTA.DRIinputOAS_RH = Input.DRIinputOAS_RH;
-                ROTA.DRIinputOAW_DBT = Input.DRIinputOAW_DBT;
-                ROTA.DRIinputOAW_RH = Input.DRIinputOAW_RH;
-                ROTA.DRIinputRaS_DBT = Input.DRIinputRaS_DBT;
-                ROTA.DRIinputRaS_RH = Input.DRIinputRaS_RH;
-                ROTA.DRIinputRaW_DBT = Input.DRIinputRaW_DBT;
-                ROTA.DRIinputRaW_RH = Input.DRIinputRaW_RH;
+                Rotor.DRIunitSI = true;
+                Rotor.DRIinputOAUnitDBTRH = true;
+                Rotor.DRIinputRAUnitDBTRH = true;
+                Rotor.DRIinputOAUnitDBTGR = false;
+                Rotor.DRIinputRAUnitDBTGR = false;
+                Rotor.DRIinputLeakage = true;
+                Rotor.DRIinputMassflowCfm = (Input.DRIinputMassflowSs != 0);
+                Rotor.DRIPurgeWithout = Input.DRIPurgeWithout;
+                Rotor.DRIinputSupplyAir = Input.DRIinputSupplyAir;
+                Rotor.DRIinputReturnAir = Input.DRIinputReturnAir;
+                Rotor.DRIinputMassflowSs = (float)Input.DRIinputMassflowSs;
+                Rotor.DRIinputMassflowEs = (float)Input.DRIinputMassflowEs;
+                Rotor.DRIinputAltitude = Input.DRIinputAltitude;
+                Rotor.DRIinputOAS_DBT = Input.DRIinputOAS_DBT;
+                Rotor.DRIinputOAS_RH = Input.DRIinputOAS_RH;
+                Rotor.DRIinputOAW_DBT = Input.DRIinputOAW_DBT;
+                Rotor.DRIinputOAW_RH = Input.DRIinputOAW_RH;
+                Rotor.DRIinputRaS_DBT = Input.DRIinputRaS_DBT;
+                Rotor.DRIinputRaS_RH = Input.DRIinputRaS_RH;
+                Rotor.DRIinputRaW_DBT = Input.DRIinputRaW_DBT;
+                Rotor.DRIinputRaW_RH = Input.DRIinputRaW_RH;
                 if (Input.DRIinputModel == 0)
                 {
-                    ROTA.CalculateOutput();
+                    Rotor.CalculateOutput();
                 }
                 else
                 {
-                    ROTA.DRIinputModel = (Ecofresh_S_200_Conden_3_5_17.Modelall)Input.DRIinputModel;
-                    ROTA.CalculateOutputModel();
+                    Rotor.DRIinputModel = (Ecofresh_S_200_Conden_3_5_17.Modelall)Input.DRIinputModel;
+                    Rotor.CalculateOutputModel();
                 }
-                Output.DRIOutECOFRESHModel = ROTA.DRIOutECOFRESHModel.ToString();
+                Output.DRIOutECOFRESHModel = Rotor.DRIOutECOFRESHModel.ToString();
 
-                Output.DRIoutCassetteWidth = ROTA.DRIoutCassetteWidth;
-                Output.DRIoutCassetteWidth = ROTA.DRIoutCassetteWidth;
-                Output.DRIoutCassetteHight = ROTA.DRIoutCassetteHight;
-                Output.DRIoutCassetteDepth = ROTA.DRIoutCassetteDepth;
-                Output.DRIoutCassetteWeight = ROTA.DRIoutCassetteWeight;
-                Output.DRIoutLeakageOacf = ROTA.DRIoutLeakageOacf;
-                Output.DRIoutLeakageEatr = ROTA.DRIoutLeakageEatr;
+                Output.DRIoutCassetteWidth = Rotor.DRIoutCassetteWidth;
+                Output.DRIoutCassetteHight = Rotor.DRIoutCassetteHight;
+                Output.DRIoutCassetteDepth = Rotor.DRIoutCassetteDepth;
+                Output.DRIoutCassetteWeight = Rotor.DRIoutCassetteWeight;
+                Output.DRIoutLeakageOacf = Rotor.DRIoutLeakageOacf;
+                Output.DRIoutLeakageEatr = Rotor.DRIoutLeakageEatr;
 
-                Output.DRIoutTotalEffectiveness = ROTA.DRIoutTotalEffectiveness;
-                Output.DRIoutHumEffectiveness = ROTA.DRIoutHumEffectiveness;
-                Output.DRIoutERWithWheelTotalWinter_KW = ROTA.DRIoutERWithWheelTotalWinter_KW;
-                Output.DRIoutEnergyRecoverWinterCondensation_KW = ROTA.DRIoutERWoutWheelWinterCondensation_KW;
-                Output.DRIoutEfficiencyWinterSupplyTotal = ROTA.DRIoutEfficiencyWinterSupplyTotal;
-                Output.DRIoutSaW_DBT = ROTA.DRIoutSaW_DBT;
-                Output.DRIoutSaW_RH = ROTA.DRIoutSaW_RH;
-                Output.DRIoutSaVelocity = ROTA.DRIoutSaVelocity;
+                Output.DRIoutTotalEffectiveness = Rotor.DRIoutTotalEffectiveness;
+                Output.DRIoutHumEffectiveness = Rotor.DRIoutHumEffectiveness;
+                Output.DRIoutERWithWheelTotalWinter_KW = Rotor.DRIoutERWithWheelTotalWinter_KW;
+                Output.DRIoutEnergyRecoverWinterCondensation_KW = Rotor.DRIoutERWoutWheelWinterCondensation_KW;
+                Output.DRIoutEfficiencyWinterSupplyTotal = Rotor.DRIoutEfficiencyWinterSupplyTotal;
+                Output.DRIoutSaW_DBT = Rotor.DRIoutSaW_DBT;
+                Output.DRIoutSaW_RH = Rotor.DRIoutSaW_RH;
+                Output.DRIoutSaVelocity = Rotor.DRIoutSaVelocity;
 
-                Output.DRIoutPDActualSupplyW = ROTA.DRIoutPDActualSupplyW;
-                Output.DRIoutPDActualSupplyW = ROTA.DRIoutPDActualSupplyW;
-                Output.DRIoutEaW_DBT = ROTA.DRIoutEaW_DBT;
-                Output.DRIoutEaW_RH = ROTA.DRIoutEaW_RH;
-                Output.DRIoutRaVelocity = ROTA.DRIoutRaVelocity;
+                Output.DRIoutPDActualSupplyW = Rotor.DRIoutPDActualSupplyW;
+                Output.DRIoutEaW_DBT = Rotor.DRIoutEaW_DBT;
+                Output.DRIoutEaW_RH = Rotor.DRIoutEaW_RH;
+                Output.DRIoutRaVelocity = Rotor.DRIoutRaVelocity;
 
-                Output.DRIoutPDActualExhaustW = ROTA.DRIoutPDActualExhaustW;
-                Output.DRIoutPDActualExhaustW = ROTA.DRIoutPDActualExhaustW;
-                Output.DRIoutERWithWheelTotalSummer_KW = ROTA.DRIoutERWithWheelTotalSummer_KW;
-                Output.DRIoutEnergyRecoverSummerCondensation_KW = ROTA.DRIoutERWoutWheelSummerCondensation_KW;
-                Output.DRIoutEfficiencySummerSupplyTotal = ROTA.DRIoutEfficiencySummerSupplyTotal;
-                Output.DRIoutSaS_DBT = ROTA.DRIoutSaS_DBT;
-                Output.DRIoutSaS_RH = ROTA.DRIoutSaS_RH;
-                Output.DRIoutSaVelocity = ROTA.DRIoutSaVelocity;
+                Output.DRIoutPDActualExhaustW = Rotor.DRIoutPDActualExhaustW;
+                Output.DRIoutERWithWheelTotalSummer_KW = Rotor.DRIoutERWithWheelTotalSummer_KW;
+                Output.DRIoutEnergyRecoverSummerCondensation_KW = Rotor.DRIoutERWoutWheelSummerCondensation_KW;
+                Output.DRIoutEfficiencySummerSupplyTotal = Rotor.DRIoutEfficiencySummerSupplyTotal;
+                Output.DRIoutSaS_DBT = Rotor.DRIoutSaS_DBT;
+                Output.DRIoutSaS_RH = Rotor.DRIoutSaS_RH;
+                Output.DRIoutSaVelocity = Rotor.DRIoutSaVelocity;
 
-                Output.DRIoutPDActualSupplyS = ROTA.DRIoutPDActualSupplyS;
-                Output.DRIoutPDActualSupplyS = ROTA.DRIoutPDActualSupplyS;
-                Output.DRIoutEaS_DBT = ROTA.DRIoutEaS_DBT;
-                Output.DRIoutEaS_RH = ROTA.DRIoutEaS_RH;
-                Output.DRIoutRaVelocity = ROTA.DRIoutRaVelocity;
+                Output.DRIoutPDActualSupplyS = Rotor.DRIoutPDActualSupplyS;
+                Output.DRIoutEaS_DBT = Rotor.DRIoutEaS_DBT;
+                Output.DRIoutEaS_RH = Rotor.DRIoutEaS_RH;
+                Output.DRIoutRaVelocity = Rotor.DRIoutRaVelocity;
 
-                Output.DRIoutPDActualExhaustS = ROTA.DRIoutPDActualExhaustS;
-                Output.DRIoutPDActualExhaustS = ROTA.DRIoutPDActualExhaustS;
+                Output.DRIoutPDActualExhaustS = Rotor.DRIoutPDActualExhaustS;
             }
         }
     }

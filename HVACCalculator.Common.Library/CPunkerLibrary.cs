@@ -418,7 +418,7 @@ namespace HVACCalculator.Common.Library {
             int Ierror;
             if (FirstTime) {
                 Clear();
-                Ierror = CAT_SEARCH_EX(AirFlow, PressureDrop, MotorPowerCorrection == 0d ? 5d : MotorPowerCorrection, 1450, 3000, AirDensity, 67, 1000, 0, 1500, -1, 1, 0, -2, 0/*Baureihe = *-2:beliebig, erste Ziffer: 0 = Freiblasend, > 0 Gesamt-Kanal-Typ*/
+                Ierror = CAT_SEARCH_EX(AirFlow, PressureDrop, MotorPowerCorrection == 0d ? 5d : MotorPowerCorrection, 1450, 3000, AirDensity, 67, 1000, 0, 1500, -1, 1, DefaultAngle, DefaultGroup, 0/*Baureihe = *-2:beliebig, erste Ziffer: 0 = Freiblasend, > 0 Gesamt-Kanal-Typ*/
                   , 0, 1, 0, 4, 1, 0, ref FanSelectionCount);
                 if (Ierror != 0 || FanSelectionCount == 0) {
                     return null;
@@ -481,8 +481,8 @@ namespace HVACCalculator.Common.Library {
                 return null;
             }
             System.Drawing.PointD[] Result = new System.Drawing.PointD[Nwerte];
-            for (Int32 dp = 0; dp < Nwerte; dp++) {
-                Result[dp] = new System.Drawing.PointD(Math.Round(Xwerte[dp]), Math.Round(Ywerte[dp]));
+            for (Int32 i = 0; i < Nwerte; i++) {
+                Result[i] = new System.Drawing.PointD(Math.Round(Xwerte[i]), Math.Round(Ywerte[i]));
             }
             return Result;
         }
@@ -504,7 +504,7 @@ namespace HVACCalculator.Common.Library {
             int Ierror;
             int Nresult = 0;
             Ierror = CAT_SEARCH_EX(3000d/*Volumenstrom*/, 500/*Druck*/, 5 /*Reserve*/, 1450/*Drehzahl*/, 3000, 1.205/*DL*/, 67, 1000,
-               0, 1500, -1, 1, 0, -2, 0/*Baureihe = *-2:beliebig, erste Ziffer: 0 = Freiblasend, > 0 Gesamt-Kanal-Typ*/
+               0, 1500, -1, 1, DefaultAngle, DefaultGroup, 0/*Baureihe = *-2:beliebig, erste Ziffer: 0 = Freiblasend, > 0 Gesamt-Kanal-Typ*/
                , 0, 1, 0, 4, 1, 0,
                ref Nresult);
             for (int l = 0; l < Nresult; l++) {
