@@ -101,8 +101,7 @@ namespace HVACCalculator.Common.Library
             foreach (KeyValuePair<string, string> Name in Fans)
             {
                 StringBuilder Text_Values = new StringBuilder(200);
-                const int k = 40;
-                double[] Num_Values = new double[k];
+                double[] Num_Values = new double[40];
                 StringBuilder Error = new StringBuilder(100);
                 Retrieve_Nominal_Values(Name.Key, Text_Values, Num_Values, Error);
                 fanInfos.Add(CreateFanInfo(Name, Num_Values, CMotorStatus.Separate, false));
@@ -145,14 +144,13 @@ namespace HVACCalculator.Common.Library
             Params[2] = PressureDrop; // (Pa)
             Params[3] = Temperature; // (°C)
             StringBuilder Error = new StringBuilder(100);
-            IntPtr pmf = Retrieve_Graph(FanName, Params, "", Error);
-            if (pmf == IntPtr.Zero)
+            IntPtr MetafileHandle = Retrieve_Graph(FanName, Params, "", Error);
+            if (MetafileHandle == IntPtr.Zero)
                 return null;
 
-            int dim = 640;
-            Bitmap bmp = new Bitmap(dim, 600);
+            Bitmap bmp = new Bitmap(640, 600);
 
-            using (Metafile metafile = new Metafile(pmf, true))
+            using (Metafile metafile = new Metafile(MetafileHandle, true))
             {
                 using (Graphics g = Graphics.FromImage(bmp))
                 {
@@ -227,10 +225,10 @@ namespace HVACCalculator.Common.Library
                 Console.WriteLine("----Retrieve_Drawing----");
                 {
                     StringBuilder Error = new StringBuilder(100);
-                    IntPtr pmf = Retrieve_Drawing(FanName, Error);
-                    if (pmf != IntPtr.Zero)
+                    IntPtr MetafileHandle = Retrieve_Drawing(FanName, Error);
+                    if (MetafileHandle != IntPtr.Zero)
                     {
-                        Metafile metafile = new Metafile(pmf, true);
+                        Metafile metafile = new Metafile(MetafileHandle, true);
                         if (metafile != null)
                         {
                             try
@@ -251,10 +249,10 @@ namespace HVACCalculator.Common.Library
                 Console.WriteLine("----Retrieve_DrawingEx----");
                 {
                     StringBuilder Error = new StringBuilder(100);
-                    IntPtr pmf = Retrieve_DrawingEx(FanName, "", Error);
-                    if (pmf != IntPtr.Zero)
+                    IntPtr MetafileHandle = Retrieve_DrawingEx(FanName, "", Error);
+                    if (MetafileHandle != IntPtr.Zero)
                     {
-                        Metafile metafile = new Metafile(pmf, true);
+                        Metafile metafile = new Metafile(MetafileHandle, true);
                         if (metafile != null)
                         {
                             try
@@ -275,10 +273,10 @@ namespace HVACCalculator.Common.Library
                 Console.WriteLine("----Retrieve_Graph----");
                 {
                     StringBuilder Error = new StringBuilder(100);
-                    IntPtr pmf = Retrieve_Graph(FanName, Params, "", Error);
-                    if (pmf != IntPtr.Zero)
+                    IntPtr MetafileHandle = Retrieve_Graph(FanName, Params, "", Error);
+                    if (MetafileHandle != IntPtr.Zero)
                     {
-                        Metafile metafile = new Metafile(pmf, true);
+                        Metafile metafile = new Metafile(MetafileHandle, true);
                         if (metafile != null)
                         {
                             try
@@ -297,13 +295,13 @@ namespace HVACCalculator.Common.Library
             }
 
             {
-                DateTime st = DateTime.Now;
+                DateTime Start = DateTime.Now;
 
                 Console.WriteLine("----Retrieve_Nominal_Values for All Fans----");
                 GetFanInfos();
-                Console.WriteLine("Duration = " + ((TimeSpan)(DateTime.Now - st)).ToString());
+                Console.WriteLine("Duration = " + (DateTime.Now - Start).ToString());
 
-                st = DateTime.Now;
+                Start = DateTime.Now;
                 Console.WriteLine("----Calculate_Duty for All Fans----");
                 foreach (KeyValuePair<string, string> Name in Fans)
                 {
@@ -311,7 +309,7 @@ namespace HVACCalculator.Common.Library
                     StringBuilder Error = new StringBuilder(100);
                     Calculate_Duty(Name.Key, Params, Num_Values, Error);
                 }
-                Console.WriteLine("Duration = " + ((TimeSpan)(DateTime.Now - st)).ToString());
+                Console.WriteLine("Duration = " + (DateTime.Now - Start).ToString());
             }
 
             Console.WriteLine("Press <ENTER> to exit...");

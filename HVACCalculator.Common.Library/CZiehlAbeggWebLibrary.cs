@@ -89,10 +89,10 @@ namespace HVACCalculator.Common.Library
                 }
                 if (ChangeDatabase)
                 {
-                    string FileName2 = Path.Combine(DatabaseDirectory, UseOldDatabase ? "release02_old.db3" : "release02_new.db3");
-                    if (File.Exists(FileName2))
+                    string SourceDatabaseFile = Path.Combine(DatabaseDirectory, UseOldDatabase ? "release02_old.db3" : "release02_new.db3");
+                    if (File.Exists(SourceDatabaseFile))
                     {
-                        File.Copy(FileName2, DatabaseFile, true);
+                        File.Copy(SourceDatabaseFile, DatabaseFile, true);
                     }
                 }
             }
@@ -103,7 +103,7 @@ namespace HVACCalculator.Common.Library
             string Type = GetType(Parts);
             string ArticleNo = GetArticleNo(Parts);
             #endregion
-            bool Single2 = Single || CalculateType == CZiehlAbeggWebCalculateType.Chart;
+            bool RequestSingleFan = Single || CalculateType == CZiehlAbeggWebCalculateType.Chart;
             if ((FirstTime || PreviousMotorStatus != MotorStatus) && !CalculatingNotDefinedFans)
             {
                 PreviousMotorStatus = MotorStatus;
@@ -123,16 +123,16 @@ namespace HVACCalculator.Common.Library
                 }
                 if ((MotorStatus == CMotorStatus.Combined) && (ElectricSupply != CElectricSupply.NotSpecified))
                 {
-                    int Phase = 0, Voltage = 0, Frequency2 = 0;
-                    if (SplitElectricSupply(ElectricSupply, ref Phase, ref Voltage, ref Frequency2))
+                    int Phase = 0, Voltage = 0, SupplyFrequency = 0;
+                    if (SplitElectricSupply(ElectricSupply, ref Phase, ref Voltage, ref SupplyFrequency))
                     {
                         Input.current_phase = Phase.ToString();
                         Input.voltage = Voltage.ToString();
-                        Input.nominal_frequency = Frequency2.ToString();
+                        Input.nominal_frequency = SupplyFrequency.ToString();
                     }
                 }
                 Input.motor_safety_margin = MotorPowerCorrection.ToString(CultureInfo.InvariantCulture);
-                if (Single2)
+                if (RequestSingleFan)
                 {
                     Input.fan_type = Type;
                     Input.article_no = ArticleNo;
@@ -156,10 +156,10 @@ namespace HVACCalculator.Common.Library
                     Input.chart_height = Height.ToString();
                 }
                 string Request = ZAJsonRequest(CJsonSerializer.Serializer.Serialize(Input));
-                object Fan = CJsonSerializer.Serializer.Deserialize(Request, Single2 ? typeof(CZiehlAbeggWebOutput) : typeof(CZiehlAbeggWebOutput[]));
+                object Fan = CJsonSerializer.Serializer.Deserialize(Request, RequestSingleFan ? typeof(CZiehlAbeggWebOutput) : typeof(CZiehlAbeggWebOutput[]));
                 if (Fan != null)
                 {
-                    if (Single2)
+                    if (RequestSingleFan)
                     {
                         Fans.Add(Fan as CZiehlAbeggWebOutput);
                     }
@@ -174,8 +174,8 @@ namespace HVACCalculator.Common.Library
                     {
                         return null;
                     }
-                    string FileName2 = Encoding.Default.GetString(Encoding.Convert(Encoding.UTF8, Encoding.Default, Encoding.Default.GetBytes(Fans[0].CHART_FILE)));
-                    if (!File.Exists(FileName2))
+                    string ChartFile = Encoding.Default.GetString(Encoding.Convert(Encoding.UTF8, Encoding.Default, Encoding.Default.GetBytes(Fans[0].CHART_FILE)));
+                    if (!File.Exists(ChartFile))
                     {
                         return null;
                     }
@@ -185,7 +185,7 @@ namespace HVACCalculator.Common.Library
                     }
                     try
                     {
-                        File.Move(FileName2, FileName);
+                        File.Move(ChartFile, FileName);
                     }
                     catch
                     {
@@ -196,10 +196,10 @@ namespace HVACCalculator.Common.Library
             }
             if (CFanCommon.IsControlShiftAltPressed() && FirstTime && ShowNotDefinedFans && !CalculatingNotDefinedFans)
             {
-                List<CZiehlAbeggWebOutput> L_Fans = Fans;
+                List<CZiehlAbeggWebOutput> SavedFans = Fans;
                 CFanCommon.ClearNotDefinedFans();
                 CFanCommon.NotDefinedFans.AddRange(GetFanInfos(ProductType, UseOldDatabase, UserName, Password, FanNames));
-                Fans = L_Fans;
+                Fans = SavedFans;
                 PreviousMotorStatus = MotorStatus;
             }
             if (!CUtils.IsNullOrEmpty(Fans))
@@ -415,9 +415,9 @@ namespace HVACCalculator.Common.Library
                 foreach (CZiehlAbeggWebOutput Item in new List<CZiehlAbeggWebOutput>(GetAllFans(AirFlow, PressureDrop, ProductType, UserName, Password)))
                 {
                     bool Found = false;
-                    foreach (CFanInfo Item2 in Items)
+                    foreach (CFanInfo Info in Items)
                     {
-                        if (Item2.FanName == Item.FanName)
+                        if (Info.FanName == Item.FanName)
                         {
                             Found = true;
                             break;
