@@ -31,7 +31,7 @@ namespace HVACCalculator.Common.Library
 
     public static class CDBMLibrary
     {
-        #region Proprtieis
+        #region Properties
 
         static DBMDLL.Coil FCoil;
         public static DBMDLL.Coil Coil

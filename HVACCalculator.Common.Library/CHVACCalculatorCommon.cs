@@ -43,22 +43,22 @@ namespace HVACCalculator.Common.Library
         public const Int32 SignatureBigFontSize = 15;
         public const ContentAlignment SignatureAlignment = ContentAlignment.BottomRight;
 
-        public static Image DrawSoftwareSignature(Image Image, Single Size, ContentAlignment Alignment = ContentAlignment.BottomRight)
+        public static Image DrawSoftwareSignature(Image Image, Single Size, ContentAlignment Alignment = SignatureAlignment)
         {
             return DrawDemoVersion(CDrawingHelper.DrawString(Image, "software-vendor.example", Size, Alignment: Alignment, XOffset: -3F, YOffset: -3F));
         }
 
-        public static Image DrawSoftwareSignature(Image Image, Boolean Small, ContentAlignment TextAlign = ContentAlignment.BottomRight)
+        public static Image DrawSoftwareSignature(Image Image, Boolean Small, ContentAlignment TextAlign = SignatureAlignment)
         {
             return DrawSoftwareSignature(Image, Small ? SignatureSmallFontSize : SignatureBigFontSize, TextAlign);
         }
 
         public static Image DrawSoftwareSignature(Image Image)
         {
-            return DrawSoftwareSignature(Image, true, ContentAlignment.BottomRight);
+            return DrawSoftwareSignature(Image, true, SignatureAlignment);
         }
 
-        public static void DrawSoftwareSignature(String FileName, Boolean Small, ContentAlignment TextAlign = ContentAlignment.BottomRight)
+        public static void DrawSoftwareSignature(String FileName, Boolean Small, ContentAlignment TextAlign = SignatureAlignment)
         {
             if (File.Exists(FileName))
             {

@@ -38,7 +38,7 @@ namespace HVAC.Common.Library
 
             if (SpecificHumidity < 0)
             {
-                return 0.01;
+                return MinimumRelativeHumidity;
             }
 
             return CorrectRelativeHumidity(L_Result);
@@ -119,12 +119,12 @@ namespace HVAC.Common.Library
                 L_WetThermometer = DryThermometer;
             }
             double L_IncreaseThermometer = 1;
-            double L_DummySpecificHumidity = SpecificHumidity + 0.00001;
-            while(L_DummySpecificHumidity > SpecificHumidity)
+            double L_CalculatedSpecificHumidity = SpecificHumidity + 0.00001;
+            while(L_CalculatedSpecificHumidity > SpecificHumidity)
             {
-                double L_DummyDummySpecificHumidity = L_DummySpecificHumidity;
-                L_RelativeHumidity = CalculateRelativeHumidity(AtmospherePressure, DryThermometer, L_WetThermometer, out L_DummySpecificHumidity, CorrectResult);
-                if(L_DummySpecificHumidity > SpecificHumidity)
+                double L_PreviousSpecificHumidity = L_CalculatedSpecificHumidity;
+                L_RelativeHumidity = CalculateRelativeHumidity(AtmospherePressure, DryThermometer, L_WetThermometer, out L_CalculatedSpecificHumidity, CorrectResult);
+                if(L_CalculatedSpecificHumidity > SpecificHumidity)
                 {
                     L_WetThermometer -= L_IncreaseThermometer;
                 }
@@ -138,7 +138,7 @@ namespace HVAC.Common.Library
                             L_WetThermometer = DryThermometer;
                         }
                         L_IncreaseThermometer = L_IncreaseThermometer / 10;
-                        L_DummySpecificHumidity = L_DummyDummySpecificHumidity;
+                        L_CalculatedSpecificHumidity = L_PreviousSpecificHumidity;
                     }
                 }
 
@@ -164,12 +164,12 @@ namespace HVAC.Common.Library
             }
             double L_IncreaseThermometer = 1;
             double L_SpecificHumidity = 0;
-            double L_DummyEnthalpy = Enthalpy + 0.00001;
-            while(L_DummyEnthalpy > Enthalpy)
+            double L_CalculatedEnthalpy = Enthalpy + 0.00001;
+            while(L_CalculatedEnthalpy > Enthalpy)
             {
-                double L_DummyDummyEnthalpy = L_DummyEnthalpy;
-                L_RelativeHumidity = CalculateRelativeHumidity(AtmospherePressure, DryThermometer, L_WetThermometer, out L_SpecificHumidity, out L_DummyEnthalpy, CorrectResult);
-                if(L_DummyEnthalpy > Enthalpy)
+                double L_PreviousEnthalpy = L_CalculatedEnthalpy;
+                L_RelativeHumidity = CalculateRelativeHumidity(AtmospherePressure, DryThermometer, L_WetThermometer, out L_SpecificHumidity, out L_CalculatedEnthalpy, CorrectResult);
+                if(L_CalculatedEnthalpy > Enthalpy)
                 {
                     L_WetThermometer -= L_IncreaseThermometer;
                 }
@@ -183,7 +183,7 @@ namespace HVAC.Common.Library
                             L_WetThermometer = DryThermometer;
                         }
                         L_IncreaseThermometer = L_IncreaseThermometer / 10;
-                        L_DummyEnthalpy = L_DummyDummyEnthalpy;
+                        L_CalculatedEnthalpy = L_PreviousEnthalpy;
                     }
                 }
 
@@ -230,7 +230,7 @@ namespace HVAC.Common.Library
             double L_CalculatedRelativeHumidity = 0;
             while (L_CalculatedRelativeHumidity < RelativeHumidity)
             {
-                double L_DummyCalculatedRelativeHumidity = L_CalculatedRelativeHumidity;
+                double L_PreviousRelativeHumidity = L_CalculatedRelativeHumidity;
                 L_CalculatedRelativeHumidity = CalculateRelativeHumidity(AtmospherePressure, DryThermometer, L_WetThermometer, CorrectResult);
                 if (L_CalculatedRelativeHumidity < RelativeHumidity)
                 {
@@ -242,7 +242,7 @@ namespace HVAC.Common.Library
                     {
                         L_WetThermometer -= L_IncreaseThermometer;
                         L_IncreaseThermometer = L_IncreaseThermometer / 10;
-                        L_CalculatedRelativeHumidity = L_DummyCalculatedRelativeHumidity;
+                        L_CalculatedRelativeHumidity = L_PreviousRelativeHumidity;
                     }
                 }
             }
@@ -276,7 +276,7 @@ namespace HVAC.Common.Library
 
             while (L_Result < WetThermometer)
             {
-                double L_DummyResult = L_Result;
+                double L_PreviousResult = L_Result;
                 L_Result = CalculateWetThermometer(AtmospherePressure, L_DryThermometer, RelativeHumidity, CorrectResult);
                 if (L_Result < WetThermometer)
                 {
@@ -288,7 +288,7 @@ namespace HVAC.Common.Library
                     {
                         L_DryThermometer -= L_IncreaseThermometer;
                         L_IncreaseThermometer = L_IncreaseThermometer / 10;
-                        L_Result = L_DummyResult;
+                        L_Result = L_PreviousResult;
                     }
                 }
             }
@@ -319,13 +319,13 @@ namespace HVAC.Common.Library
         /// <returns> Humedad relativa. </returns>
         public static double CorrectRelativeHumidity(double RelativeHumidity)
         {
-            if(RelativeHumidity > 100)
+            if(RelativeHumidity > MaxPercentage)
             {
-                return 100;
+                return MaxPercentage;
             }
             if(RelativeHumidity <= 0)
             {
-                return 0.01;
+                return MinimumRelativeHumidity;
             }
             
             return RelativeHumidity;
