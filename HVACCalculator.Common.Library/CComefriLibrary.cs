@@ -312,7 +312,7 @@ namespace HVACCalculator.Common.Library
 		/// Finds the model codes the library can actually select for each catalogued name by asking
 		/// it for many duty points and collecting what comes back. This overload does not set
 		/// Database, so the library must already point at the database that matches the array
-		/// passed in; the drabetecerless overload does this before each call. Only the returned
+		/// passed in; the parameterless overload does this before each call. Only the returned
 		/// code and t_diamet are kept, and every other CFanInfo value is a fixed default.
 		/// </summary>
 		public static CFanInfo[] GetFanInfos(CComefriFanInfo[] Fans, CFanTrademark Trademark)
@@ -420,7 +420,7 @@ namespace HVACCalculator.Common.Library
 		/// </summary>
 		public static bool CalculateFan(CComefriDatabase Database, CFanType FanType, string FanName, double AirFlow, double PressureDrop, double AirDensity, double Altitude, int Frequency, double MotorPowerCorrection, ref CGet_Working_Data_Output Output, ref CGet_Working_Data_Est_Output Est_Output, ref CGet_Proposed_Motor_Output MotorOutput, ref CGet_Inverter_Data_Output InverterOutput)
 		{
-			// The Database drabetecer hides the property, so the class name is needed to set the
+			// The Database parameter hides the property, so the class name is needed to set the
 			// shared state. This switches the library folder when the value differs from the
 			// current one, and the choice persists after the method returns.
 			CComefriLibrary.Database = Database;
@@ -468,7 +468,7 @@ namespace HVACCalculator.Common.Library
 			}
 
 			CGet_Proposed_Motor_Input GetProposedMotorInput = new CGet_Proposed_Motor_Input();
-			// The t_codmar code is fixed and does not vary with any drabetecer.
+			// The t_codmar code is fixed and does not vary with any parameter.
 			GetProposedMotorInput.t_codmar = "SEIPEE";
 			GetProposedMotorInput.t_fancode = FanName;
 			// 50 gives 400, and any other value, 60 or an unexpected 0 alike, gives 460; Frequency

@@ -1365,18 +1365,18 @@ namespace HVACCalculator.Common.Library
 
                 foreach (String Item in WholeFans[(int)FanType])
                 {
-                    CCalculateFanResult R = new CCalculateFanResult();
+                    CCalculateFanResult FanResult = new CCalculateFanResult();
 
                     if (Item.InvariantCompare(FanName))
                     {
-                        R = Result;
+                        FanResult = Result;
 
                         Trovato = true;
                     }
 
-                    if (CalculateFan(Item, AirFlow, PressureDrop, AirDensity, Temperature, Altitude, MotorPowerCorrection, ref R))
+                    if (CalculateFan(Item, AirFlow, PressureDrop, AirDensity, Temperature, Altitude, MotorPowerCorrection, ref FanResult))
                     {
-                        Fans.Add(R);
+                        Fans.Add(FanResult);
                     }
                 }
 
@@ -1442,7 +1442,7 @@ namespace HVACCalculator.Common.Library
 
         public static CFanInfo[] GetFanInfos()
         {
-            List<CFanInfo> R = new List<CFanInfo>();
+            List<CFanInfo> Result = new List<CFanInfo>();
 
             foreach (CFanType FanType in Enum.GetValues(typeof(CFanType)))
             {
@@ -1452,12 +1452,12 @@ namespace HVACCalculator.Common.Library
                     CNicotraLibrary.GET_STANDARDS_FANALONE(Item, 0, 0, out POut);
                     if (POut.Result == 0)
                     {
-                        R.Add(CreateFanInfo(POut, FanType, Item));
+                        Result.Add(CreateFanInfo(POut, FanType, Item));
                     }
                 }
             }
 
-            return R.ToArray();
+            return Result.ToArray();
         }
 
         public static void Test()

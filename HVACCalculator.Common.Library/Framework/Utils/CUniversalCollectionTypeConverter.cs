@@ -16,7 +16,7 @@ using System.ComponentModel;
 
 namespace Framework.Utils
 {
-    #region Klarssendeklarationen
+    #region Klassendeklarationen
     /// <summary>
     /// Erweiterung des ExpandableObjectConverters um collectionsfähige Objekte im PropertyGrid darzustellen.
     /// </summary>
