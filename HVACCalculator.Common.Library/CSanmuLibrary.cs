@@ -494,19 +494,19 @@ namespace HVACCalculator.Common.Library
 				Result.Phase = FanInfo.ExtendInfo.PhaseCount;
 				Result.Voltage = (int)CConversion.ToDoubleIC(FanInfo.ProductInfoSearch.Voltage);
 
-				int nComaIndex = FanInfo.ProductInfoSearch.PhaseName.IndexOf(',');
-				if (nComaIndex != -1)
+				int Position = FanInfo.ProductInfoSearch.PhaseName.IndexOf(',');
+				if (Position != -1)
 				{
-					string strFilter = FanInfo.ProductInfoSearch.PhaseName.Substring(nComaIndex + 1);
+					string Remainder = FanInfo.ProductInfoSearch.PhaseName.Substring(Position + 1);
 
-					nComaIndex = strFilter.IndexOf('~');
-					if (nComaIndex == 3)
+					Position = Remainder.IndexOf('~');
+					if (Position == 3)
 					{
-						strFilter = strFilter.Substring(nComaIndex + 1);
+						Remainder = Remainder.Substring(Position + 1);
 
-						nComaIndex = strFilter.IndexOf('V');
-						if (nComaIndex == 3)
-							Result.Voltage2 = CConversion.ToInt(strFilter.Substring(0, nComaIndex));
+						Position = Remainder.IndexOf('V');
+						if (Position == 3)
+							Result.Voltage2 = CConversion.ToInt(Remainder.Substring(0, Position));
 					}
 				}
 			}
@@ -518,11 +518,11 @@ namespace HVACCalculator.Common.Library
 		{
 			CCalculateFanResult Result = null;
 
-			bool r = CalculateFan(MotorStatus, FanName, AirFlow, PressureDrop, AirDensity, Temperature, MotorPowerCorrection, true, true, false, false, 0, ref Result, FileName, Width, Height);
+			bool Calculated = CalculateFan(MotorStatus, FanName, AirFlow, PressureDrop, AirDensity, Temperature, MotorPowerCorrection, true, true, false, false, 0, ref Result, FileName, Width, Height);
 
 			CHVACCalculatorCommon.DrawSoftwareSignature(FileName);
 
-			return r;
+			return Calculated;
 		}
 
 		public static void Test()
@@ -530,10 +530,10 @@ namespace HVACCalculator.Common.Library
 			string FanName = "ECF(K)8D355-PLHDAJ0";
 			double FanAirFlow = 5000;
 			double FanPressureDrop = 500;
-			double FanAirFlottability = 1.3;
+			double FanAirDensity = 1.3;
 			int Temperature = 20;
 
-			CalculateFan(FanName, FanAirFlow, FanPressureDrop, FanAirFlottability, Temperature, true, true, false, false, 1, System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Chart.png"), 800, 600);
+			CalculateFan(FanName, FanAirFlow, FanPressureDrop, FanAirDensity, Temperature, true, true, false, false, 1, System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Chart.png"), 800, 600);
 		}
 	}
 }

@@ -18,24 +18,16 @@ namespace HVACCalculator.Common.Library
     {
         #region Variables
         public static CSolerPalauChartControl Chart = null;
-        #endregion
 
-        #region Variables
         public static SimpleSelection Selection = new SimpleSelection();
-        #endregion
 
-        #region Variables
         public static string[] MotorBrands = new string[] { "PM Motor", "AC Motor" };
         public static string[] Constructions = new string[] { "SingleFrame", "TwinFrame", "TriFrame", "SingleScroll", "TwinScroll", "SingleSupport" };
-        #endregion
 
-        #region Variables
         public static List<Fan> Fans = null;
         public static CFanType? PreviousFanType = null;
         public static string[][] FanTypes = new string[][] { new string[] { "CBP" }, new string[] { "FDA", "FSA" }, new string[] { "BDB", "BSB" }, new string[] { "BPHM", "BPHV" }, new string[] { "ADA" } };
-        #endregion
 
-        #region Variables
         public static string[] BearingCodes = new string[] { "L", "M", "H", "E" };
         #endregion
 
@@ -44,15 +36,13 @@ namespace HVACCalculator.Common.Library
         {
             CalculateFan(CFanType.ForwardCurvedInch, "CBP-15/11", 3000d, 150, 1.2d, 20d, 10d, true, false, false);
         }
-        #endregion
-        #region Methods
+
         public static void Clear()
         {
             Fans = null;
             PreviousFanType = null;
         }
-        #endregion
-        #region Methods
+
         public static string CorrectFanName(string FanName)
         {
             string Result = FanName;
@@ -63,9 +53,7 @@ namespace HVACCalculator.Common.Library
             }
             return Result;
         }
-        #endregion
 
-        #region Methods
         public static double GetDimension(this DrawingDimensions Dimensions, string Name, double Default = 0)
         {
             foreach (Dimension i in Dimensions.Dimensions)
@@ -79,8 +67,7 @@ namespace HVACCalculator.Common.Library
             }
             return 0;
         }
-        #endregion
-        #region Methods
+
         public static double GetDimension(this DrawingDimensions Dimensions, params string[] Names)
         {
             foreach (string i in Names)
@@ -93,9 +80,7 @@ namespace HVACCalculator.Common.Library
             }
             return 0;
         }
-        #endregion
 
-        #region Methods
         public static CFanInfo CreateFanInfo(SPOEMFan Item, CFanType FanType, string FanName)
         {
             string Construction = (Item.SelectionInformation as SPOEMSelectionInformation).Construction;
@@ -114,9 +99,7 @@ namespace HVACCalculator.Common.Library
                                 FanType == CFanType.Plenum ? 0 : Item.DrawingDimensions.GetDimension("K", 0),
                                 Item.Weight, (double)Item.Price);
         }
-        #endregion
 
-        #region Methods
         public static Fan[] CalculateFans(CFanType FanType, double AirFlow, double PressureDrop, double AirDensity, double Temperature, double MotorPowerCorrection)
         {
             List<Fan> Result = new List<Fan>();
@@ -147,9 +130,7 @@ namespace HVACCalculator.Common.Library
             while ((int)BearingLoad <= (FanType == CFanType.ForwardCurvedInch || FanType == CFanType.Plenum ? 0 : 1));
             return Result.ToArray();
         }
-        #endregion
 
-        #region Methods
         public static Fan CalculateFan(CFanType FanType, string FanName, double AirFlow, double PressureDrop, double AirDensity, double Temperature, double MotorPowerCorrection, bool FirstTime, bool ShowNotDefinedFans, bool CalculatingNotDefinedFans)
 		{
             bool FanCalculated = (FirstTime || PreviousFanType != FanType) && !CalculatingNotDefinedFans;
@@ -184,8 +165,7 @@ namespace HVACCalculator.Common.Library
             }
             return null;
         }
-        #endregion
-        #region Methods
+
         public static bool CalculateFan(CMotorStatus MotorStatus, CFanType FanType, string FanName, double AirFlow, double PressureDrop, double AirDensity, double Temperature, double MotorPowerCorrection, bool FirstTime, bool ShowNotDefinedFans, bool CalculatingNotDefinedFans, ref CCalculateFanResult Result)
         {
             Fan SolerPalauFan = CalculateFan(FanType, FanName, AirFlow, PressureDrop, AirDensity, Temperature, MotorPowerCorrection, FirstTime, ShowNotDefinedFans, CalculatingNotDefinedFans);
@@ -241,9 +221,7 @@ namespace HVACCalculator.Common.Library
             if (Result.MotorRpm == 0) { Result.MotorRpm = (int)SolerPalauFan.SelectionSpeed; }
             return true;
         }
-        #endregion
 
-        #region Methods
         public static Image DrawChart(CFanType FanType, string FanName, double AirFlow, double PressureDrop, double AirDensity, double Temperature, double MotorPowerCorrection, int Width, int Height)
         {
             if (Chart == null) { Chart = new CSolerPalauChartControl(); }
@@ -252,9 +230,7 @@ namespace HVACCalculator.Common.Library
             Chart.Prepare(FanType, FanName, AirFlow, PressureDrop, AirDensity, Temperature, MotorPowerCorrection);
             return CHVACCalculatorCommon.DrawSoftwareSignature(Chart.CreateImage());
         }
-        #endregion
 
-        #region Methods
         public static CFanInfo[] GetFanInfos()
         {
             List<CFanInfo> Result = new List<CFanInfo>();
