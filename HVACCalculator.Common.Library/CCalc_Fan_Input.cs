@@ -2,7 +2,7 @@ using System.Runtime.InteropServices;
 
 namespace HVACCalculator.Common.Library
 {
-   //struct used to input data to Soler & Palau OEM dll
+   //struct used to input data to the Comefri dll (calc_fan)
    [StructLayout(LayoutKind.Sequential,
           CharSet = CharSet.Ansi,
           Pack = 4)]

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace HVACCalculator.Common.Library
 {
+   //struct containing output of the Nicotra dll (GET_CALCULATION_MULTIFANS)
    [StructLayout(LayoutKind.Sequential, Pack = 1)]
    public struct CFanOutput
    {
@@ -60,6 +61,4 @@ namespace HVACCalculator.Common.Library
       public Single esp;
       public Single Q;
    };
-
-   //struct containing output of Soler & Palau OEM dll
 }
