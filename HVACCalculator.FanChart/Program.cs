@@ -20,13 +20,15 @@ namespace HVACCalculator.FanChart
             bool isDemo = false;
             // A missing or empty IsDemo value leaves demo mode off, and bool.Parse throws on any
             // text other than true or false.
-            if (!string.IsNullOrEmpty(CCommandLineParser.Default["IsDemo"]))                                                isDemo = bool.Parse(CCommandLineParser.Default["IsDemo"]);
+            if (!string.IsNullOrEmpty(CCommandLineParser.Default["IsDemo"]))
+                isDemo = bool.Parse(CCommandLineParser.Default["IsDemo"]);
             CHVACCalculatorCommon.SetIsDemo(isDemo);
             if (File.Exists(CFanChartLibrary.GetInputFileName()))
             {
                 CFanChartInput input = new CFanChartInput();
                 CFanChartLibrary.DeSerializeInput(ref input);
-                if (input != null)                                                                                              CFanChartLibrary.DrawChart(input);
+                if (input != null)
+                    CFanChartLibrary.DrawChart(input);
             }
         }
     }

@@ -23,8 +23,8 @@ namespace HVACCalculator.Windows.Library
             InitializeComponent();
             // The same 1.0 scale value is passed by reference for all four scaling arguments of
             // Init.
-            float ComponentScalor = 1.0f;
-            this.Chart.Init(ref ComponentScalor, ref ComponentScalor, ref ComponentScalor, ref ComponentScalor);
+            float ComponentScale = 1.0f;
+            this.Chart.Init(ref ComponentScale, ref ComponentScale, ref ComponentScale, ref ComponentScale);
             ((_clsFanGraph)this.Chart.FanGraphObject).Init();
         }
         [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
@@ -35,7 +35,8 @@ namespace HVACCalculator.Windows.Library
         }
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (components != null))                                                                              components.Dispose();
+            if (disposing && (components != null))
+                components.Dispose();
             base.Dispose(disposing);
         }
         private void InitializeComponent()

@@ -45,7 +45,8 @@ namespace HVACCalculator.Windows.Library
         }
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (components != null))                                                                              components.Dispose();
+            if (disposing && (components != null))
+                components.Dispose();
             base.Dispose(disposing);
         }
         private void InitializeComponent()
