@@ -29,7 +29,7 @@ namespace Framework.Exception
 
       public static string GetExceptionMessage(System.Exception Exc, string CallStack = null, string Message = null)
       {
-         string lExceptionNfo = "";
+         string lExceptionInfo = "";
 
          if(string.IsNullOrEmpty(CallStack))
          {
@@ -38,37 +38,37 @@ namespace Framework.Exception
 
          if(!string.IsNullOrEmpty(ApplicationInfo))
          {
-            lExceptionNfo += ApplicationInfo + Environment.NewLine + Environment.NewLine;
+            lExceptionInfo += ApplicationInfo + Environment.NewLine + Environment.NewLine;
          }
 
          if(!string.IsNullOrEmpty(Message))
          {
-            lExceptionNfo += Message + Environment.NewLine + Environment.NewLine;
+            lExceptionInfo += Message + Environment.NewLine + Environment.NewLine;
          }
 
          if(Exc != null)
          {
-            lExceptionNfo += 
+            lExceptionInfo += 
                "Source = " + Exc.Source + Environment.NewLine + 
                "HResult = " + Exc.HResult + Environment.NewLine + 
                (!string.IsNullOrEmpty(Exc.HelpLink) ? "Help Link = " + Exc.HelpLink + Environment.NewLine : null) + 
                Exc + Environment.NewLine + Environment.NewLine;
          }
 
-         lExceptionNfo = CUtils.GetMessageWithCallStack(lExceptionNfo, CallStack, false) + Environment.NewLine + Environment.NewLine;
+         lExceptionInfo = CUtils.GetMessageWithCallStack(lExceptionInfo, CallStack, false) + Environment.NewLine + Environment.NewLine;
 
          if(GetProcessStatus != null)
          {
-            lExceptionNfo += GetProcessStatus();
+            lExceptionInfo += GetProcessStatus();
          }
          else
          {
             foreach(string lText in CIOHelper.GetProcessStatusTexts())
             {
-               lExceptionNfo += lText + Environment.NewLine;
+               lExceptionInfo += lText + Environment.NewLine;
             }
          }
-         return lExceptionNfo;
+         return lExceptionInfo;
       }
 
       public static bool SendToProducer(System.Exception Exception, string CallStack, bool SendScreenShot = true, byte[] ScreenShot = null)

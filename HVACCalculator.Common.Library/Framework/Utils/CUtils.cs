@@ -825,11 +825,11 @@ namespace Framework.Utils
 
         public static ProcessStartInfo GetWindowlessProcessStartInfo(string FileName, string Arguments = null, string WorkingDirectory = null, bool RunAs = true)
         {
-            var r = GetRunAsProcessStartInfo(FileName, Arguments, WorkingDirectory, RunAs);
-            r.CreateNoWindow = true;
-            r.RedirectStandardOutput = false;
-            r.WindowStyle = ProcessWindowStyle.Hidden;
-            return r;
+            var StartInfo = GetRunAsProcessStartInfo(FileName, Arguments, WorkingDirectory, RunAs);
+            StartInfo.CreateNoWindow = true;
+            StartInfo.RedirectStandardOutput = false;
+            StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+            return StartInfo;
         }
         public static ProcessStartInfo GetWindowlessProcessStartInfo(string FileName, string Arguments, bool RunAs)
         {
@@ -856,11 +856,11 @@ namespace Framework.Utils
 
         public static Process StartWindowlessProcess(string FileName, string Arguments = null, string WorkingDirectory = null, bool Wait = false, int MilliSeconds = 0)
         {
-            var r = GetWindowlessProcessStartInfo(FileName, Arguments, WorkingDirectory, false);
-            r.ErrorDialog = false;
-            r.RedirectStandardOutput = true;
-            r.UseShellExecute = false;
-            return StartProcess(r, Wait, MilliSeconds);
+            var StartInfo = GetWindowlessProcessStartInfo(FileName, Arguments, WorkingDirectory, false);
+            StartInfo.ErrorDialog = false;
+            StartInfo.RedirectStandardOutput = true;
+            StartInfo.UseShellExecute = false;
+            return StartProcess(StartInfo, Wait, MilliSeconds);
         }
 
         public static bool StartWindowlessProcessIfNotStarted(string FileName, ref Process Process, string Arguments = null, string WorkingDirectory = null, bool Wait = false, int MilliSeconds = 0, bool KeepExisting = false, bool CheckExactFileName = true)
@@ -880,8 +880,8 @@ namespace Framework.Utils
 
                         if (CheckExactFileName)
                         {
-                            var pm = GetProcessMainModule(p);
-                            if (pm != null && !InvariantCompare(pm.FileName, FileName))
+                            var MainModule = GetProcessMainModule(p);
+                            if (MainModule != null && !InvariantCompare(MainModule.FileName, FileName))
                                 continue;
                         }
 
@@ -937,8 +937,8 @@ namespace Framework.Utils
 
         public static bool IsDebuggerPresent(Process Process)
         {
-            bool p = false;
-            return CheckRemoteDebuggerPresent(Process.Handle, ref p) && p;
+            bool DebuggerPresent = false;
+            return CheckRemoteDebuggerPresent(Process.Handle, ref DebuggerPresent) && DebuggerPresent;
         }
         #endregion
 
@@ -1065,18 +1065,18 @@ namespace Framework.Utils
 
         public static bool GetCommandLinePieces(string CommandLine, ref string FileName, ref string Arguments)
         {
-            var x = ExeFileExtension;
-            var pp = CommandLine.IndexOf(x, StringComparison.InvariantCultureIgnoreCase); //".exe"
-            if (pp == -1)
+            var Extension = ExeFileExtension;
+            var Position = CommandLine.IndexOf(Extension, StringComparison.InvariantCultureIgnoreCase); //".exe"
+            if (Position == -1)
             {
-                x = DllFileExtension;
-                pp = CommandLine.IndexOf(x, StringComparison.InvariantCultureIgnoreCase); //".dll"
-                if (pp == -1)
+                Extension = DllFileExtension;
+                Position = CommandLine.IndexOf(Extension, StringComparison.InvariantCultureIgnoreCase); //".dll"
+                if (Position == -1)
                     return false;
             }
 
-            FileName = CommandLine.Substring(0, pp + x.Length).TrimStart('"');
-            Arguments = CommandLine.Substring(pp + x.Length).TrimStart('"').Trim();
+            FileName = CommandLine.Substring(0, Position + Extension.Length).TrimStart('"');
+            Arguments = CommandLine.Substring(Position + Extension.Length).TrimStart('"').Trim();
 
             return true;
         }
@@ -1154,67 +1154,67 @@ namespace Framework.Utils
         public static Dictionary<string, object> GetProcessStatus()
         {
             Process Process = Process.GetCurrentProcess();
-            var r = new Dictionary<string, object>();
+            var Result = new Dictionary<string, object>();
 
-            r.Add("OSVersion", Environment.OSVersion);
-            r.Add("MachineName", Environment.MachineName);
-            r.Add("UserName", Environment.UserName);
-            r.Add("UserDomainName", Environment.UserDomainName);
-            r.Add("ProcessorCount", Environment.ProcessorCount);
-            r.Add("Is64BitProcess", Environment.Is64BitProcess);
-            r.Add("Is64BitOperatingSystem", Environment.Is64BitOperatingSystem);
-            r.Add("CommonLanguageRuntimeVersion", Environment.Version);
-            r.Add("CurrentCulture", CultureInfo.CurrentCulture);
-            r.Add("CurrentCulture.LCID", CultureInfo.CurrentCulture.LCID);
-            r.Add("CurrentCulture.Calendar", CultureInfo.CurrentCulture.Calendar);
-            r.Add("CurrentUICulture", CultureInfo.CurrentUICulture);
-            r.Add("CurrentUICulture.LCID", CultureInfo.CurrentUICulture.LCID);
-            r.Add("CurrentUICulture.Calendar", CultureInfo.CurrentUICulture.Calendar);
-            r.Add("InstalledUICulture", CultureInfo.InstalledUICulture);
-            r.Add("InstalledUICulture.LCID", CultureInfo.InstalledUICulture.LCID);
-            r.Add("InstalledUICulture.Calendar", CultureInfo.InstalledUICulture.Calendar);
-            r.Add("TimeZone.StandardName", TimeZone.CurrentTimeZone.StandardName);
-            r.Add("TimeZone.DaylightName", TimeZone.CurrentTimeZone.DaylightName);
-            r.Add("CurrentRegion", RegionInfo.CurrentRegion.DisplayName);
-            r.Add("MachineRunningDuration", TimeSpan.FromMilliseconds(Environment.TickCount));
-            r.Add("CurrentDirectory", Environment.CurrentDirectory);
-            r.Add("CommandLine", Environment.CommandLine);
-            r.Add("SystemDirectory", Environment.SystemDirectory);
-            r.Add("SystemPageSize", Environment.SystemPageSize);
-            r.Add("ProcessID", Process.Id);
-            r.Add("Handle", Process.Handle);
-            r.Add("HandleCount", Process.HandleCount);
-            r.Add("BasePriority", Process.BasePriority);
-            r.Add("ProcessName", Process.ProcessName);
-            r.Add("Modules.Count", Process.Modules.Count);
-            r.Add("Threads.Count", Process.Threads.Count);
-            r.Add("MainModule.ModuleName", Process.MainModule.ModuleName);
-            r.Add("MainModule.FileName", Process.MainModule.FileName);
-            r.Add("MainModule.FileVersionInfo.InternalName", Process.MainModule.FileVersionInfo.InternalName);
-            r.Add("MainModule.FileVersionInfo.OriginalFilename", Process.MainModule.FileVersionInfo.OriginalFilename);
-            r.Add("MainModule.FileVersionInfo.FileVersion", Process.MainModule.FileVersionInfo.FileVersion);
-            r.Add("MainModule.FileVersionInfo.FileDescription", Process.MainModule.FileVersionInfo.FileDescription);
+            Result.Add("OSVersion", Environment.OSVersion);
+            Result.Add("MachineName", Environment.MachineName);
+            Result.Add("UserName", Environment.UserName);
+            Result.Add("UserDomainName", Environment.UserDomainName);
+            Result.Add("ProcessorCount", Environment.ProcessorCount);
+            Result.Add("Is64BitProcess", Environment.Is64BitProcess);
+            Result.Add("Is64BitOperatingSystem", Environment.Is64BitOperatingSystem);
+            Result.Add("CommonLanguageRuntimeVersion", Environment.Version);
+            Result.Add("CurrentCulture", CultureInfo.CurrentCulture);
+            Result.Add("CurrentCulture.LCID", CultureInfo.CurrentCulture.LCID);
+            Result.Add("CurrentCulture.Calendar", CultureInfo.CurrentCulture.Calendar);
+            Result.Add("CurrentUICulture", CultureInfo.CurrentUICulture);
+            Result.Add("CurrentUICulture.LCID", CultureInfo.CurrentUICulture.LCID);
+            Result.Add("CurrentUICulture.Calendar", CultureInfo.CurrentUICulture.Calendar);
+            Result.Add("InstalledUICulture", CultureInfo.InstalledUICulture);
+            Result.Add("InstalledUICulture.LCID", CultureInfo.InstalledUICulture.LCID);
+            Result.Add("InstalledUICulture.Calendar", CultureInfo.InstalledUICulture.Calendar);
+            Result.Add("TimeZone.StandardName", TimeZone.CurrentTimeZone.StandardName);
+            Result.Add("TimeZone.DaylightName", TimeZone.CurrentTimeZone.DaylightName);
+            Result.Add("CurrentRegion", RegionInfo.CurrentRegion.DisplayName);
+            Result.Add("MachineRunningDuration", TimeSpan.FromMilliseconds(Environment.TickCount));
+            Result.Add("CurrentDirectory", Environment.CurrentDirectory);
+            Result.Add("CommandLine", Environment.CommandLine);
+            Result.Add("SystemDirectory", Environment.SystemDirectory);
+            Result.Add("SystemPageSize", Environment.SystemPageSize);
+            Result.Add("ProcessID", Process.Id);
+            Result.Add("Handle", Process.Handle);
+            Result.Add("HandleCount", Process.HandleCount);
+            Result.Add("BasePriority", Process.BasePriority);
+            Result.Add("ProcessName", Process.ProcessName);
+            Result.Add("Modules.Count", Process.Modules.Count);
+            Result.Add("Threads.Count", Process.Threads.Count);
+            Result.Add("MainModule.ModuleName", Process.MainModule.ModuleName);
+            Result.Add("MainModule.FileName", Process.MainModule.FileName);
+            Result.Add("MainModule.FileVersionInfo.InternalName", Process.MainModule.FileVersionInfo.InternalName);
+            Result.Add("MainModule.FileVersionInfo.OriginalFilename", Process.MainModule.FileVersionInfo.OriginalFilename);
+            Result.Add("MainModule.FileVersionInfo.FileVersion", Process.MainModule.FileVersionInfo.FileVersion);
+            Result.Add("MainModule.FileVersionInfo.FileDescription", Process.MainModule.FileVersionInfo.FileDescription);
 
-            r.Add("PriorityBoostEnabled", Process.PriorityBoostEnabled);
-            r.Add("NonpagedSystemMemorySize#", Process.NonpagedSystemMemorySize64);
-            r.Add("PagedMemorySize#", Process.PagedMemorySize64);
-            r.Add("PagedSystemMemorySize#", Process.PagedSystemMemorySize64);
-            r.Add("PeakPagedMemorySize#", Process.PeakPagedMemorySize64);
-            r.Add("PeakVirtualMemorySize#", Process.PeakVirtualMemorySize64);
-            r.Add("PeakWorkingSet#", Process.PeakWorkingSet64);
-            r.Add("PrivateMemorySize#", Process.PrivateMemorySize64);
-            r.Add("VirtualMemorySize#", Process.VirtualMemorySize64);
-            r.Add("WorkingSet#", Process.WorkingSet64);
+            Result.Add("PriorityBoostEnabled", Process.PriorityBoostEnabled);
+            Result.Add("NonpagedSystemMemorySize#", Process.NonpagedSystemMemorySize64);
+            Result.Add("PagedMemorySize#", Process.PagedMemorySize64);
+            Result.Add("PagedSystemMemorySize#", Process.PagedSystemMemorySize64);
+            Result.Add("PeakPagedMemorySize#", Process.PeakPagedMemorySize64);
+            Result.Add("PeakVirtualMemorySize#", Process.PeakVirtualMemorySize64);
+            Result.Add("PeakWorkingSet#", Process.PeakWorkingSet64);
+            Result.Add("PrivateMemorySize#", Process.PrivateMemorySize64);
+            Result.Add("VirtualMemorySize#", Process.VirtualMemorySize64);
+            Result.Add("WorkingSet#", Process.WorkingSet64);
 
-            r.Add("StartTime", Process.StartTime);
-            r.Add("PrivilegedProcessorTime", Process.PrivilegedProcessorTime);
-            r.Add("TotalProcessorTime", Process.TotalProcessorTime);
-            r.Add("UserProcessorTime", Process.UserProcessorTime);
+            Result.Add("StartTime", Process.StartTime);
+            Result.Add("PrivilegedProcessorTime", Process.PrivilegedProcessorTime);
+            Result.Add("TotalProcessorTime", Process.TotalProcessorTime);
+            Result.Add("UserProcessorTime", Process.UserProcessorTime);
 
             foreach (DictionaryEntry e in Environment.GetEnvironmentVariables())
-                r.Add("(EV)" + e.Key, e.Value);
+                Result.Add("(EV)" + e.Key, e.Value);
 
-            return r;
+            return Result;
         }
         #endregion
         #region Values
