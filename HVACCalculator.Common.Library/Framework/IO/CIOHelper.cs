@@ -470,7 +470,7 @@ namespace Framework.IO
             string Result = "";
             for (L1 = 0; L1 < L; L1++)
                 Result += ".." + Path.DirectorySeparatorChar;
-            Result = Result.Substring(0, Result.Length) + FileName.Substring(P1);
+            Result = Result + FileName.Substring(P1);
             return Result;
         }
 
@@ -953,7 +953,7 @@ namespace Framework.IO
             Stream.Position = 0;
 
             long L = Stream.Length;
-            int BufferSize = 128 * 1024;
+            int BufferSize = 128 * (int)KB;
             byte[] Buffer = new byte[BufferSize];
             for (int I = 0; I < L / BufferSize; I++)
                 Stream.Write(Buffer, 0, BufferSize);

@@ -24,7 +24,7 @@ namespace Framework.Logging
 
         static CFileLogger()
         {
-            FileExtension = ".log";
+            FileExtension = CIOHelper.LogFileExtension;
             Default = CreateDefault();
         }
 

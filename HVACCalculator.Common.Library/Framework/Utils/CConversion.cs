@@ -30,7 +30,7 @@ namespace Framework.Utils
             // CultureInfo.CurrentCulture is read on every call and not cached, so a null provider
             // follows the calling thread's culture at that moment; if the thread culture changes
             // between two conversions, the two results can use different separators.
-            if (Provider == null) { IFormatProvider result = CultureInfo.CurrentCulture; return result; }
+            if (Provider == null) { return CultureInfo.CurrentCulture; }
             // Any non-null provider is returned unchanged, and nothing checks that it supplies the
             // number or date format the caller needs.
             return Provider;
@@ -804,7 +804,7 @@ namespace Framework.Utils
             {
                 // The fallback is a fixed family at size 8 in the default unit of points, so this
                 // method never returns null.
-                return new Font("Microsoft Sans Serif", 8);
+                return new Font(CUtils.MicrosoftSansSerifFontName, 8);
             }
         }
         #endregion
