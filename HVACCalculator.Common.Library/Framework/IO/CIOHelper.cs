@@ -242,9 +242,9 @@ namespace Framework.IO
 
         public static void EnableLongPath()
         {
-            FieldInfo S = typeof(Path).GetField("MaxPath", BindingFlags.Static | BindingFlags.NonPublic);
-            if (S != null)
-                S.SetValue(null, (short)32767);
+            FieldInfo MaxPathField = typeof(Path).GetField("MaxPath", BindingFlags.Static | BindingFlags.NonPublic);
+            if (MaxPathField != null)
+                MaxPathField.SetValue(null, (short)32767);
         }
 
         public static List<string> LoadPaths(string FileName)
