@@ -379,15 +379,14 @@ namespace Framework.Utils
                 return "";
             if (Type == typeof(DateTime))
             {
-                DateTime Result = DateTime.Today;
-                return Result.ToString(DateTimeWithoutSeperator
+                return DateTime.Today.ToString(DateTimeWithoutSeperator
                     ? InvariantDateFormatWithoutSeperator
                     : InvariantDateFormat);
             }
             if (Type == typeof(bool) && !BoolAsInt)
                 return false.ToString();
 
-            return ((int)0).ToString();
+            return 0.ToString();
         }
 
         public static string GetInvariantStringValue(object Value, Type Type, bool BoolAsInt = true, bool DateTimeWithoutMilliseconds = false, bool DateTimeWithoutSeperator = false)
@@ -593,7 +592,7 @@ namespace Framework.Utils
             return Result;
         }
         #endregion
-        #region AddIfNotContains
+        #region Merge
 
         public static CList<T> Merge<T>(IEnumerable<T> List1, IEnumerable<T> List2)
         {
@@ -739,8 +738,8 @@ namespace Framework.Utils
             var Process = new Process();
             Process.StartInfo = StartInfo;
 
-            if (UseShellExecute != null && UseShellExecute.HasValue)
-                Process.StartInfo.UseShellExecute = (bool)UseShellExecute;
+            if (UseShellExecute.HasValue)
+                Process.StartInfo.UseShellExecute = UseShellExecute.Value;
 
             if (OutputDataReceived != null)
             {
