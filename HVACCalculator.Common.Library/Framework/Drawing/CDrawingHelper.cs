@@ -411,9 +411,9 @@ namespace Framework.Drawing
          }
       }
 
-      public static byte BrightenColor(byte Color, sbyte Brigtness)
+      public static byte BrightenColor(byte Color, sbyte Brightness)
       {
-         int lResult = Color + Brigtness;
+         int lResult = Color + Brightness;
 
          if(lResult < 0)
          {
@@ -428,14 +428,14 @@ namespace Framework.Drawing
          return (byte)lResult;
       }
 
-      public static Color BrightenColor(Color Color, sbyte Brigtness)
+      public static Color BrightenColor(Color Color, sbyte Brightness)
       {
-         return Color.FromArgb(BrightenColor(Color.R, Brigtness), BrightenColor(Color.G, Brigtness), BrightenColor(Color.B, Brigtness));
+         return Color.FromArgb(BrightenColor(Color.R, Brightness), BrightenColor(Color.G, Brightness), BrightenColor(Color.B, Brightness));
       }
 
       public static Color InvertColor(Color Color)
       {
-         return Color.FromArgb((int)Color.A, (int)(byte)~Color.R, (int)(byte)~Color.G, (int)(byte)~Color.B);
+         return Color.FromArgb(Color.A, (byte)~Color.R, (byte)~Color.G, (byte)~Color.B);
       }
 
       public static Image DrawString(Image Image, string Text, float Size = 8, FontFamily Family = null, Brush Brush = null, ContentAlignment Alignment = ContentAlignment.BottomRight, float XOffset = 0, float YOffset = 0)
@@ -514,11 +514,11 @@ namespace Framework.Drawing
                }
                else
                {
-                  Bitmap lImage1 = new Bitmap(
+                  Bitmap lJoinedImage = new Bitmap(
                      Horizontal ? lResultImage.Width + lImage.Width : Math.Max(lResultImage.Width, lImage.Width),
                      Horizontal ? Math.Max(lResultImage.Height, lImage.Height) : lResultImage.Height + lImage.Height);
 
-                  using(Graphics lGraphics = Graphics.FromImage(lImage1))
+                  using(Graphics lGraphics = Graphics.FromImage(lJoinedImage))
                   {
                      lGraphics.DrawImage(lResultImage, 0, 0);
                      lGraphics.DrawImage(lImage, Horizontal ? lResultImage.Width : 0, Horizontal ? 0 : lResultImage.Height);
@@ -533,7 +533,7 @@ namespace Framework.Drawing
                         lImage.Dispose();
                      }
 
-                     lResultImage = lImage1;
+                     lResultImage = lJoinedImage;
                   }
                }
             }
@@ -588,7 +588,7 @@ namespace Framework.Drawing
          {
             using(MemoryStream lMemory = new MemoryStream())
             {
-               lScreenShot.Save(lMemory, System.Drawing.Imaging.ImageFormat.Png);
+               lScreenShot.Save(lMemory, ImageFormat.Png);
 
                return lMemory.ToArray();
             }
