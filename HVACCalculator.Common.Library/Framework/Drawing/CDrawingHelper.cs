@@ -151,7 +151,7 @@ namespace Framework.Drawing
          {
             if(MaxWidth > 0 && lImage.Width > MaxWidth || MaxHeight > 0 && lImage.Height > MaxHeight)
             {
-               SizeF lSize = GetIsotrophicImageSize(lImage, new SizeF((float)(MaxWidth > 0 ? MaxWidth : lImage.Width), (float)(MaxHeight > 0 ? MaxHeight : lImage.Height)));
+               SizeF lSize = GetIsotrophicImageSize(lImage, new SizeF(MaxWidth > 0 ? MaxWidth : lImage.Width, MaxHeight > 0 ? MaxHeight : lImage.Height));
 
                using(MemoryStream lResultStream = new MemoryStream())
                {
@@ -180,7 +180,7 @@ namespace Framework.Drawing
 
       public static void PaintImage(Graphics Graph, Image Image, RectangleF Rect, bool Scale, bool Tile)
       {
-         SizeF lImageSize = (SizeF)Image.Size;
+         SizeF lImageSize = Image.Size;
 
          if(Scale)
          {
@@ -191,7 +191,7 @@ namespace Framework.Drawing
          {
             Graph.DrawImage(Image, Rect.X + (Rect.Width - lImageSize.Width) / 2, Rect.Y + (Rect.Height - lImageSize.Height) / 2, lImageSize.Width, lImageSize.Height);
          }
-         else if(Tile)
+         else
          {
             float lX = 1;
             while(lX < Rect.Width)
@@ -210,15 +210,15 @@ namespace Framework.Drawing
 
       public static Image CropImage(Image Image, Rectangle Rect)
       {
-         Bitmap BMP = new Bitmap(Rect.Size.Width, Rect.Size.Height);
-         BMP.SetResolution(Image.HorizontalResolution, Image.VerticalResolution);
+         Bitmap lCroppedImage = new Bitmap(Rect.Size.Width, Rect.Size.Height);
+         lCroppedImage.SetResolution(Image.HorizontalResolution, Image.VerticalResolution);
 
-         using(Graphics lGraphics = CDrawingHelper.CreateGraphicsFromImage(BMP))
+         using(Graphics lGraphics = CDrawingHelper.CreateGraphicsFromImage(lCroppedImage))
          {
             lGraphics.DrawImage(Image, 0, 0, Rect, GraphicsUnit.Pixel);
          }
 
-         return BMP;
+         return lCroppedImage;
       }
 
       public static Image CropImage(Image Image, int Width, int Height)
