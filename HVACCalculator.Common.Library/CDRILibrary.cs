@@ -131,12 +131,10 @@ namespace HVACCalculator.Common.Library
                 Output.DRIoutEfficiencySummerSupplyTotal = Rotor.DRIoutEfficiencySummerSupplyTotal;
                 Output.DRIoutSaS_DBT = Rotor.DRIoutSaS_DBT;
                 Output.DRIoutSaS_RH = Rotor.DRIoutSaS_RH;
-                Output.DRIoutSaVelocity = Rotor.DRIoutSaVelocity;
 
                 Output.DRIoutPDActualSupplyS = Rotor.DRIoutPDActualSupplyS;
                 Output.DRIoutEaS_DBT = Rotor.DRIoutEaS_DBT;
                 Output.DRIoutEaS_RH = Rotor.DRIoutEaS_RH;
-                Output.DRIoutRaVelocity = Rotor.DRIoutRaVelocity;
 
                 Output.DRIoutPDActualExhaustS = Rotor.DRIoutPDActualExhaustS;
 
@@ -204,12 +202,10 @@ namespace HVACCalculator.Common.Library
                 Output.DRIoutEfficiencySummerSupplyTotal = Rotor.DRIoutEfficiencySummerSupplyTotal;
                 Output.DRIoutSaS_DBT = Rotor.DRIoutSaS_DBT;
                 Output.DRIoutSaS_RH = Rotor.DRIoutSaS_RH;
-                Output.DRIoutSaVelocity = Rotor.DRIoutSaVelocity;
 
                 Output.DRIoutPDActualSupplyS = Rotor.DRIoutPDActualSupplyS;
                 Output.DRIoutEaS_DBT = Rotor.DRIoutEaS_DBT;
                 Output.DRIoutEaS_RH = Rotor.DRIoutEaS_RH;
-                Output.DRIoutRaVelocity = Rotor.DRIoutRaVelocity;
 
                 Output.DRIoutPDActualExhaustS = Rotor.DRIoutPDActualExhaustS;
             }
